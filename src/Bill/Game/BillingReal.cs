@@ -1,0 +1,17 @@
+using UnityEngine;
+using com.renvoto.gameplus;
+using com.renvoto.baselib;
+using com.fennozo.soccermix;
+
+
+
+namespace Bill.Game
+{
+    /// <summary>
+    /// Real bank, mooney, crystals
+    /// </summary>
+    public class BillingReal
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using com.fennozo.soccermix;
+
+
+
+namespace Bill.Game
+{
+	public class Club
+	{
+        public Club() { }
+	}
+}

@@ -1,0 +1,8 @@
+namespace Framework 
+{
+	public interface IGuiElement
+	{
+		bool enabled {get;set;}
+		IGuiTransform trnsfrm {get;}
+	}
+}

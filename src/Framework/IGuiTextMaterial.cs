@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Framework
+{
+	public interface IGuiTextMaterial
+	{
+		Color color { get;set;}
+	}
+}

@@ -1,0 +1,7 @@
+namespace Framework
+{
+    public interface IRemovedFromStage
+    {
+        void onRemovedFromStage();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Framework
+{
+	public interface ITouchableListItem
+	{
+		void onTouchEvent(ListItemState _state, object _tchZoneID);
+	}
+}

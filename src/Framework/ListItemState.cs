@@ -1,0 +1,9 @@
+namespace Framework
+{
+    public enum ListItemState : byte
+    {
+		PRESSED,
+		DEPRESSED,
+		SELECTED
+    }
+}

@@ -1,0 +1,4 @@
+namespace Game
+{
+	public delegate void MsgCallback(string _str);
+}

@@ -1,0 +1,14 @@
+using Framework;
+using Framework.Tweener;
+
+namespace GuiView
+{
+	public class AiSwapWnd {
+	
+	public AiSwapWnd()
+	{
+		
+	}
+	
+}
+}

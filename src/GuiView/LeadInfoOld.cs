@@ -1,0 +1,11 @@
+using UnityEngine;
+using Bill.Game.Tour;
+
+namespace GuiView
+{
+	public class LeadInfoOld
+	{
+		public LeadInfoOld()
+		{}
+	}
+}

@@ -1,0 +1,4 @@
+namespace GuiView
+{
+	public delegate void LobbyMenuCallback();
+}

@@ -1,0 +1,35 @@
+using System.Collections;
+using MiniJSON;
+using UnityEngine;
+
+namespace GuiView
+{
+	/// <summary>
+	/// Tutorial texts for the current language are loaded once, when the type is first used.
+	/// </summary>
+	public class TutorialDesc
+	{
+		public TutorialDesc()
+		{}
+
+		private static JsonHash engDesc = initDesc();
+
+		private static JsonHash initDesc()
+		{
+			TextAsset credits = Resources.Load("txt/TextDesc/Tutorial/tutorial") as TextAsset;
+			Hashtable json = (Hashtable)MiniJSON.JSON.JsonDecode(credits.text);
+			// The lookup key is the language code, so every supported language must appear in the
+			// file.
+			engDesc = (JsonHash)(json[Localize.getLang()]);
+
+			return engDesc;
+		}
+
+		public static string GetText(string _key)
+		{
+			return engDesc.getValue<string>(_key);
+		}
+	}
+
+
+}

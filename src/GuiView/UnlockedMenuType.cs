@@ -1,0 +1,9 @@
+namespace GuiView
+{
+	public enum UnlockedMenuType
+	{
+		UNLOCK,
+		SALE,
+		BUY
+	}
+}

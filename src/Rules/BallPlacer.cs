@@ -1,0 +1,9 @@
+namespace Rules
+{
+	public enum BallPlacer
+	{
+		PLACE_SIMPLE,
+		PLACE_PREVIOUS,
+		PLACE_ADD_BALL
+	}
+}

@@ -1,0 +1,14 @@
+namespace Rules
+{
+	public enum Condition
+	{
+		SIMPLE_INSIDE_POINTS = 1,
+		SIMPLE_INSIDE = 2,
+		SOLID_INSIDE = 3,
+		RULES_8BALL = 4,
+		RULES_AI_SIMPLE = 5,
+		RULES_AI_SIMPLE2 = 6,
+		ALWAYS_INSIDE = 7,
+		SIMPLE_INSIDE_P1P = 8
+	}
+}

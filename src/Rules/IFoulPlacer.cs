@@ -1,0 +1,8 @@
+namespace Rules
+{
+	public interface IFoulPlacer
+	{
+		void placeFoulBalls();
+		void destroy();
+	}
+}

@@ -1,0 +1,7 @@
+namespace com.renvoto.baselib.datacenter
+{
+	public interface IDataGetter<T>
+	{
+		T getData(string imageId, string imageAlias);
+	}
+}

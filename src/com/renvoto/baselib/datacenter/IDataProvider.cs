@@ -1,0 +1,7 @@
+namespace com.renvoto.baselib.datacenter
+{
+	public interface IDataProvider<T>
+	{
+		void loadData (string dataId, string dataAlias);
+	}
+}

@@ -1,0 +1,7 @@
+namespace com.renvoto.baselib.image
+{
+	public interface IAlfaImage
+	{
+		void loadImageFromUrl(string imageId, string imageAlias, string imgUrl);
+	}
+}

@@ -1,0 +1,8 @@
+namespace com.renvoto.flagsplus
+{
+	public interface FlagsClient
+	{
+		void onVwrFlagChanged(string newFlag);
+	}
+
+}

@@ -1,0 +1,20 @@
+namespace com.renvoto.gameplus
+{
+public class GpSocialClient : com.renvoto.gameplus._GpSocialClient
+{
+    public GpSocialClient() {}
+
+
+    /// <summary>
+    /// Resolved on every access.
+    /// </summary>
+    public IGpSocial service
+    {
+        get { return com.renvoto.gameplus.Gameplus.getSocial(); }
+    }
+
+
+    public override void onProfileLoaded(IGpSocialProfile profile)
+    {}
+}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace com.renvoto.social
+{
+	public interface ISocialPhoto
+	{
+		Texture2D getTexture();
+	}
+}
