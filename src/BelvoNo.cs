@@ -26,6 +26,7 @@ public class BelvoNo : MonoBehaviour {
 				mMisc = new com.renvoto.baselib.misc.impl.MiscServiceDumb();
 				break;
 		}
+		GuiView.StartScreenSocialScript.onBelvoNoReady();
 	}
     public static ITorlafenMisc getMisc()
     {

@@ -158,7 +158,7 @@ vdy2wdz = 1.0f/Mathf.Abs(wLB.z - wRT.z);
 	 else
 		{
 		    FW.dispatchCmd( CmdQGameStateSet.init(GameState.GAME_SCR) );
-     		FW.dispatchCmd( CmdGameModeStartReq.init(Game.get().getLocationByIndex(0).getMode(0), true, 0) );
+     		FW.dispatchCmd( CmdGameModeStartReq.init(Bill.Game.Game.get().getLocationByIndex(0).getMode(0), true, 0) );
 		}
 
 		// Sent on both branches, after the initial state has been chosen.

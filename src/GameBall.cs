@@ -3,7 +3,6 @@ using Framework;
 using Shared;
 using Framework.Tweener;
 using Bill.Ui;
-using Gamelogic.Extensions;
 using Bill.Game;
 using Phys;
 

@@ -1,15 +1,11 @@
 using UnityEngine;
 
 using Framework;
-using Core.Vector;
-using Core.Move;
 using Game;
 using Interaction;
 using Shared;
 
-using Game.Wrapper;
 
-using PhysicInterface;
 
 using System.Collections.Generic;
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Entry;
-using AlfaUtils;
 using com.renvoto.baselib.misc;
 using com.renvoto.fbplus;
 using Framework;

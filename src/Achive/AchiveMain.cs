@@ -35,7 +35,7 @@ namespace Achive
 		{
 			// The location is read from the game at assignment time, so an ID always resolves
 			// against the current high location.
-			createAch(Game.get().getHighLocation().getID(),
+			createAch(Bill.Game.Game.get().getHighLocation().getID(),
 				_cmd.getAchiID(),
 				_cmd.getProgress());
 		}

@@ -1,6 +1,5 @@
 using Bill.Game;
 using Framework;
-using CLIB;
 using System.Collections.Generic;
 
 namespace Achive

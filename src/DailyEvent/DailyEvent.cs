@@ -2,23 +2,10 @@ using UnityEngine;
 using Bill.Game;
 using Framework;
 using Shared;
-using Shared.Ext;
-using Shared.Anim;
 using Bill.Ui;
-using Shared.Etc;
-using Framework.ResSvc;
-using Framework.MM;
 using Framework.MMC;
-using Framework.Store;
-using Framework.Json;
-using Framework.Lang;
-using Framework.User;
-using Framework.Anim;
 using Framework.Tweener;
-using Framework.Util;
 using Framework.Tweener;
-using Bill.Section.order;
-using Bill.Section.history;
 using GuiView;
 
 namespace DailyEvent
@@ -62,15 +49,15 @@ namespace DailyEvent
 
 			_guiItem = trnsfrm.FindGui( "but_accept" );
 			UsefulFunc.scaleRect( _guiItem.guiTexture, ratio );
-			_guiItem.localPosition = MyVector2.set( 150 * ratio, (-b + 52) * ratio, CoordSpace.Screen);
+			_guiItem.localPosition = MyVector2.set( 150 * ratio, (-b + 52) * ratio, CoordSpace.CS_SCREEN);
 			_guiItem = trnsfrm.FindGui( "tfAccept" );
 			_guiItem.guiText.material.color = new Color(0,0,0);
 			_guiItem.guiText.fontSize = (int)(40.0f * ratio);
-			_guiItem.localPosition = MyVector2.set( 150 * ratio, (-b + 44) * ratio, CoordSpace.Screen);
+			_guiItem.localPosition = MyVector2.set( 150 * ratio, (-b + 44) * ratio, CoordSpace.CS_SCREEN);
 			_guiItem.guiText.text = "TAKE";
 
 			_guiItem = trnsfrm.FindGui( "tfTitle" );
-			_guiItem.localPosition = MyVector2.set( 0, (b  - 32) * ratio, CoordSpace.Screen);
+			_guiItem.localPosition = MyVector2.set( 0, (b  - 32) * ratio, CoordSpace.CS_SCREEN);
 			_guiItem.guiText.fontSize = (int)( ratio*60.0f );
 			_guiItem.guiText.text = "DAILY REWARD";
 
@@ -80,14 +67,14 @@ namespace DailyEvent
 			{
 				_guiItem = trnsfrm.FindGui( "icon"+i.ToString() );
 				UsefulFunc.scaleRect( _guiItem.guiTexture, ratio * 0.6f  );
-				_guiItem.localPosition = MyVector2.set( (-340 + (i-1)  *  170) * ratio, -5 * ratio, CoordSpace.Screen);
+				_guiItem.localPosition = MyVector2.set( (-340 + (i-1)  *  170) * ratio, -5 * ratio, CoordSpace.CS_SCREEN);
 				_guiItem = trnsfrm.FindGui( "tfDay"+i.ToString() );
-				_guiItem.localPosition = MyVector2.set( (-340 + (i-1)  *  170) * ratio, (100) * ratio, CoordSpace.Screen);
+				_guiItem.localPosition = MyVector2.set( (-340 + (i-1)  *  170) * ratio, (100) * ratio, CoordSpace.CS_SCREEN);
 				_guiItem.guiText.fontSize = (int)(ratio*45.0f);
 				_guiItem.guiText.material.color = new Color(0.9f,0.9f,0.9f);				
 				_guiItem.guiText.text = "Day "+i.ToString();
 				_guiItem = trnsfrm.FindGui( "tfCash"+i.ToString() );
-				_guiItem.localPosition = MyVector2.set( (-340 + (i-1)  *  170) * ratio, (-60) * ratio, CoordSpace.Screen);
+				_guiItem.localPosition = MyVector2.set( (-340 + (i-1)  *  170) * ratio, (-60) * ratio, CoordSpace.CS_SCREEN);
 				_guiItem.guiText.fontSize = (int)(ratio*40.0f);
 				_guiItem.guiText.material.color = new Color(0.9f,0.9f,0.9f);
 				_guiItem.guiText.text = "2";
@@ -98,7 +85,7 @@ namespace DailyEvent
 				_guiItem = trnsfrm.FindGui( "cash_ico"+i.ToString() );
 				// Depends on the cash text being set above, since its measured width is used here.
 				UsefulFunc.scaleRect( _guiItem.guiTexture, ratio*1.5f );
-				_guiItem.localPosition = MyVector2.set( (-355 + (i-1) * 170) * ratio - textWidth, (-75) * ratio, CoordSpace.Screen);
+				_guiItem.localPosition = MyVector2.set( (-355 + (i-1) * 170) * ratio - textWidth, (-75) * ratio, CoordSpace.CS_SCREEN);
 			}
 
 		}

@@ -45,7 +45,7 @@ namespace Framework
             else
             {
                 if (tzones is ITouchZone)
-                    (tzones = new List<ITouchZone>()).Add(tzones as ITouchZone);
+                    tzones = new List<ITouchZone> { tzones as ITouchZone };
                 (tzones as List<ITouchZone>).Add(retval);
             }
             return retval;

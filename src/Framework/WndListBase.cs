@@ -13,7 +13,9 @@ namespace Framework {
     protected MyVector2 delta;
     protected int nItemsCount;
     public abstract void setPos(float _fPos);
-    public abstract void forEachItem(Action<IWndTransform> _callback);
+    public void forEachItem(Action<IWndTransform> _callback) {
+      foreach (IWndTransform _item in trnsfrm.getChilds()) _callback(_item);
+    }
     public WndListBase(int _flags = 0, uint _z = 0) : base(_flags, _z) {
     }
     public WndListBase(UnityEngine.Object _prefab, int _flags = 0, uint _z = 0) : base(_prefab, _flags, _z) {
@@ -34,8 +36,8 @@ namespace Framework {
     }
     public IWindow getItemByTag(object _tag) {
       // Returns the first child whose tag equals the given one, or null.
-      foreach (IWindow _nm in trnsfrm.getChilds()) {
-        if (_tag.Equals(_nm.tag)) return _nm;
+      foreach (IWndTransform _nm in trnsfrm.getChilds()) {
+        if (_tag.Equals(_nm.window.tag)) return _nm.window;
       }
       return null;
     }

@@ -53,5 +53,11 @@ namespace Framework {
       }
       nLowIndex=nNewLow;      
     }
+    IWndTransform getExtremeItem(bool _bLowest) {
+      IWndTransform retval = null;
+      foreach (IWndTransform wr in trnsfrm.getChilds())
+        if (retval == null || (wr.index < retval.index) == _bLowest) retval = wr;
+      return retval;
+    }
   }
 }

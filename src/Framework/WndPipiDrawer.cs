@@ -84,7 +84,7 @@ public class PrimDrawer
         // The game screen is moved to the camera origin before the primitives container is looked
         // up under it.
         IGuiTransform gameScreen= Window.stage.FindGui("GameScr");
-        gameScreen.position = MyVector2.set( BillCamera.ax0, BillCamera.ay0, CoordSpace.GAME);
+        gameScreen.position = MyVector2.set( BillCamera.ax0, BillCamera.ay0, CoordSpace.CS_WORLD);
 
         cont= gameScreen.FindGui("primitives");
         primConts.Add(Framework.PrimType.DOT, new PrimitivesCont(Framework.PrimType.DOT, cont));
@@ -138,7 +138,7 @@ public class PrimDrawer
         color.a= _cmd.alpha;
         prim.guiTexture.color = color;
         prim.guiTexture.enabled = true;
-        prim.localPosition = MyVector2.set(_cmd.xGame, _cmd.yGame, CoordSpace.RAW);
+        prim.localPosition = MyVector2.set(_cmd.xGame, _cmd.yGame, CoordSpace.CS_GAME);
     }
 
     // ............................................
@@ -203,7 +203,7 @@ public class PrimitivesCont
                 barrelR *= 22.134998f;
                 break;
         }
-        this.sizes= new MyVector2(barrelR, barrelR, CoordSpace.SCREEN);
+        this.sizes= new MyVector2(barrelR, barrelR, CoordSpace.CS_SCREEN);
         cont = Framework.GuiTransformService.instantiate(BillCamera.get().prefabEmptyCont, _parent, typeStr + "s");
     }
 
@@ -273,7 +273,7 @@ public class WndPipiDrawer : Window
         color.a= _cmd.alpha;
         prim.guiTexture.color = color;
         prim.guiTexture.enabled = true;
-        prim.localPosition = MyVector2.set(_cmd.xGame, _cmd.yGame, CoordSpace.RAW);
+        prim.localPosition = MyVector2.set(_cmd.xGame, _cmd.yGame, CoordSpace.CS_GAME);
     }
 
     // ............................................

@@ -3,8 +3,6 @@ using Bill.Ui;
 using com.renvoto.flagsplus;
 using Framework;
 using Shared;
-using Shared.Anim;
-using Shared.Ext;
 using UnityEngine;
 using Game;
 

@@ -1,4 +1,3 @@
-using Entry;
 using Game;
 using Framework;
 using Shared;

@@ -1,6 +1,5 @@
 using Interaction;
 using Framework;
-using Game.Wrapper;
 using Shared;
 using com.renvoto.gameplus;
 

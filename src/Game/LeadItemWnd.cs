@@ -140,7 +140,7 @@ namespace Game
 			tf.localPosition = MyVector2.set(cx, 0f);
 
 			tUserPhoto = trnsfrm.FindGui("photo");
-			tUserPhoto.guiTexture.sizes = MyVector2.set(118*ratio*1.35f, 118*ratio*1.35f, CoordSpace.PIXELS);
+			tUserPhoto.guiTexture.sizes = MyVector2.set(118*ratio*1.35f, 118*ratio*1.35f, CoordSpace.CS_SCREEN);
 			tUserPhoto.localPosition = MyVector2.set(cx - 4*ratio / WndSizes.sw, 3*ratio / WndSizes.sh);
 			tUserPhoto.guiTexture.enabled = false;
 		

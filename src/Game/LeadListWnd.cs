@@ -26,8 +26,8 @@ namespace Game
 		{
 			callVwrOnRight = _callVwrOnRight;
 
-			trnsfrm.localPosition = new MyVector2(0, 0.5f, CoordSpace.NORMAL_VIEW);
-			init(new MyVector2(0.2f, 0, CoordSpace.NORMAL_VIEW), nUniqueItems, nVisItems, "Item");
+			trnsfrm.localPosition = new MyVector2(0, 0.5f, CoordSpace.CS_VIEWPORT);
+			init(new MyVector2(0.2f, 0, CoordSpace.CS_VIEWPORT), nUniqueItems, nVisItems, "Item");
 			new ListToucher(this, parent.addTouchZoneEverywhere(false), 0.5f, 1.2f, 1.5f);
 
 			setPos(0f);

@@ -1,9 +1,7 @@
 using Framework;
-using CLIB;
 using com.renvoto;
 using com.renvoto.gameplus;
 using Bill.Game;
-using Bill.Game.Ads;
 using Bill.Game.Tour;
 
 

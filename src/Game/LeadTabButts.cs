@@ -41,19 +41,19 @@ namespace Game
 			Shared.UsefulFunc.scaleRect(but1.guiTexture, scaleFooter);
 			// All four images sit at one spot, 125 reference pixels above the bottom, so only the
 			// enabled pair shows.
-			but1.localPosition = MyVector2.set(0.5f, 125 * scaleFooter / sh, CoordSpace.world);
+			but1.localPosition = MyVector2.set(0.5f, 125 * scaleFooter / sh, CoordSpace.CS_VIEWPORT);
 
 			but2 = trnsfrm.FindGui("but1_active");
 			Shared.UsefulFunc.scaleRect(but2.guiTexture, scaleFooter);
-			but2.localPosition = MyVector2.set(0.5f, 125 * scaleFooter / sh, CoordSpace.world);
+			but2.localPosition = MyVector2.set(0.5f, 125 * scaleFooter / sh, CoordSpace.CS_VIEWPORT);
 
 			but3 = trnsfrm.FindGui("but2_passive");
 			Shared.UsefulFunc.scaleRect(but3.guiTexture, scaleFooter );
-			but3.localPosition = MyVector2.set(0.5f, 125 * scaleFooter / sh, CoordSpace.world);
+			but3.localPosition = MyVector2.set(0.5f, 125 * scaleFooter / sh, CoordSpace.CS_VIEWPORT);
 			
 			but4 = trnsfrm.FindGui("but2_active");
 			Shared.UsefulFunc.scaleRect(but4.guiTexture, scaleFooter );
-			but4.localPosition = MyVector2.set(0.5f, 125 * scaleFooter / sh, CoordSpace.world);
+			but4.localPosition = MyVector2.set(0.5f, 125 * scaleFooter / sh, CoordSpace.CS_VIEWPORT);
 		}
 
 		/// <summary>

@@ -1,4 +1,3 @@
-using CLIB;
 using com.renvoto.gameplus;
 using Achive;
 using Framework;

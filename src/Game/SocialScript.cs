@@ -1,4 +1,3 @@
-using Entry;
 using Framework;
 using Shared;
 using com.renvoto.baselib.misc;

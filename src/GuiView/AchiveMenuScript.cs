@@ -122,7 +122,7 @@ namespace GuiView
         private void positioning()
         {
             IGuiTransform backTr = trnsfrm.FindGui("info_back");
-            backTr.localPosition = MyVector2.set(0, 88*ratio/Screen.height, CoordSpace.SCREEN);
+            backTr.localPosition = MyVector2.set(0, 88*ratio/Screen.height, CoordSpace.CS_VIEWPORT);
             // The background rect is 586x160 design pixels, scaled by ratio and centred
             // horizontally (x starts at -293).
             Rect scaleRect = new Rect(-293 * ratio, -94 * ratio,
@@ -464,18 +464,18 @@ namespace GuiView
             IGuiTransform titleField = trnsfrm.FindGui("achive_title");
             // The title's y offset is divided by width, not height, so it scales with screen
             // width.
-            titleField.localPosition = MyVector2.set(30 * ratio / width, -10 * ratio / width, CoordSpace.SCREEN);
+            titleField.localPosition = MyVector2.set(30 * ratio / width, -10 * ratio / width, CoordSpace.CS_VIEWPORT);
             this.tfTitle = titleField.guiText;
             tfTitle.fontSize = (int)(24 * ratio);
             this.starEmptyTexture = trnsfrm.FindGui("star_empty").guiTexture;
             Shared.UsefulFunc.scaleRect(starEmptyTexture, ratio);
             // Both stars start hidden; setText5 or setStarFull decides which one shows.
             starEmptyTexture.enabled = false;
-            starEmptyTexture.trnsfrm.localPosition = MyVector2.set(10 * ratio / width, 13.5f * ratio / height, CoordSpace.SCREEN);
+            starEmptyTexture.trnsfrm.localPosition = MyVector2.set(10 * ratio / width, 13.5f * ratio / height, CoordSpace.CS_VIEWPORT);
             this.starFullTexture = trnsfrm.FindGui("star_full").guiTexture;
             Shared.UsefulFunc.scaleRect(starFullTexture, ratio);
             starFullTexture.enabled =  false;
-            starFullTexture.trnsfrm.localPosition = MyVector2.set(10 * ratio / width, 13.5f * ratio/height, CoordSpace.SCREEN);
+            starFullTexture.trnsfrm.localPosition = MyVector2.set(10 * ratio / width, 13.5f * ratio/height, CoordSpace.CS_VIEWPORT);
         }
     }
 
@@ -895,18 +895,18 @@ namespace GuiView
             Rect scaleRect = new Rect(-291 * ratio, 0 * ratio,
                 582 * ratio, 69 * ratio);
             Slice9Scale.placeItemBack(menuBack, ref scaleRect, ratio, "info");
-            trnsfrm.localPosition = MyVector2.set(0.5f, 40*ratio/height, CoordSpace.SCREEN);
+            trnsfrm.localPosition = MyVector2.set(0.5f, 40*ratio/height, CoordSpace.CS_VIEWPORT);
             titleTr = trnsfrm.FindGui("achive_title");
             // Title and star y offsets are divided by width, not height, so they scale with screen
             // width.
-            titleTr.localPosition = MyVector2.set(-220 * ratio / width, 60 * ratio / width, CoordSpace.SCREEN);
+            titleTr.localPosition = MyVector2.set(-220 * ratio / width, 60 * ratio / width, CoordSpace.CS_VIEWPORT);
             IGuiText titleText = titleTr.guiText;
             titleText.fontSize = (int)(24*ratio);
             titleText.text = string.Empty;
             starFull = trnsfrm.FindGui("star_full");
             IGuiTexture starFullTexture = trnsfrm.FindGui("star_full").guiTexture;
             Shared.UsefulFunc.scaleRect(starFullTexture, ratio);
-            starFull.localPosition = MyVector2.set(-255 * ratio / width, 50 * ratio / width, CoordSpace.SCREEN);
+            starFull.localPosition = MyVector2.set(-255 * ratio / width, 50 * ratio / width, CoordSpace.CS_VIEWPORT);
         }
     }
 
@@ -950,7 +950,7 @@ namespace GuiView
         protected override void onBtnExit(CmdTouchWndBegins _tch)
         {
             trnsfrm.dispatchEvent(new EventDownMenu());
-            WndGame window = WndGame.get();
+            IWndTransform window = WndGame.get();
             IWndTransform skipTrns = window.FindWnd("SkipMenu");
             skipTrns.hasParent = true;
         }

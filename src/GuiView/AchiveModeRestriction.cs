@@ -72,7 +72,7 @@ namespace GuiView
 
         void onCmdAchiAssigned(CmdAchiAssigned _cmd)
         {
-            int loc = Game.get().getHighLocation().getID();
+            int loc = Bill.Game.Game.get().getHighLocation().getID();
             // if this is a new location - restore the achiveQuests
             if (loc != currLoc)
             {

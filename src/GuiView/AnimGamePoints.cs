@@ -2,11 +2,8 @@ using Bill.Game;
 using Bill.Ui;
 using Framework;
 using Shared;
-using Shared.Anim;
-using Shared.Ext;
 using UnityEngine;
 using Framework.Tweener;
-using Framework.MM;
 using Framework.MMC;
 
 namespace GuiView
@@ -20,9 +17,9 @@ namespace GuiView
 		
 		public ComboAnim( IWndTransform _pWnd, string _text )
 		{
-			tf = BehaviourScript.get().pointText.instantiate( _pWnd, "combo" ).guiText;
+			tf = GuiTransformService.instantiate( BehaviourScript.get().pointText, _pWnd, "combo" ).guiText;
 			
-			tf.trnsfrm.localPosition = new MyVector2( 0.5f, 0.5f, CoordSpace.Relative );
+			tf.trnsfrm.localPosition = new MyVector2( 0.5f, 0.5f, CoordSpace.CS_VIEWPORT );
 			tf.text = _text;
 			Tweener.addTween( new TweenParams( 0, 1, 1.1f, Transition.Type.EASE_OUT_CUBIC, onUpdate, null, onComplete ) );
 			
@@ -57,9 +54,9 @@ namespace GuiView
 		public GamePointsAnim( uint _z ) :
 			base( 0,  _z )
 		{
-			tf = BehaviourScript.get().pointText.instantiate( trnsfrm, "combo" ).guiText;
+			tf = GuiTransformService.instantiate( BehaviourScript.get().pointText, trnsfrm, "combo" ).guiText;
 			
-			tf.trnsfrm.localPosition = new MyVector2( 0.5f, 0.5f, CoordSpace.Relative );
+			tf.trnsfrm.localPosition = new MyVector2( 0.5f, 0.5f, CoordSpace.CS_VIEWPORT );
 			tf.fontSize = ( int ) ( 40.0f * WndSizes.getGameRatio() );
 			tf.enabled = false;
 			pointsPocket = new PointsPocket( trnsfrm );

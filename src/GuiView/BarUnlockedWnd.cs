@@ -89,8 +89,8 @@ namespace GuiView {
       bu.localPosition = MyVector2.set (-255 * xxx, -150 * yyy);
       
       bu = trnsfrm.FindGui ("modeIcon");
-      bu.guiTexture.sizes = MyVector2.set (200 * ratio, 290 * ratio, CoordSpace.PIXELS);
-      bu.localPosition = MyVector2.set (-255 * ratio, -145 * ratio  + 290 * ratio / 2, CoordSpace.PIXELS);
+      bu.guiTexture.sizes = MyVector2.set (200 * ratio, 290 * ratio, CoordSpace.CS_SCREEN);
+      bu.localPosition = MyVector2.set (-255 * ratio, -145 * ratio  + 290 * ratio / 2, CoordSpace.CS_SCREEN);
       
       // sss is measured down from the 310 px height of the info back; the button and texts are
       // placed relative to it.
@@ -125,7 +125,7 @@ namespace GuiView {
     private void onUpdate(float _val, object _params = null) {
       // The scale runs from 6 at _val 0 down to 1 at _val 1, while alpha rises from 0 to 1.
       float val = 6 - _val * 5;
-      defeat.guiTexture.sizes = MyVector2.set (size0X * val, size0Y * val, CoordSpace.PIXELS);
+      defeat.guiTexture.sizes = MyVector2.set (size0X * val, size0Y * val, CoordSpace.CS_SCREEN);
       col.a = _val;
       defeat.guiTexture.color = col;
     }

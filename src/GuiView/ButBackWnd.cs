@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Framework;
-using Framework.MM;
 using UnityEngine;
 using Framework.MMC;
 using Bill.Ui;
@@ -318,11 +317,11 @@ namespace GuiView
 			
 			float ratio = WndSizes.getGameTopBarRatio();
 
-			_guiItem.guiTexture.sizes = MyVector2.set( wdth * ratio, hght * ratio, CoordSpace.Screen );
+			_guiItem.guiTexture.sizes = MyVector2.set( wdth * ratio, hght * ratio, CoordSpace.CS_SCREEN );
 			
 			// Placed 15 units from the left edge and 42 units below the top of the screen, scaled
 			// by the top-bar ratio.
-			_guiItem.localPosition = MyVector2.set( 15.0f * ratio + _guiItem.guiTexture.sizes.x / 2.0f, hgh * 1 - 42 * ratio , CoordSpace.Screen );
+			_guiItem.localPosition = MyVector2.set( 15.0f * ratio + _guiItem.guiTexture.sizes.x / 2.0f, hgh * 1 - 42 * ratio , CoordSpace.CS_SCREEN );
 			
 		}
 	}

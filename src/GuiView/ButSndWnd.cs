@@ -3,8 +3,6 @@ using UnityEngine;
 using Framework;
 using Framework.Tweener;
 using Shared;
-using Shared.Anim;
-using Shared.Tut;
 
 using Game;
 
@@ -52,11 +50,11 @@ namespace GuiView
 			back.guiTexture.scaleRect(r);
 			float hei = WndSizes.getStartDownBarHeight() + 120 * r;
 			// Anchored at the right screen edge, 120 units above the bottom bar.
-			back.localPosition = MyVector2.set(WndSizes.sw, hei, CoordSpace.GUI_2D);
+			back.localPosition = MyVector2.set(WndSizes.sw, hei, CoordSpace.CS_SCREEN);
 			
 			mute = trnsfrm.FindGui("fail_ico");
 			mute.guiTexture.scaleRect(r * 0.5f);
-			mute.localPosition = MyVector2.set(WndSizes.sw - 60 * r, hei - 20 * r, CoordSpace.GUI_2D);
+			mute.localPosition = MyVector2.set(WndSizes.sw - 60 * r, hei - 20 * r, CoordSpace.CS_SCREEN);
 			addTouchZoneGuiTexture(back.guiTexture).addTouchListener<CmdTouchWndBegins>(onBackSnd);
 		}
 	}

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using Advert;
 using Framework;
-using Framework.LanguageManagement;
 using Framework.Tweener;
 
 namespace GuiView

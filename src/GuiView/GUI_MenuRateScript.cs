@@ -1,4 +1,3 @@
-using AlfaUtils;
 using Framework;
 using Game;
 using UnityEngine;
@@ -93,11 +92,11 @@ namespace GuiView
 	{
 		public SimpleWnd(uint _z, string _acceptStr, string _rejectStr, string _titleTf, string _descTf): base(BehaviourScript.get().prefabMenuLeaveSale, 0, _z)
 		{
-			IGuiTransform but3= addTouchZoneGuiTexture(trnsfrm.FindGui("but_accept").guiTexture);
+			ITouchZone but3= addTouchZoneGuiTexture(trnsfrm.FindGui("but_accept").guiTexture);
 			but3.addTouchListener<CmdTouchWndBegins>(onBtnShop);
-			IGuiTransform but4= addTouchZoneGuiTexture(trnsfrm.FindGui("but_reject").guiTexture);
+			ITouchZone but4= addTouchZoneGuiTexture(trnsfrm.FindGui("but_reject").guiTexture);
 			but4.addTouchListener<CmdTouchWndBegins>(onBtnCancel);
-			trnsfrm.localPosition= MyVector2.set(0.5f, 0.5f, CoordSpace.VIEWPORT);
+			trnsfrm.localPosition= MyVector2.set(0.5f, 0.5f, CoordSpace.CS_VIEWPORT);
 
 			positioning(_acceptStr, _rejectStr, _titleTf, _descTf);
 		}

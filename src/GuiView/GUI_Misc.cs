@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using AlfaUtils;
 using Bill.Game;
 using Framework;
-using Entry;
 using Game;
 using Shared;
 using UnityEngine;
@@ -192,7 +190,7 @@ namespace GuiView
 		public ShopBut(uint _z): base(0, _z)
 		{
 			trnsfrm.hasParent= true;
-			IGuiTransform but= addTouchZoneGuiTexture(trnsfrm.FindGui("shop_but").guiTexture);
+			ITouchZone but= addTouchZoneGuiTexture(trnsfrm.FindGui("shop_but").guiTexture);
 			but.addTouchListener<CmdTouchWndBegins>(onShopBut);
 			FW.addCmdListener<CmdPropertyBuyed>(onCmdPropertyBuyed);
 
@@ -211,7 +209,7 @@ namespace GuiView
 
 			IGuiTransform gui1= trnsfrm.FindGui("shop_but");
 			float w0= 153, h0= 101;
-			gui1.guiTexture.sizes= MyVector2.set(w0*ratio, h0*ratio, CoordSpace.PIXEL3);
+			gui1.guiTexture.sizes= MyVector2.set(w0*ratio, h0*ratio, CoordSpace.CS_SCREEN);
 			// Puts the button's centre half its size in from the left and 40 design pixels above
 			// half its height from the bottom, in viewport fractions.
 			delta.Set(w0*ratio/2/width, (h0/2+40)*ratio/hheight);
@@ -269,14 +267,14 @@ namespace GuiView
 			setProgress(currPrg, numStars);
 			setType(type);
 			setSelected(false);
-			IGuiTransform but= addTouchZoneGuiTexture(trnsfrm.FindGui("but").guiTexture);
+			ITouchZone but= addTouchZoneGuiTexture(trnsfrm.FindGui("but").guiTexture);
 			but.addTouchListener<CmdTouchWndBegins>((_cmd) => {
 				((LocationScreen)parent).onLobbyBut(type);
 			});
 		}
 		public void setPos2(float _x, float _y) {
 			butX0= _x;
-			trnsfrm.localPosition= new MyVector2(_x, _y, CoordSpace.VIEWPORT);
+			trnsfrm.localPosition= new MyVector2(_x, _y, CoordSpace.CS_VIEWPORT);
 		}
 		public void setTouchDelta(float _delta) {
 			MyVector2 xy= trnsfrm.localPosition;
@@ -327,16 +325,16 @@ namespace GuiView
 			float ratio= Math.Min(width/1024, height/768);
 
 			IGuiTransform gui= trnsfrm.FindGui("but");
-			gui.guiTexture.sizes= MyVector2.set(106*ratio, 139*ratio, CoordSpace.PIXEL3);
-			gui.localPosition= MyVector2.set(26/width*ratio, (139-72.5f)/height*ratio, CoordSpace.VIEWPORT);
+			gui.guiTexture.sizes= MyVector2.set(106*ratio, 139*ratio, CoordSpace.CS_SCREEN);
+			gui.localPosition= MyVector2.set(26/width*ratio, (139-72.5f)/height*ratio, CoordSpace.CS_VIEWPORT);
 
 			IGuiTransform gui2= trnsfrm.FindGui("but2s");
-			gui2.guiTexture.sizes= MyVector2.set(106*ratio, 139*ratio, CoordSpace.PIXEL3);
+			gui2.guiTexture.sizes= MyVector2.set(106*ratio, 139*ratio, CoordSpace.CS_SCREEN);
 			gui2.localPosition= MyVector2.set(26/width*ratio, (139-72.5f)/height*ratio);
 
 			IGuiTransform prg0= trnsfrm.FindGui("prg_empty");
-			prg0.guiTexture.sizes= MyVector2.set(97*ratio, 9*ratio, CoordSpace.PIXEL3);
-			prg0.localPosition= MyVector2.set(28.5f/width*ratio, (139-146.5f)/height*ratio, CoordSpace.VIEWPORT);
+			prg0.guiTexture.sizes= MyVector2.set(97*ratio, 9*ratio, CoordSpace.CS_SCREEN);
+			prg0.localPosition= MyVector2.set(28.5f/width*ratio, (139-146.5f)/height*ratio, CoordSpace.CS_VIEWPORT);
 
 			prg0= trnsfrm.FindGui("prg_full");
 			UsefulFunc.scaleRect(prg0.guiTexture, ratio);

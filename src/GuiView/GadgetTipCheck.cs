@@ -1,4 +1,3 @@
-using Bill.Res;
 using Bill.Ui;
 using Bill.Game;
 using Framework;

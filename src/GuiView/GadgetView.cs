@@ -1,4 +1,3 @@
-using Bill.Res;
 using Bill.Ui;
 using Bill.Game;
 using Framework;
@@ -39,7 +38,7 @@ namespace GuiView {
 			IGuiTransform cont = WndGame.get().FindGui("GadgetsContainer");
 			// Centres the container horizontally near the bottom, then shifts it 250 game units
 			// left so the row starts left of centre.
-			MyVector2 pos = new MyVector2(0.5f * Screen.width, ratio0 * 4, CoordSpace.CS_SCREEN_PERCENT);
+			MyVector2 pos = new MyVector2(0.5f * Screen.width, ratio0 * 4, CoordSpace.CS_SCREEN);
 			pos.convert(CoordSpace.CS_GAME);
 			pos += MyVector2.set(-250, 0);
 			cont.localPosition = pos;
@@ -132,7 +131,7 @@ namespace GuiView {
 			// The index of the removed item lets the insert animation slide only the items after
 			// it.
 			int index = arr.removeItem(_e.but);
-			insert.updatePositions(index);
+			insert.updatePositions(index, 0);
 		}
 		
 		private void onCmdPropertyBuyed(CmdPropertyBuyed _cmd) {

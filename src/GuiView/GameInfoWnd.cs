@@ -38,22 +38,22 @@ public class GameInfoWnd : Window {
 			
 			Slice9Scale.placeItemBack(tInfoBack, ref myPos,tGameInfoRatio,"info");
 			
-			MyVector2 POS = new MyVector2(0.5f, 0.5f, CoordSpace.NORMALIZED);//position of all
+			MyVector2 POS = new MyVector2(0.5f, 0.5f, CoordSpace.CS_VIEWPORT);//position of all
 			tInfoBack.localPosition = POS;
 			
 			IGuiTransform tInfoIco = trnsfrm.FindGui("info_ico");
 			UsefulFunc.scaleRect(tInfoIco.guiTexture, tGameInfoRatio);
 			// The icons and text are offset from the screen centre by pixel amounts converted to
 			// normalized units.
-			tInfoIco.localPosition = MyVector2.set(POS.x-200.0f*tGameInfoRatio/sw, POS.y+35.0f*tGameInfoRatio/sh, CoordSpace.NORMALIZED);
+			tInfoIco.localPosition = MyVector2.set(POS.x-200.0f*tGameInfoRatio/sw, POS.y+35.0f*tGameInfoRatio/sh, CoordSpace.CS_VIEWPORT);
 
 			IGuiTransform tFailIco = trnsfrm.FindGui("fail_ico");
 			UsefulFunc.scaleRect(tFailIco.guiTexture, tGameInfoRatio);
-			tFailIco.localPosition = MyVector2.set(POS.x-195.0f*tGameInfoRatio/sw, POS.y+35.0f*tGameInfoRatio/sh, CoordSpace.NORMALIZED);
+			tFailIco.localPosition = MyVector2.set(POS.x-195.0f*tGameInfoRatio/sw, POS.y+35.0f*tGameInfoRatio/sh, CoordSpace.CS_VIEWPORT);
 
 			IGuiTransform tInfo = trnsfrm.FindGui("tfInfo");
 			tInfo.guiText.fontSize = (int)(34.0f*tGameInfoRatio);
-			tInfo.localPosition = MyVector2.set(POS.x-140.0f*tGameInfoRatio/sw, POS.y+70.0f*tGameInfoRatio/sh, CoordSpace.NORMALIZED);
+			tInfo.localPosition = MyVector2.set(POS.x-140.0f*tGameInfoRatio/sw, POS.y+70.0f*tGameInfoRatio/sh, CoordSpace.CS_VIEWPORT);
 			tfMsg = tInfo.guiText;
 
 			icoInfo = tInfoIco.guiTexture;

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using Rules;
+using BallType = Bill.Game.BallType;
 using Framework;
 using Bill.Game;
 

@@ -11,7 +11,7 @@ namespace GuiView {
       IGuiTransform bu;
       
       bu = trnsfrm.FindGui ("touch_finger");
-      UsefulFunc.scaleRect (bu.guiTexture, ratio);
+      Shared.UsefulFunc.scaleRect (bu.guiTexture, ratio);
       bu.localPosition = MyVector2.set (96 * rx, -25 * ry);
       
       bu = trnsfrm.FindGui ("info_back");

@@ -2,20 +2,15 @@ using System;
 using UnityEngine;
 using Bill.Game;
 using Rules;
+using BallType = Bill.Game.BallType;
 using Game;
 using MelviNix;
 using Shared;
 using Framework;
 using Framework.MMC;
 using Framework.Tweener;
-using Framework.Tweener.Safe;
-using Framework.Tweener.Extension;
-using Framework.Tweener.Core;
-using Framework.Tweener.Transition;
 using Bill;
-using Framework.MMC.Scripts;
 using Shared;
-using Shared.AlertSystem;
 
 namespace GuiView
 {
@@ -62,41 +57,41 @@ namespace GuiView
             // r is the larger of the width and height scales against a 1024x768 layout, so the
             // background always covers the whole screen.
             float r = Mathf.Max(ws / 1024f, hs / 768f);
-            backCell.guiTexture.sizes = MyVector2.set(ws, hs, CoordSpace.ABSOLUTE_PIXELS);
+            backCell.guiTexture.sizes = MyVector2.set(ws, hs, CoordSpace.CS_SCREEN);
             // The U range grows with width so the back texture tiles instead of stretching. For
             // example, on a 2048x1536 screen r is 2 and the range is 2048/16 = 128.
             backCell.guiTexture.setURange((ws / (8 * r)), 1, 0, 0, 0);
-            backCell.localPosition = MyVector2.set(0.5f, 0.5f, CoordSpace.FROM_INNER_SIZE);
+            backCell.localPosition = MyVector2.set(0.5f, 0.5f, CoordSpace.CS_VIEWPORT);
 
 
             Framework.IGuiTransform bar_pnl = trnsfrm.FindGui("downbar_cell");
-            bar_pnl.guiTexture.sizes = MyVector2.set(ws, WndSizes.getDownBarRatio() * 256, CoordSpace.ABSOLUTE_PIXELS);
+            bar_pnl.guiTexture.sizes = MyVector2.set(ws, WndSizes.getDownBarRatio() * 256, CoordSpace.CS_SCREEN);
             bar_pnl.guiTexture.setVRange(1, 1f * 0.125f / 2, 0);
             // The bar's vertical position is given as a fraction of screen height, so the 58
             // design pixels are scaled by the ratio and then divided by hs.
-            bar_pnl.localPosition = MyVector2.set(0.5f, WndSizes.getDownBarRatio() * 58 / hs, CoordSpace.FROM_INNER_SIZE);
+            bar_pnl.localPosition = MyVector2.set(0.5f, WndSizes.getDownBarRatio() * 58 / hs, CoordSpace.CS_VIEWPORT);
             
             Framework.IGuiTransform btn1_t = trnsfrm.FindGui("b1");
             UsefulFunc.scaleRect(btn1_t.guiTexture, ratio);
-            btn1_t.localPosition = MyVector2.set(0.17f, ratio * 100 / hs, CoordSpace.FROM_INNER_SIZE);
+            btn1_t.localPosition = MyVector2.set(0.17f, ratio * 100 / hs, CoordSpace.CS_VIEWPORT);
 
             Framework.IGuiTransform btn2_t = trnsfrm.FindGui("b2");
             UsefulFunc.scaleRect(btn2_t.guiTexture, ratio);
-            btn2_t.localPosition = MyVector2.set(9 * (1f / 18), ratio * 100 / hs, CoordSpace.FROM_INNER_SIZE);
+            btn2_t.localPosition = MyVector2.set(9 * (1f / 18), ratio * 100 / hs, CoordSpace.CS_VIEWPORT);
 
             Framework.IGuiTransform btn3_t = trnsfrm.FindGui("b3");
             UsefulFunc.scaleRect(btn3_t.guiTexture, ratio);
-            btn3_t.localPosition = MyVector2.set(0.83f, ratio * 100 / hs, CoordSpace.FROM_INNER_SIZE);
+            btn3_t.localPosition = MyVector2.set(0.83f, ratio * 100 / hs, CoordSpace.CS_VIEWPORT);
 
             Framework.IGuiTransform bar_split1 = trnsfrm.FindGui("bar_split1");
             UsefulFunc.scaleRect(bar_split1.guiTexture, ratio);
             // Each splitter is raised by half its own scaled height so that its bottom edge sits
             // on the screen bottom.
-            bar_split1.localPosition = MyVector2.set(0.33f, bar_split1.guiTexture.sizes.y / 2 / hs, CoordSpace.FROM_INNER_SIZE);
+            bar_split1.localPosition = MyVector2.set(0.33f, bar_split1.guiTexture.sizes.y / 2 / hs, CoordSpace.CS_VIEWPORT);
 
             Framework.IGuiTransform bar_split2 = trnsfrm.FindGui("bar_split2");
             UsefulFunc.scaleRect(bar_split2.guiTexture, ratio);
-            bar_split2.localPosition = MyVector2.set(0.66f, bar_split2.guiTexture.sizes.y / 2 / hs, CoordSpace.FROM_INNER_SIZE);
+            bar_split2.localPosition = MyVector2.set(0.66f, bar_split2.guiTexture.sizes.y / 2 / hs, CoordSpace.CS_VIEWPORT);
 
 
 
@@ -107,16 +102,16 @@ namespace GuiView
             exit_tf.guiText.fontSize = (int)(40 * ratio);
 
             exit_tf.guiText.material.color = textureColor;
-            exit_tf.localPosition = MyVector2.set(0.17f, ratio * 5 / hs, CoordSpace.FROM_INNER_SIZE);
+            exit_tf.localPosition = MyVector2.set(0.17f, ratio * 5 / hs, CoordSpace.CS_VIEWPORT);
 
             Framework.IGuiTransform shop_tf = trnsfrm.FindGui("tf2");
             shop_tf.guiText.fontSize = (int)(40 * ratio);
-            shop_tf.localPosition = MyVector2.set(9 * (1f / 18), ratio * 5 / hs, CoordSpace.FROM_INNER_SIZE);
+            shop_tf.localPosition = MyVector2.set(9 * (1f / 18), ratio * 5 / hs, CoordSpace.CS_VIEWPORT);
             shop_tf.guiText.material.color = textureColor;
 
             Framework.IGuiTransform restart_tf = trnsfrm.FindGui("tf3");
             restart_tf.guiText.fontSize = (int)(40 * ratio);
-            restart_tf.localPosition = MyVector2.set(0.83f, ratio * 5 / hs, CoordSpace.FROM_INNER_SIZE);
+            restart_tf.localPosition = MyVector2.set(0.83f, ratio * 5 / hs, CoordSpace.CS_VIEWPORT);
             restart_tf.guiText.material.color = textureColor;
         }
         //=========================================================
@@ -235,17 +230,17 @@ namespace GuiView
             // ratio.
             float k = WndSizes.getDownBarRatio() / WndSizes.sh;
             Framework.IGuiTransform exit_tf = trnsfrm.FindGui("tf1");
-            exit_tf.localPosition = MyVector2.set(0.17f, 0 + 22 * k, CoordSpace.FROM_INNER_SIZE);
+            exit_tf.localPosition = MyVector2.set(0.17f, 0 + 22 * k, CoordSpace.CS_VIEWPORT);
 
 
             Framework.IGuiTransform shareImgTf = trnsfrm.FindGui("b1");
-            shareImgTf.localPosition = MyVector2.set(0.17f, 0 + 110 * k, CoordSpace.FROM_INNER_SIZE);
+            shareImgTf.localPosition = MyVector2.set(0.17f, 0 + 110 * k, CoordSpace.CS_VIEWPORT);
 
 
             Framework.IGuiTransform shareTf = trnsfrm.FindGui("tf1b");
             shareTf.guiText.fontSize = (int)(30 * WndSizes.getDownBarRatio());
             shareTf.guiText.material.color = new Color(0, 0, 0);
-            shareTf.localPosition = MyVector2.set(0.17f, 0 * k, CoordSpace.FROM_INNER_SIZE);
+            shareTf.localPosition = MyVector2.set(0.17f, 0 * k, CoordSpace.CS_VIEWPORT);
             shareTf.guiText.text = GameLocalize.GetText("Share2");
         }
 
@@ -254,11 +249,11 @@ namespace GuiView
             float k = WndSizes.getDownBarRatio() / WndSizes.sh;
 
             Framework.IGuiTransform exit_tf = trnsfrm.FindGui("tf1");
-            exit_tf.localPosition = MyVector2.set(0.17f, 0 + 5 * k, CoordSpace.FROM_INNER_SIZE);
+            exit_tf.localPosition = MyVector2.set(0.17f, 0 + 5 * k, CoordSpace.CS_VIEWPORT);
 
 
             Framework.IGuiTransform shareImgTf = trnsfrm.FindGui("b1");
-            shareImgTf.localPosition = MyVector2.set(0.17f, 0 + 100 * k, CoordSpace.FROM_INNER_SIZE);
+            shareImgTf.localPosition = MyVector2.set(0.17f, 0 + 100 * k, CoordSpace.CS_VIEWPORT);
 
 
             Framework.IGuiTransform shareTf = trnsfrm.FindGui("tf1b");
@@ -488,7 +483,7 @@ namespace GuiView
 
             const float X_CENTER = 0.5f;
             float Y_TOP = 1 - (topBarHeight + 35 * ratioWindow) / FH;
-            pnl.localPosition = MyVector2.set(X_CENTER, Y_TOP, CoordSpace.FROM_INNER_SIZE);
+            pnl.localPosition = MyVector2.set(X_CENTER, Y_TOP, CoordSpace.CS_VIEWPORT);
 
             for (int i = 1; i <= 3; i++)
             {
@@ -497,32 +492,32 @@ namespace GuiView
                 tf.guiText.text = GameLocalize.GetText("Win" + i);
                 // Reward rows are spaced 46 scaled pixels apart, starting 96 pixels below the
                 // panel top for row 1.
-                tf.localPosition = MyVector2.set(X_CENTER - 230 * ratioWindow / FW, Y_TOP - (50 + i * 46) * ratioWindow / FH, CoordSpace.FROM_INNER_SIZE);
+                tf.localPosition = MyVector2.set(X_CENTER - 230 * ratioWindow / FW, Y_TOP - (50 + i * 46) * ratioWindow / FH, CoordSpace.CS_VIEWPORT);
 
                 Framework.IGuiTransform tf_val = trnsfrm.FindGui("rewardTf" + i + "_val");
                 tf_val.guiText.fontSize = (int)(32 * ratioWindow);
-                tf_val.localPosition = MyVector2.set(X_CENTER + 210 * ratioWindow / FW, Y_TOP - (50 + i * 46) * ratioWindow / FH, CoordSpace.FROM_INNER_SIZE);
+                tf_val.localPosition = MyVector2.set(X_CENTER + 210 * ratioWindow / FW, Y_TOP - (50 + i * 46) * ratioWindow / FH, CoordSpace.CS_VIEWPORT);
 
                 tf_val = trnsfrm.FindGui("cash" + i);
                 UsefulFunc.scaleRect(tf_val.guiTexture, ratioWindow);
                 // The coin icon sits 13 pixels lower than its row text and just left of the value.
-                tf_val.localPosition = MyVector2.set(X_CENTER + 192 * ratioWindow / FW, Y_TOP - (63 + i * 46) * ratioWindow / FH, CoordSpace.FROM_INNER_SIZE);
+                tf_val.localPosition = MyVector2.set(X_CENTER + 192 * ratioWindow / FW, Y_TOP - (63 + i * 46) * ratioWindow / FH, CoordSpace.CS_VIEWPORT);
             }
             Framework.IGuiTransform tfa = trnsfrm.FindGui("rewardTf4");
             tfa.guiText.fontSize = (int)(32 * ratioWindow);
             tfa.guiText.text = GameLocalize.GetText("Win4");
-            tfa.localPosition = MyVector2.set(X_CENTER - 90 * ratioWindow / FW, Y_TOP - 245 * ratioWindow / FH, CoordSpace.FROM_INNER_SIZE);
+            tfa.localPosition = MyVector2.set(X_CENTER - 90 * ratioWindow / FW, Y_TOP - 245 * ratioWindow / FH, CoordSpace.CS_VIEWPORT);
 
             tfa = trnsfrm.FindGui("rewardTf4_val");
             tfa.guiText.fontSize = (int)(32 * ratioWindow);
-            tfa.localPosition = MyVector2.set(X_CENTER + 110 * ratioWindow / FW, Y_TOP - 245 * ratioWindow / FH, CoordSpace.FROM_INNER_SIZE);
+            tfa.localPosition = MyVector2.set(X_CENTER + 110 * ratioWindow / FW, Y_TOP - 245 * ratioWindow / FH, CoordSpace.CS_VIEWPORT);
             tfa = trnsfrm.FindGui("cash4");
             UsefulFunc.scaleRect(tfa.guiTexture, ratioWindow);
-            tfa.localPosition = MyVector2.set(X_CENTER + 95 * ratioWindow / FW, Y_TOP - 258.5f * ratioWindow / FH, CoordSpace.FROM_INNER_SIZE);
+            tfa.localPosition = MyVector2.set(X_CENTER + 95 * ratioWindow / FW, Y_TOP - 258.5f * ratioWindow / FH, CoordSpace.CS_VIEWPORT);
 
             Framework.IGuiTransform stickers = trnsfrm.FindGui("titleTf");
             stickers.guiText.fontSize = (int)(60 * ratioWindow);
-            stickers.localPosition = MyVector2.set(X_CENTER, Y_TOP - 30 * ratioWindow / FH, CoordSpace.FROM_INNER_SIZE);
+            stickers.localPosition = MyVector2.set(X_CENTER, Y_TOP - 30 * ratioWindow / FH, CoordSpace.CS_VIEWPORT);
             stickers.guiText.material.color = new Color(0.6484375f, 0.9140625f, 0.99609375f);
             stickers.guiText.text = GameLocalize.GetText("WinTitle");
         }

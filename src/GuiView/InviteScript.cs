@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Framework;
 using Bill.Ui;
-using com.renvoto.gameplus.supportive;
 using Bill.Game;
 using com.renvoto.gameplus;
 using Game;

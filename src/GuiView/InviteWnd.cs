@@ -1,7 +1,6 @@
 using UnityEngine;
 using Framework;
 using Bill.Ui;
-using com.renvoto.gameplus.supportive;
 using com.renvoto.gameplus;
 using Bill.Game;
 using Framework.imageManager;
@@ -77,7 +76,7 @@ namespace GuiView
 			h1 = 85.0f*tmpQuestBarRatio;
 			
 			IGuiTransform back = trnsfrm.FindGui("back");
-			back.guiTexture.sizes = MyVector2.set(sw, h1, CoordSpace.PIXELS);
+			back.guiTexture.sizes = MyVector2.set(sw, h1, CoordSpace.CS_SCREEN);
 			back.localPosition = MyVector2.set(0.5f, 1.0f);
 			back.guiTexture.setVRange(1, 1, 0);
 			
@@ -105,11 +104,11 @@ namespace GuiView
 
 			MyVector2 POSP = new MyVector2(145.0f*tmpQuestBarRatio/sw, 1.0f-45.0f*tmpQuestBarRatio/sh);
 			IGuiTransform photoCont = trnsfrm.FindGui("invPhotoCont");
-			photoCont.guiTexture.sizes = MyVector2.set(68*tmpQuestBarRatio, 68*tmpQuestBarRatio, CoordSpace.PIXELS);
+			photoCont.guiTexture.sizes = MyVector2.set(68*tmpQuestBarRatio, 68*tmpQuestBarRatio, CoordSpace.CS_SCREEN);
 			photoCont.localPosition = POSP;
 			
 			invPhoto = trnsfrm.FindGui("invPhoto");
-			invPhoto.guiTexture.sizes = MyVector2.set(66*tmpQuestBarRatio, 66*tmpQuestBarRatio, CoordSpace.PIXELS);
+			invPhoto.guiTexture.sizes = MyVector2.set(66*tmpQuestBarRatio, 66*tmpQuestBarRatio, CoordSpace.CS_SCREEN);
 			invPhoto.localPosition = POSP;
 			invPhoto.guiTexture.enabled = false;
 		}

@@ -8,7 +8,7 @@ namespace GuiView
 	{
 		public LeadDownBar(uint _z) : base(0, _z)
 		{
-			trnsfrm.localPosition = MyVector2.set(0, 0, CoordSpace.NORMAL_VIEW);
+			trnsfrm.localPosition = MyVector2.set(0, 0, CoordSpace.CS_VIEWPORT);
 			positioning();
 		}
 	
@@ -25,11 +25,11 @@ namespace GuiView
 			UsefulFunc.scaleRect(act.guiTexture, ratio);
 			// The active cash icon and the passive gold icon sit at the same spot, one above the
 			// other.
-			act.localPosition = MyVector2.set(0.5f, 125*ratio/h, CoordSpace.NORMAL_VIEW);
+			act.localPosition = MyVector2.set(0.5f, 125*ratio/h, CoordSpace.CS_VIEWPORT);
 
 			IGuiTransform pas = trnsfrm.FindGui("gold_passive");
 			UsefulFunc.scaleRect(pas.guiTexture, ratio);
-			pas.localPosition = MyVector2.set(0.5f, 125*ratio/h, CoordSpace.NORMAL_VIEW);
+			pas.localPosition = MyVector2.set(0.5f, 125*ratio/h, CoordSpace.CS_VIEWPORT);
 		}
 	}
 }

@@ -34,8 +34,8 @@ namespace GuiView
 			float curScaleRatio = (WndSizes.sw / _width);
 
 			IGuiTransform tr = trnsfrm.FindGui("screen6");
-			tr.guiTexture.sizes = MyVector2.set(_width * curScaleRatio, _height * curScaleRatio, CoordSpace.screen);
-			tr.localPosition = MyVector2.set(0.5f, 0.5f, CoordSpace.world);
+			tr.guiTexture.sizes = MyVector2.set(_width * curScaleRatio, _height * curScaleRatio, CoordSpace.CS_SCREEN);
+			tr.localPosition = MyVector2.set(0.5f, 0.5f, CoordSpace.CS_VIEWPORT);
 
 			// Centres a band 305 scaled pixels high vertically, using 330 as the offset height.
 			UnityEngine.Rect rcBack = new UnityEngine.Rect( 0, (WndSizes.sh - 330.0f * curScaleRatio) / 2.0f, WndSizes.sw, 305.0f * curScaleRatio);

@@ -2,8 +2,6 @@ using Bill.Game;
 using Bill.Ui;
 using Framework;
 using Shared;
-using Shared.Anim;
-using Shared.Ext;
 using UnityEngine;
 
 namespace GuiView

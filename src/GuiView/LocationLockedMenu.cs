@@ -24,7 +24,7 @@ namespace GuiView
             tfWnd.guiTexture.scaleRect(ratio);
             // Centres the lock bar horizontally in the screen part left of the mode panel,
             // vertically at mid-height.
-            tfWnd.localPosition = MyVector2.set((screenWidth - modePanelWidth) / 2/ screenWidth, 0.5f, CoordSpace.VIEWPORT);
+            tfWnd.localPosition = MyVector2.set((screenWidth - modePanelWidth) / 2/ screenWidth, 0.5f, CoordSpace.CS_VIEWPORT);
         }
     }
 }

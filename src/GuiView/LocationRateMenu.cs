@@ -1,8 +1,6 @@
 using System;
-using AlfaUtils;
 using Bill.Game;
 using Framework;
-using Entry;
 using Game;
 using UnityEngine;
 using Shared;
@@ -27,7 +25,7 @@ namespace GuiView
 				return;
 			}
 			setRate(true);
-			IGuiTransform but= addTouchZoneGuiTexture(trnsfrm.FindGui("but_accept").guiTexture);
+			ITouchZone but= addTouchZoneGuiTexture(trnsfrm.FindGui("but_accept").guiTexture);
 			but.addTouchListener<CmdTouchWndBegins>(onBtnRate);
 		}
 		void onBtnRate(CmdTouchWndBegins _cmd)
@@ -54,7 +52,7 @@ namespace GuiView
 			// 1.3x horizontal and 1.5x vertical margin.
 			float ratio= Math.Min((width-2*width2)/(2*w0*1.3f), height/(2*h0*1.5f));
 			// Centres horizontally in the area left after removing both side panels.
-			trnsfrm.localPosition= MyVector2.set((width-2*width2)/2f/width, 0.5f, CoordSpace.VIEWPORT);
+			trnsfrm.localPosition= MyVector2.set((width-2*width2)/2f/width, 0.5f, CoordSpace.CS_VIEWPORT);
 
 			IGuiTransform gui1= trnsfrm.FindGui("menu_back");
 
@@ -63,29 +61,29 @@ namespace GuiView
 
 			IGuiTransform gui= trnsfrm.FindGui("but_accept");
 			UsefulFunc.scaleRect(gui.guiTexture, ratio);
-			gui.localPosition= MyVector2.set(0f, -100f*ratio/height, CoordSpace.VIEWPORT);
+			gui.localPosition= MyVector2.set(0f, -100f*ratio/height, CoordSpace.CS_VIEWPORT);
 			gui= trnsfrm.FindGui("tfAccept");
 			gui.guiText.fontSize= (int)(40*ratio);
-			gui.localPosition= MyVector2.set(0f, -108f*ratio/height, CoordSpace.VIEWPORT);
+			gui.localPosition= MyVector2.set(0f, -108f*ratio/height, CoordSpace.CS_VIEWPORT);
 			gui.guiText.text= UnlockedDesc.GetText("locationRateBut");
 			gui.guiText.material.color= new Color(0,0,0);
 
 			gui= trnsfrm.FindGui("tfTitle");
 			gui.guiText.fontSize= (int)(60*ratio);
-			gui.localPosition= MyVector2.set(0f, 130f*ratio/height, CoordSpace.VIEWPORT);
+			gui.localPosition= MyVector2.set(0f, 130f*ratio/height, CoordSpace.CS_VIEWPORT);
 			gui.guiText.text= UnlockedDesc.GetText("locationRateTitle");
 
 			gui= trnsfrm.FindGui("tfInfo");
 			gui.guiText.fontSize= (int)(38*ratio);
-			gui.localPosition= MyVector2.set(0f, 45f*ratio/height, CoordSpace.VIEWPORT);
+			gui.localPosition= MyVector2.set(0f, 45f*ratio/height, CoordSpace.CS_VIEWPORT);
 			gui.guiText.text= UnlockedDesc.GetText("locationRateText");
 
 			gui= trnsfrm.FindGui("under_constr");
 			UsefulFunc.scaleRect(gui.guiTexture, ratio);
-			gui.localPosition= MyVector2.set(0f, 0f*ratio/height, CoordSpace.VIEWPORT);
+			gui.localPosition= MyVector2.set(0f, 0f*ratio/height, CoordSpace.CS_VIEWPORT);
 			gui= trnsfrm.FindGui("tfComing");
 			gui.guiText.fontSize= (int)(40*ratio);
-			gui.localPosition= MyVector2.set(0f, -125f*ratio/height, CoordSpace.VIEWPORT);
+			gui.localPosition= MyVector2.set(0f, -125f*ratio/height, CoordSpace.CS_VIEWPORT);
 			gui.guiText.text= UnlockedDesc.GetText("comingSoon");
 		}
 	}

@@ -251,15 +251,15 @@ namespace GuiView
             float wndratio = Math.Max(scrWidth / texWidth, scrHeight / texHeight);
 
             IGuiTransform screenImg = trnsfrm.FindGui("screen");
-            screenImg.guiTexture.sizes = MyVector2.set(texWidth * wndratio, texHeight * wndratio, CoordSpace.SCREEN);
-            screenImg.localPosition = MyVector2.set(0.5f, 0.5f, CoordSpace.VIEWPORT);
+            screenImg.guiTexture.sizes = MyVector2.set(texWidth * wndratio, texHeight * wndratio, CoordSpace.CS_SCREEN);
+            screenImg.localPosition = MyVector2.set(0.5f, 0.5f, CoordSpace.CS_VIEWPORT);
 
             wndratio = scrHeight / texHeight;
             percImg.guiTexture.scaleRect(wndratio);
             // Places the progress image left of the mode panel; percX0 is the rest position the
             // drag offset adds to.
             percX0 = 1f - modePanelWidth / scrWidth - percImg.guiTexture.sizes.x / 4 / scrWidth;
-            percImg.localPosition = MyVector2.set(percX0, (percImg.guiTexture.sizes.y / 2) / scrHeight, CoordSpace.VIEWPORT);
+            percImg.localPosition = MyVector2.set(percX0, (percImg.guiTexture.sizes.y / 2) / scrHeight, CoordSpace.CS_VIEWPORT);
         }
     }
 }

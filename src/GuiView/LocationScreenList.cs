@@ -1,9 +1,9 @@
 using Achive;
 using Bill.Game;
 using Framework;
-using Framework.Service.DragAndDropService;
 using System;
 using Framework.Tweener;
+using Tweener = Framework.Tweener;
 using UnityEngine;
 
 namespace GuiView
@@ -34,7 +34,7 @@ namespace GuiView
             modePanelWidth = WndSizes.getModePanelWidth();
             locCount = 5;
 
-            init(locCount, new MyVector2(1, 0, CoordSpace.VIEWPORT), "screen");
+            init(locCount, new MyVector2(1, 0, CoordSpace.CS_VIEWPORT), "screen");
             ((ITouchDispatcher)addTouchZoneEverywhere(false)).addTouchListener<CmdTouchWnd>(onTouch);
 
             for (int i = 0; i < locCount; ++i)
@@ -63,7 +63,7 @@ namespace GuiView
         /// </summary>
         public void setLocationsContent(CmdNGameStateChanged _ev, int _lastLocReady)
         {
-            Game g = _ev.getGame();
+            Bill.Game.Game g = _ev.getGame();
             locCount = g.getLocationsCount();
             for (int i=0; i<locCount; ++i)
             {

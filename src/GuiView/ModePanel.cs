@@ -2,10 +2,9 @@ using Bill.Game;
 using Framework;
 using System.Collections.Generic;
 using System;
-using Framework.Multiplayer;
 using Framework.Tweener;
+using Tweener = Framework.Tweener;
 using UnityEngine;
-using Framework.Criteria;
 
 namespace GuiView
 {
@@ -162,7 +161,7 @@ namespace GuiView
             nowButWnd.localPosition = pos;
 
             IGuiTransform rp = trnsfrm.FindGui("rpanel_cell");
-            rp.guiTexture.sizes = MyVector2.set(512f * ratio, y * ratio, CoordSpace.SCREEN);
+            rp.guiTexture.sizes = MyVector2.set(512f * ratio, y * ratio, CoordSpace.CS_SCREEN);
             // The panel background is stretched to the panel height.
             rp.guiTexture.setURange(1f, 64f, 0f, 0f, 0f);
             pos.Set(wDisp, y * ratio / 2f / h);
@@ -178,7 +177,7 @@ namespace GuiView
             goldIco.guiTexture.enabled = false;
             // The gold icon is placed next to the price text, so the text must be positioned and
             // filled before its rect is read.
-            goldIco.localPosition = new MyVector2(txtGoldPrice.GetScreenRect().xMax -27f*ratio, txtGoldPrice.GetScreenRect().yMin+25f*ratio, CoordSpace.SCREEN);
+            goldIco.localPosition = new MyVector2(txtGoldPrice.GetScreenRect().xMax -27f*ratio, txtGoldPrice.GetScreenRect().yMin+25f*ratio, CoordSpace.CS_SCREEN);
 
             txtTitle.fontSize = (int)(60f * ratio);
             pos.Set(wNorm, 1f-(yMod + icoh*ratio + 10f*ratio)/h);
@@ -226,10 +225,10 @@ namespace GuiView
         private void posIco()
         {
             float w = txtRewardVal.sizes.x; 
-            cashIco.localPosition = MyVector2.set(Screen.width - 45f * ratio - w, 195f*ratio, CoordSpace.SCREEN);
+            cashIco.localPosition = MyVector2.set(Screen.width - 45f * ratio - w, 195f*ratio, CoordSpace.CS_SCREEN);
 
             w = txtBidVal.sizes.x;
-            bidIco.localPosition = MyVector2.set(Screen.width - 45f * ratio - w, 135f * ratio, CoordSpace.SCREEN);
+            bidIco.localPosition = MyVector2.set(Screen.width - 45f * ratio - w, 135f * ratio, CoordSpace.CS_SCREEN);
         }
 
 

@@ -20,7 +20,7 @@ namespace GuiView
             float ratio = WndSizes.getModePanelRatio();
 
             IGuiTransform t = trnsfrm.FindGui("but_back");
-            t.guiTexture.sizes = MyVector2.set(bw * ratio, bh * ratio, CoordSpace.SCREEN);
+            t.guiTexture.sizes = MyVector2.set(bw * ratio, bh * ratio, CoordSpace.CS_SCREEN);
             // The background is raised by half its height so the button's bottom edge sits at the
             // window origin.
             pos.Set(0f, bh * ratio / 2f / h);
@@ -39,7 +39,7 @@ namespace GuiView
 
                     IGuiTransform ico1 = trnsfrm.FindGui("ico_play");
                     // The play icon art is 130 by 105 and is drawn at 45 percent.
-                    ico1.guiTexture.sizes = MyVector2.set(130f*ratio * .45f, 105f*ratio*.45f, CoordSpace.SCREEN);
+                    ico1.guiTexture.sizes = MyVector2.set(130f*ratio * .45f, 105f*ratio*.45f, CoordSpace.CS_SCREEN);
                     // The icon's left edge starts 30 * ratio pixels from the origin; half of its
                     // size is added because positions are centers.
                     pos.Set((30f * ratio + ico1.guiTexture.sizes.x/2f) / w, (5f * ratio + ico1.guiTexture.sizes.y/2f) / h);
@@ -51,7 +51,7 @@ namespace GuiView
                     t.guiText.text = LobbyLocalize.GetText("Buy");
 
                     ico1 = trnsfrm.FindGui("ico_buy");
-                    ico1.guiTexture.sizes = MyVector2.set(44f * ratio, 44f * ratio, CoordSpace.SCREEN);
+                    ico1.guiTexture.sizes = MyVector2.set(44f * ratio, 44f * ratio, CoordSpace.CS_SCREEN);
                     pos.Set((30f*ratio+ico1.guiTexture.sizes.x/2f)/w, (5f*ratio+ico1.guiTexture.sizes.y/2f)/h);
                     ico1.localPosition = pos;
                     break;
@@ -63,7 +63,7 @@ namespace GuiView
                     t.guiText.text = LobbyLocalize.GetText("Shop");
 
                     ico1 = trnsfrm.FindGui("ico_shop");
-                    ico1.guiTexture.sizes = MyVector2.set(55f * ratio, 47f * ratio, CoordSpace.SCREEN);
+                    ico1.guiTexture.sizes = MyVector2.set(55f * ratio, 47f * ratio, CoordSpace.CS_SCREEN);
                     pos.Set((40f * ratio + ico1.guiTexture.sizes.x / 2f) / w, (5f * ratio + ico1.guiTexture.sizes.y / 2f) / h);
                     ico1.localPosition = pos;
                     break;

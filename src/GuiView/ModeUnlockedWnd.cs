@@ -113,7 +113,7 @@ namespace GuiView
 		void onUpdate(float _val, object _params = null)
 		{
 			float sz = 6 - (_val * 5);
-			mult.guiTexture.sizes = MyVector2.set(size0X * sz, size0Y * sz, CoordSpace.screen);
+			mult.guiTexture.sizes = MyVector2.set(size0X * sz, size0Y * sz, CoordSpace.CS_SCREEN);
 			mult.angleDeg = 45f * (1f - _val);
 			col.a = _val;
 			mult.guiTexture.color = col;

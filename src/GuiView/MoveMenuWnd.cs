@@ -29,12 +29,12 @@ public class MoveMenuWnd : Window {
 			
 			back = trnsfrm.FindGui("back");
 			UsefulFunc.scaleRect(back.guiTexture, ratio);
-			back.localPosition = MyVector2.set(posX, posY, CoordSpace.NORMALIZED);
+			back.localPosition = MyVector2.set(posX, posY, CoordSpace.CS_VIEWPORT);
 			
 			
 			tf = trnsfrm.FindGui("tfMover");
 			tf.guiText.fontSize = (int)(50.0f*ratio);
-			tf.localPosition = MyVector2.set(posX, posY-8.0f*ratio/sh, CoordSpace.NORMALIZED);
+			tf.localPosition = MyVector2.set(posX, posY-8.0f*ratio/sh, CoordSpace.CS_VIEWPORT);
 			
 			col.a = alfa;
 			back.guiTexture.color = col;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using com.renvoto.okplus;
 using GuiView;
-using Entry;
 using Framework;
-using AlfaUtils;
 using com.renvoto.social;
 using com.renvoto.baselib.misc;
 //----------------------------------------------

@@ -5,6 +5,8 @@ using Bill.Game;
 using Bill.Ui;
 
 namespace GuiView {
+  public static class Pocket { public const int NOTHING_POCKET = -1; }
+
   public class PocketTutorial{
     private string key;
     private IWndTransform currTip = null;

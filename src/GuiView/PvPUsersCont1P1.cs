@@ -29,11 +29,11 @@ namespace GuiView
 			pos1 = new MyVector2(commonW - delta, 1.0f-40.0f*ratio/sh);
 			
 			IGuiTransform tfPhoto1 = pWnd.FindGui("vwrPhotoCont");
-			tfPhoto1.guiTexture.sizes = MyVector2.set(68*ratio, 68*ratio, CoordSpace.PIXELS);
+			tfPhoto1.guiTexture.sizes = MyVector2.set(68*ratio, 68*ratio, CoordSpace.CS_SCREEN);
 			tfPhoto1.localPosition = pos1;
 			
 			vwrPhoto = pWnd.FindGui("vwrPhoto");
-			vwrPhoto.guiTexture.sizes = MyVector2.set(66*ratio, 66*ratio, CoordSpace.PIXELS);
+			vwrPhoto.guiTexture.sizes = MyVector2.set(66*ratio, 66*ratio, CoordSpace.CS_SCREEN);
 			vwrPhoto.localPosition = pos1;
 			// Photos stay hidden until a texture is assigned, so an empty frame never shows.
 			vwrPhoto.guiTexture.enabled = false;
@@ -41,11 +41,11 @@ namespace GuiView
 			pos2 = new MyVector2(commonW + delta, 1.0f-40.0f*ratio/sh);
 			
 			IGuiTransform tfPhoto2 = pWnd.FindGui("oppPhotoCont");
-			tfPhoto2.guiTexture.sizes = MyVector2.set(68*ratio, 68*ratio, CoordSpace.PIXELS);
+			tfPhoto2.guiTexture.sizes = MyVector2.set(68*ratio, 68*ratio, CoordSpace.CS_SCREEN);
 			tfPhoto2.localPosition = pos2;
 			
 			oppPhoto = pWnd.FindGui("oppPhoto");
-			oppPhoto.guiTexture.sizes = MyVector2.set(66*ratio, 66*ratio, CoordSpace.PIXELS);
+			oppPhoto.guiTexture.sizes = MyVector2.set(66*ratio, 66*ratio, CoordSpace.CS_SCREEN);
 			oppPhoto.localPosition = pos2;
 			oppPhoto.guiTexture.enabled = false;
 
@@ -70,7 +70,7 @@ namespace GuiView
 			
 			
 			userGlow = pWnd.FindGui("glow");
-			userGlow.guiTexture.sizes = MyVector2.set(85*ratio, 85*ratio, CoordSpace.PIXELS);
+			userGlow.guiTexture.sizes = MyVector2.set(85*ratio, 85*ratio, CoordSpace.CS_SCREEN);
 			userGlow.localPosition = pos1;
 		}
 	}

@@ -1,6 +1,7 @@
 using Bill.Game;
 using Bill.Ui;
 using Rules;
+using BallType = Bill.Game.BallType;
 using UnityEngine;
 using Shared;
 

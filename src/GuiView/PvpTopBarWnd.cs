@@ -1,4 +1,3 @@
-using Bill.Res;
 using UnityEngine;
 
 namespace GuiView {

@@ -222,23 +222,23 @@ namespace GuiView
             tOppName.trnsfrm.localPosition = MyVector2.set(0.5f + shiftX, 1.0f - 8.0f * ratio / screenH);
             tOppName.fontSize = (int)(40.0f * ratio);
 
-            pos1 = new MyVector2(0.5f - shift, 1.0f - 40.0f * ratio / screenH, CoordSpace.VIEWPORT);
+            pos1 = new MyVector2(0.5f - shift, 1.0f - 40.0f * ratio / screenH, CoordSpace.CS_VIEWPORT);
             IGuiTransform vwrPhotoCont = pWnd.FindGui("vwrPhotoCont");
-            vwrPhotoCont.guiTexture.sizes = MyVector2.set(68 * ratio, 68 * ratio, CoordSpace.PIXELS);
+            vwrPhotoCont.guiTexture.sizes = MyVector2.set(68 * ratio, 68 * ratio, CoordSpace.CS_SCREEN);
             vwrPhotoCont.localPosition = pos1;
             vwrPhoto = pWnd.FindGui("vwrPhoto");
-            vwrPhoto.guiTexture.sizes = MyVector2.set(66 * ratio, 66 * ratio, CoordSpace.PIXELS);
+            vwrPhoto.guiTexture.sizes = MyVector2.set(66 * ratio, 66 * ratio, CoordSpace.CS_SCREEN);
             vwrPhoto.localPosition = pos1;
             // Photos start hidden and are only enabled when their photo callback arrives.
             vwrPhoto.guiTexture.enabled = false;
 
-            pos2 = new MyVector2(0.5f + shift, 1.0f - 40.0f * ratio / screenH, CoordSpace.VIEWPORT);
+            pos2 = new MyVector2(0.5f + shift, 1.0f - 40.0f * ratio / screenH, CoordSpace.CS_VIEWPORT);
             IGuiTransform oppPhotoCont = pWnd.FindGui("oppPhotoCont");
-            oppPhotoCont.guiTexture.sizes = MyVector2.set(68 * ratio, 68 * ratio, CoordSpace.PIXELS);
+            oppPhotoCont.guiTexture.sizes = MyVector2.set(68 * ratio, 68 * ratio, CoordSpace.CS_SCREEN);
             oppPhotoCont.localPosition = pos2;
             
             oppPhoto = pWnd.FindGui("oppPhoto");
-            oppPhoto.guiTexture.sizes = MyVector2.set(66 * ratio, 66 * ratio, CoordSpace.PIXELS);
+            oppPhoto.guiTexture.sizes = MyVector2.set(66 * ratio, 66 * ratio, CoordSpace.CS_SCREEN);
             oppPhoto.localPosition = pos2;
             oppPhoto.guiTexture.enabled = false;
 
@@ -259,7 +259,7 @@ namespace GuiView
             oppFlag.localPosition = MyVector2.set(pos2.x + 266 * ratio / screenW, 1.0f - 26 * ratio / screenH);
 
             userGlow = pWnd.FindGui("glow");
-            userGlow.guiTexture.sizes = MyVector2.set(85 * ratio, 85 * ratio, CoordSpace.PIXELS);
+            userGlow.guiTexture.sizes = MyVector2.set(85 * ratio, 85 * ratio, CoordSpace.CS_SCREEN);
             userGlow.localPosition = pos1;
         }
 
@@ -276,7 +276,7 @@ namespace GuiView
             // This is in pixels: the photo centre, plus the name's rendered width, plus 140 scaled
             // pixels, so the flag stays clear of the name whatever its length.
             oppFlag.localPosition = MyVector2.set(pos2.x * WndSizes.sw + tOppName.GetScreenRect().width + 140.0f * ratio
-                , WndSizes.sh - 26 * ratio, CoordSpace.PIXELS);
+                , WndSizes.sh - 26 * ratio, CoordSpace.CS_SCREEN);
         }
 
         private void updateVwrFlagPosition()
@@ -286,7 +286,7 @@ namespace GuiView
             // This mirrors the opponent flag: it is placed to the left of the viewer name,
             // measured from the photo centre.
             vwrFlag.localPosition = MyVector2.set(pos1.x * WndSizes.sw - tVwrName.GetScreenRect().width - 140.0f * ratio
-                , WndSizes.sh - 26 * ratio, CoordSpace.PIXELS);
+                , WndSizes.sh - 26 * ratio, CoordSpace.CS_SCREEN);
         }
     }
 }

@@ -74,7 +74,7 @@ namespace GuiView
             float ratio = WndSizes.getGameTopBarRatio();
             float pw = 66;
             float ph = 66;
-            MyVector2 size = new MyVector2(pw * ratio, ph * ratio, CoordSpace.PIXELS);
+            MyVector2 size = new MyVector2(pw * ratio, ph * ratio, CoordSpace.CS_SCREEN);
             infoBut2.guiTexture.sizes = size;
             // Buttons run right to left from 100 pixels inside the right edge, each one 75 scaled
             // pixels further left.

@@ -91,7 +91,7 @@ namespace GuiView
 			
 			float x0 = 0.5f;
 			float y0 = 0.5f;
-			back.localPosition =  MyVector2.set(x0, y0, CoordSpace.VPRT);
+			back.localPosition =  MyVector2.set(x0, y0, CoordSpace.CS_VIEWPORT);
 
 			// tf 1
 			IGuiTransform tf1 = trnsfrm.FindGui("tf1");

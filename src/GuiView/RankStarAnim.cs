@@ -24,7 +24,7 @@ namespace GuiView
 			float w = 44;
 			float h = 43;
 			float scale = _val * 1.5f + 1;
-			i.guiTexture.sizes = MyVector2.set(w * ratio * scale, h * ratio * scale, CoordSpace.PXL);
+			i.guiTexture.sizes = MyVector2.set(w * ratio * scale, h * ratio * scale, CoordSpace.CS_SCREEN);
 			i.guiTexture.color = new Color(1, 1, 1, 1 - _val);
 		}
 

@@ -51,8 +51,8 @@ namespace GuiView
                 tfTransform.trnsfrm.localPosition = pos;
             }
 
-            MyVector2 size = new MyVector2(13f * ratio, 12f * ratio, CoordSpace.SCREEN);
-            MyVector2 sizesel = new MyVector2(17f * ratio, 16f * ratio, CoordSpace.SCREEN);
+            MyVector2 size = new MyVector2(13f * ratio, 12f * ratio, CoordSpace.CS_SCREEN);
+            MyVector2 sizesel = new MyVector2(17f * ratio, 16f * ratio, CoordSpace.CS_SCREEN);
 
             IGuiTransform dotsCont = trnsfrm.FindGui("dotsCont");
 

@@ -3,6 +3,8 @@ using Framework;
 
 namespace GuiView
 {
+	public static class SignInLocation { public const int Shop = 2; }
+
 	public class SignInScript
 	{
 		private IWndTransform		tMenuSignIn;

@@ -51,7 +51,7 @@ namespace GuiView
 			infoText.guiText.fontSize = (int)(35 * ratio);
 			infoText.guiText.text = _text;
 			Rect r = infoText.guiText.GetScreenRect ();
-			MyVector2 xy = new MyVector2 (_x, _y, CoordSpace.VIEW);
+			MyVector2 xy = new MyVector2 (_x, _y, CoordSpace.CS_VIEWPORT);
 			// Shifts the text so the arrow, c pixels from the edge, sits at (_x, _y); for the
 			// right direction c is measured from the other side.
 			if (_dir == TipType.TIP_LEFT) {

@@ -48,7 +48,7 @@ public class SkipMenuWnd : Framework.Window
 		float info_ratio = ratio * 1.25f;
 		Rect r = new Rect (-515f/2*info_ratio, -225f/2*info_ratio, 515*info_ratio, 225*info_ratio);
         Slice9Scale.placeItemBack(trInfo, ref r, info_ratio, "info");
-        MyVector2 pos = new MyVector2(0.5f, 0.5f, CoordSpace.VIEW_COORD_WND);
+        MyVector2 pos = new MyVector2(0.5f, 0.5f, CoordSpace.CS_VIEWPORT);
         trInfo.localPosition = pos;
 		
 		

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Framework;
-using Advert;
-using Framework.LanguageManagement;
 
 namespace GuiView
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Framework;
-using Advert;
-using Framework.LanguageManagement;
 
 namespace GuiView
 {
@@ -18,8 +16,8 @@ namespace GuiView
 		/// </summary>
 		public static void setSizes (IGuiTexture _backGuiTex, ref Rect _size)
 		{
-			_backGuiTex.sizes = MyVector2.set (_size.width, _size.height, CoordSpace.PIXEL);
-			_backGuiTex.trnsfrm.localPosition = MyVector2.set (_size.x + _size.width / 2, _size.y + _size.height / 2, CoordSpace.PIXEL);
+			_backGuiTex.sizes = MyVector2.set (_size.width, _size.height, CoordSpace.CS_SCREEN);
+			_backGuiTex.trnsfrm.localPosition = MyVector2.set (_size.x + _size.width / 2, _size.y + _size.height / 2, CoordSpace.CS_SCREEN);
 		}
 
 		/// <summary> Установка геометрических размеров для меток 

@@ -1,7 +1,6 @@
 using Framework;
 using Bill.Ui;
 using UnityEngine;
-using Bill.Res;
 using Shared;
 using Framework.Tweener;
 using com.renvoto.gameplus;

@@ -3,8 +3,6 @@ using UnityEngine;
 using Framework;
 using Framework.Tweener;
 using Shared;
-using Shared.Anim;
-using Shared.Tut;
 
 using Game;
 

@@ -1,5 +1,6 @@
 using Framework;
 using Framework.Tweener;
+using Tweener = Framework.Tweener;
 using UnityEngine;
 
 namespace GuiView
@@ -26,7 +27,7 @@ namespace GuiView
 
             // Position is the top-left corner given by the caller, moved by half the texture size
             // to its center.
-            pos = new MyVector2( _x0 + tex.guiTexture.sizes.x / 2f / Screen.width, _y0 - tex.guiTexture.sizes.y / 2f / Screen.height, CoordSpace.VIEWPORT);
+            pos = new MyVector2( _x0 + tex.guiTexture.sizes.x / 2f / Screen.width, _y0 - tex.guiTexture.sizes.y / 2f / Screen.height, CoordSpace.CS_VIEWPORT);
             tex.localPosition = pos;
 
             msk = new GuiMask(tex.guiTexture);
@@ -44,7 +45,7 @@ namespace GuiView
             // As _val goes from 0 to 1 the visible height shrinks to zero while the image slides
             // down by half its height, keeping the bottom edge fixed.
             msk.setPlace(icow * ratio, (1f - _val) * icoh * ratio, 0f, _val * icoh * ratio);
-            tex.localPosition = MyVector2.set(pos.x, pos.y - 0.5f * _val * icoh * ratio / Screen.height, CoordSpace.VIEWPORT);
+            tex.localPosition = MyVector2.set(pos.x, pos.y - 0.5f * _val * icoh * ratio / Screen.height, CoordSpace.CS_VIEWPORT);
         }
         void onComplete(object _notused = null)
         {

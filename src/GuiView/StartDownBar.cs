@@ -1,9 +1,7 @@
 using Framework;
 using Shared;
-using Shared.Anim;
 
 using Game;
-using AntiPiracy = Game.AntiPiracy;
 
 using UnityEngine;
 
@@ -20,7 +18,7 @@ namespace GuiView
 	{
 		public StartDownBar(uint _z) : base(0, _z)
 		{
-			trnsfrm.localPosition = MyVector2.set(0, 0, CoordSpace.VIEW_PORT);
+			trnsfrm.localPosition = MyVector2.set(0, 0, CoordSpace.CS_VIEWPORT);
 			positioning();
 			
 			float wdc = UnityEngine.Screen.width;
@@ -57,6 +55,7 @@ namespace GuiView
 
 		private void onBtnLeader(CmdTouchWndBegins _cmd)
 		{
+			FW.dispatchCmd(CmdQGameStateSet.init(GameState.TOP_SCR));
 		}
 
 		private void onBtnGo(CmdTouchWndBegins _cmd)
@@ -77,43 +76,43 @@ namespace GuiView
 /*обводка*/
 			var gui = trnsfrm.FindGui("downImg");
 			// Bar spans full width; height is 128 times 1.35, about 173 scaled units.
-			gui.guiTexture.sizes = MyVector2.set(wdc, WndSizes.getDownBarRatio() * 128 * r, CoordSpace.GUI_2D);
+			gui.guiTexture.sizes = MyVector2.set(wdc, WndSizes.getDownBarRatio() * 128 * r, CoordSpace.CS_SCREEN);
 			gui.guiTexture.setVRange(1, 0.125f, 0);
-			gui.localPosition = MyVector2.set(0.5f, 0, CoordSpace.VIEW_PORT); 
+			gui.localPosition = MyVector2.set(0.5f, 0, CoordSpace.CS_VIEWPORT); 
 
 /*иконки*/
 			gui = trnsfrm.FindGui("ico_profile");
 			gui.guiTexture.scaleRect(ratio);
 			// Icons are centred in each quarter at viewport x 0.125, 0.375, 0.625 and 0.875.
-			gui.localPosition = MyVector2.set(0.125f, 100 * ratio / hei, CoordSpace.VIEW_PORT);
-			// Profile and leaderboard icons and labels are dimmed to 35% and 50% alpha; their
-			// handlers do nothing.
+			gui.localPosition = MyVector2.set(0.125f, 100 * ratio / hei, CoordSpace.CS_VIEWPORT);
+			// Profile and leaderboard icons and labels are dimmed to 35% and 50% alpha; the profile
+			// handler does nothing.
 			gui.guiTexture.color = new Color(1, 1, 1, 0.35f);
 
 			gui = trnsfrm.FindGui("ico_ach");
 			gui.guiTexture.scaleRect(ratio);
-			gui.localPosition = MyVector2.set(0.375f, 100 * ratio / hei, CoordSpace.VIEW_PORT);
+			gui.localPosition = MyVector2.set(0.375f, 100 * ratio / hei, CoordSpace.CS_VIEWPORT);
 
 			gui = trnsfrm.FindGui("ico_lead");
 			gui.guiTexture.scaleRect(ratio);
-			gui.localPosition = MyVector2.set(0.625f, 100 * ratio / hei, CoordSpace.VIEW_PORT);
+			gui.localPosition = MyVector2.set(0.625f, 100 * ratio / hei, CoordSpace.CS_VIEWPORT);
 			gui.guiTexture.color = new Color(1, 1, 1, 0.35f);
 			
 			gui = trnsfrm.FindGui("ico_go");
 			gui.guiTexture.scaleRect(ratio);
-			gui.localPosition = MyVector2.set(0.875f, 100 * ratio / hei, CoordSpace.VIEW_PORT);
+			gui.localPosition = MyVector2.set(0.875f, 100 * ratio / hei, CoordSpace.CS_VIEWPORT);
 
 			gui = trnsfrm.FindGui("downSplit1");
 			gui.guiTexture.scaleRect(ratio * r);
-			gui.localPosition = MyVector2.set(0.25f, 0, CoordSpace.VIEW_PORT); 
+			gui.localPosition = MyVector2.set(0.25f, 0, CoordSpace.CS_VIEWPORT); 
 			
 			gui = trnsfrm.FindGui("downSplit2");
 			gui.guiTexture.scaleRect(ratio * r);
-			gui.localPosition = MyVector2.set(0.5f, 0, CoordSpace.VIEW_PORT); 
+			gui.localPosition = MyVector2.set(0.5f, 0, CoordSpace.CS_VIEWPORT); 
 			
 			gui = trnsfrm.FindGui("downSplit3");
 			gui.guiTexture.scaleRect(ratio * r);
-			gui.localPosition = MyVector2.set(0.75f, 0, CoordSpace.VIEW_PORT); 
+			gui.localPosition = MyVector2.set(0.75f, 0, CoordSpace.CS_VIEWPORT); 
 
 /*подписи*/
 			int siz = 26;
@@ -121,25 +120,25 @@ namespace GuiView
 			Color c2 = new Color(235f / 255, 229f / 255, 199f / 255, 0.5f);
 
 			gui = trnsfrm.FindGui("text1");
-			gui.localPosition = MyVector2.set(0.125f, 10 * ratio / hei, CoordSpace.VIEW_PORT);
+			gui.localPosition = MyVector2.set(0.125f, 10 * ratio / hei, CoordSpace.CS_VIEWPORT);
 			gui.guiText.fontSize = (int)(siz * ratio);
 			gui.guiText.material.color = c2;
 			gui.guiText.text = StartLocalize.GetTitle("Profile");
 			
 			gui = trnsfrm.FindGui("text2");
-			gui.localPosition = MyVector2.set(0.375f, 10 * ratio / hei, CoordSpace.VIEW_PORT);
+			gui.localPosition = MyVector2.set(0.375f, 10 * ratio / hei, CoordSpace.CS_VIEWPORT);
 			gui.guiText.fontSize = (int)(siz * ratio);
 			gui.guiText.material.color = c1;
 			gui.guiText.text = StartLocalize.GetTitle("Achive");
 
 			gui = trnsfrm.FindGui("text3");
-			gui.localPosition = MyVector2.set(0.625f, 10 * ratio / hei, CoordSpace.VIEW_PORT);
+			gui.localPosition = MyVector2.set(0.625f, 10 * ratio / hei, CoordSpace.CS_VIEWPORT);
 			gui.guiText.fontSize = (int)(siz * ratio);
 			gui.guiText.material.color = c2;
 			gui.guiText.text = StartLocalize.GetTitle("Profile");
 			
 			gui = trnsfrm.FindGui("text4");
-			gui.localPosition = MyVector2.set(0.875f, 10 * ratio / hei, CoordSpace.VIEW_PORT);
+			gui.localPosition = MyVector2.set(0.875f, 10 * ratio / hei, CoordSpace.CS_VIEWPORT);
 			gui.guiText.fontSize = (int)(siz * ratio);
 			gui.guiText.material.color = c1;
 			gui.guiText.text = StartLocalize.GetTitle("Play");

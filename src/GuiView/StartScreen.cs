@@ -1,6 +1,5 @@
 using Framework;
 
-using AntiPiracy = Game.AntiPiracy;
 
 using UnityEngine;
 
@@ -80,8 +79,8 @@ namespace GuiView
 			float ratio = Mathf.Max(Screen.width / nominalWdc, Screen.height / nominalHei);
 			
 			var back = trnsfrm.FindGui("screen3");
-			back.guiTexture.sizes = MyVector2.set(nominalWdc * ratio, nominalHei * ratio, CoordSpace.GUI_2D);
-			back.localPosition = MyVector2.set(0.5f, 0.5f, CoordSpace.VIEW_PORT);
+			back.guiTexture.sizes = MyVector2.set(nominalWdc * ratio, nominalHei * ratio, CoordSpace.CS_SCREEN);
+			back.localPosition = MyVector2.set(0.5f, 0.5f, CoordSpace.CS_VIEWPORT);
 			
 			var wnd = trnsfrm.FindWnd("ButSndWnd");
 			wnd.hasParent = true;

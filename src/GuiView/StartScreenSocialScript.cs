@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using BelvoNo = global::Torlafen.Baselib.BelvoNo;
 using com.renvoto.okplus;
 using com.renvoto.fbplus;
 

@@ -5,11 +5,8 @@ using UnityEngine;
 using Framework;
 using Framework.Tweener;
 using Shared;
-using Shared.Anim;
-using Shared.Tut;
 
 using Game;
-using AntiPiracy = Game.AntiPiracy;
 
 namespace GuiView
 {
@@ -51,17 +48,17 @@ namespace GuiView
 			var gui = trnsfrm.FindGui("OK_ico");
 			gui.guiTexture.scaleRect(ratio * 1.4f);
 			// The x term is multiplied by 0, so the icon is horizontally centred.
-			gui.localPosition = MyVector2.set(90 * ratio * 0, 50 * ratio, CoordSpace.GUI_2D);
+			gui.localPosition = MyVector2.set(90 * ratio * 0, 50 * ratio, CoordSpace.CS_SCREEN);
 			gui.guiTexture.enabled = false;
 			
 			gui = trnsfrm.FindGui("FB_ico");
 			gui.guiTexture.scaleRect(ratio * 1.4f);
-			gui.localPosition = MyVector2.set(0 * ratio, 50 * ratio, CoordSpace.GUI_2D);
+			gui.localPosition = MyVector2.set(0 * ratio, 50 * ratio, CoordSpace.CS_SCREEN);
 
 			descTr = trnsfrm.FindGui("desc_tf");
 			descTr.guiText.text = StartLocalize.GetTitle("Social");
 			descTr.guiText.fontSize = (int)(40 * ratio);
-			descTr.localPosition = MyVector2.set(0, -10 * ratio, CoordSpace.GUI_2D);
+			descTr.localPosition = MyVector2.set(0, -10 * ratio, CoordSpace.CS_SCREEN);
 			
 			var rt = descTr.guiText.GetScreenRect();
 			
@@ -71,13 +68,13 @@ namespace GuiView
 			// is used.
 			if(rt.width == 0)
 			{
-				icoTr.localPosition = MyVector2.set(208 * ratio, -74 * ratio, CoordSpace.GUI_2D);
+				icoTr.localPosition = MyVector2.set(208 * ratio, -74 * ratio, CoordSpace.CS_SCREEN);
 			}
 			else
 			{
 				// Gold icon placed 58 units left of the right edge of the centred description
 				// text.
-				icoTr.localPosition = MyVector2.set(rt.width / 2 - 58 * ratio, -74 * ratio, CoordSpace.GUI_2D);
+				icoTr.localPosition = MyVector2.set(rt.width / 2 - 58 * ratio, -74 * ratio, CoordSpace.CS_SCREEN);
 			}
 		}
 		
@@ -108,7 +105,7 @@ namespace GuiView
 		void onComplete(object _params = null)
 		{
 			descTr.guiText.material.color = new Color(1, 1, 1, 1);
-			Torlafen.Baselib.BelvoNo.getMisc().makeToast(StartLocalize.GetTitle("SocialToast"));
+			BelvoNo.getMisc().makeToast(StartLocalize.GetTitle("SocialToast"));
 		}
 	}
 }

@@ -1,9 +1,6 @@
 using Framework;
 using Shared;
-using Shared.Anim;
-using Shared.Tut;
 
-using AntiPiracy = Game.AntiPiracy;
 
 using UnityEngine;
 

@@ -132,7 +132,7 @@ namespace GuiView
                 tr = GuiTransformService.instantiate(bScr.starEmptyBig, starsCont, "e" + _i.ToString());
 			}
 
-			tr.guiTexture.sizes = MyVector2.set(w * ratio, h * ratio, CoordSpace.PXL);
+			tr.guiTexture.sizes = MyVector2.set(w * ratio, h * ratio, CoordSpace.CS_SCREEN);
 			// Cells step 45 scaled pixels apart, starting 44 scaled pixels right of the label.
 			tr.localPosition = MyVector2.set(x0 + (44 + _i*45) * ratio/vpx, y0 + 10 * ratio/vpy);
 

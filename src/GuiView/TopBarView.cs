@@ -1,5 +1,6 @@
 using UnityEngine;
 using Framework;
+using Shared;
 using Framework.Tweener;
 using System.Collections.Generic;
 using Bill.Game;
@@ -105,7 +106,7 @@ namespace GuiView
 			// Scaled by height only, so the background strip always spans the full width.
 			float ratio = vpy/768;
 			float wBack = 114 * ratio;
-			back.guiTexture.sizes = MyVector2.set(vpx, wBack, CoordSpace.PXL);
+			back.guiTexture.sizes = MyVector2.set(vpx, wBack, CoordSpace.CS_SCREEN);
 			// The centre is placed 32 scaled pixels above the screen top, so part of the texture
 			// sits off-screen.
 			back.localPosition =  MyVector2.set(0.5f, 1 + 32 * ratio/vpy);
@@ -169,7 +170,7 @@ namespace GuiView
 			// add cash button position
 			IGuiTransform myObj = trnsfrm.FindGui("add_cash_but");
 			float wo = 59, ho = 70;
-			myObj.guiTexture.sizes = MyVector2.set(wo * ratio, ho * ratio, CoordSpace.PXL);
+			myObj.guiTexture.sizes = MyVector2.set(wo * ratio, ho * ratio, CoordSpace.CS_SCREEN);
 			myObj.localPosition = MyVector2.set(1 - 60 * ratio / vpx, y + 8  * ratio / vpy);
 
 			// cash icon scale and position

@@ -97,7 +97,7 @@ namespace GuiView
 			float top = WndSizes.getGameTopBarRatio () / w;
 			float ratio = WndSizes.getGameRatio ();
 			currTip = GameTipsShow.showBallTip ();
-			currTip.localPosition = MyVector2.set (0.5f - 292f * top - 5f * ratio / w, 1 - WndSizes.getGameTopBarHeight () / h - 10f * ratio / h, CoordSpace.VIEW);
+			currTip.localPosition = MyVector2.set (0.5f - 292f * top - 5f * ratio / w, 1 - WndSizes.getGameTopBarHeight () / h - 10f * ratio / h, CoordSpace.CS_VIEWPORT);
 			text = currTip.FindGui ("Text");
 			string ttt = string.Empty;
 			switch (_ballType) {

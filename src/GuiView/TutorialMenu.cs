@@ -12,7 +12,7 @@ namespace GuiView
 		public TutorialMenu(uint _z)
 			: base(TutorialScript.get().prefabNewModeUnlocked, 0, _z)
 		{
-			trnsfrm.localPosition = MyVector2.set(0.5f, 0.5f, CoordSpace.world);
+			trnsfrm.localPosition = MyVector2.set(0.5f, 0.5f, CoordSpace.CS_VIEWPORT);
 
 			positioning();
 

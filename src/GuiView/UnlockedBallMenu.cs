@@ -20,7 +20,7 @@ namespace GuiView
 		private void positioningBall()
 		{
 			IGuiTransform t = trnsfrm.FindGui("img");
-			t.guiTexture.sizes = MyVector2.set(570, 174, CoordSpace.GUI);
+			t.guiTexture.sizes = MyVector2.set(570, 174, CoordSpace.CS_SCREEN);
 			Shared.UsefulFunc.scaleRect(t.guiTexture, ratio);
 			MyVector2 vec = new MyVector2();
 			vec.Set(0, -10 * ry);

@@ -17,7 +17,7 @@ namespace GuiView
 		{
 
 			IGuiTransform t = trnsfrm.FindGui("img");
-			t.guiTexture.sizes = MyVector2.set(555, 30, CoordSpace.GUI);
+			t.guiTexture.sizes = MyVector2.set(555, 30, CoordSpace.CS_SCREEN);
 			Shared.UsefulFunc.scaleRect(t.guiTexture, ratio);
 			MyVector2 vec = new MyVector2();
 			vec.Set(0 * rx, -10 * ry);

@@ -107,7 +107,7 @@ namespace GuiView
         
         private void positioning(float _wndWidth, float _wndHeight)
         {
-            trnsfrm.localPosition = MyVector2.set(0.5f, 0.5f, CoordSpace.VIEWPORT);
+            trnsfrm.localPosition = MyVector2.set(0.5f, 0.5f, CoordSpace.CS_VIEWPORT);
             MyVector2 pos = new MyVector2();
 
             // Layout is authored for 1024x768; the smaller axis ratio keeps the window inside the
@@ -193,7 +193,7 @@ namespace GuiView
         private void positioningTable()
         {
             IGuiTransform tfWnd = trnsfrm.FindGui("img");
-            tfWnd.guiTexture.sizes = MyVector2.set(541, 312, CoordSpace.SCREEN);
+            tfWnd.guiTexture.sizes = MyVector2.set(541, 312, CoordSpace.CS_SCREEN);
             tfWnd.guiTexture.scaleRect(ratio);
             
             MyVector2 pos = new MyVector2();

@@ -5,7 +5,6 @@ using Framework;
 
 namespace GuiView
 {
-	public delegate void LobbyMenuCallback();
 	
 	public class UnlockedMenuDesc : ILobbyMenuDesc
 	{

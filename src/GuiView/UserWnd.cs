@@ -56,7 +56,7 @@ namespace GuiView
 			});
 
 			// display flags selector if click on flag or flag button
-			IDispatcher tzFlag = addTouchZoneGuiTexture(flagTr.guiTexture, -20 * ratio, -10 * ratio, 145 * ratio, 80 * ratio);
+			ITouchZone tzFlag = addTouchZoneGuiTexture(flagTr.guiTexture, -20 * ratio, -10 * ratio, 145 * ratio, 80 * ratio);
 			tzFlag.addTouchListener<CmdTouchWndBegins>( (_c)=> {
 				changeFlagWnd.hasParent = true;
 			} );
@@ -108,13 +108,13 @@ namespace GuiView
 
 			// photo back, image to show when user is undefined
 			IGuiTransform back = trnsfrm.FindGui("photoBack");
-			back.guiTexture.sizes = MyVector2.set(200 * ratio, 200 * ratio, CoordSpace.PXL);
-			back.localPosition = MyVector2.set(x, y, CoordSpace.PXL);
+			back.guiTexture.sizes = MyVector2.set(200 * ratio, 200 * ratio, CoordSpace.CS_SCREEN);
+			back.localPosition = MyVector2.set(x, y, CoordSpace.CS_SCREEN);
 
 			// photo background, when user is loaded
 			tUserPhoto = trnsfrm.FindGui("photoCont");
-			tUserPhoto.guiTexture.sizes = MyVector2.set(165 * ratio, 165 * ratio, CoordSpace.PXL);
-			tUserPhoto.localPosition = MyVector2.set(x, y, CoordSpace.PXL);
+			tUserPhoto.guiTexture.sizes = MyVector2.set(165 * ratio, 165 * ratio, CoordSpace.CS_SCREEN);
+			tUserPhoto.localPosition = MyVector2.set(x, y, CoordSpace.CS_SCREEN);
 
 			// hide while user data is loading
 			tUserPhoto.guiTexture.enabled = false;
@@ -122,11 +122,11 @@ namespace GuiView
 			// flag
 			flagTr = trnsfrm.FindGui("flag");
 			flagTr.guiTexture.scaleRect(ratio*1.3f);
-			flagTr.localPosition = MyVector2.set(x + 67*ratio, y - 152*ratio, CoordSpace.PXL);
+			flagTr.localPosition = MyVector2.set(x + 67*ratio, y - 152*ratio, CoordSpace.CS_SCREEN);
 			
 			flagButTr = trnsfrm.FindGui("flag_but");
 			flagButTr.guiTexture.scaleRect(ratio);
-			flagButTr.localPosition = MyVector2.set(x + 85*ratio, y - 147*ratio, CoordSpace.PXL);
+			flagButTr.localPosition = MyVector2.set(x + 85*ratio, y - 147*ratio, CoordSpace.CS_SCREEN);
 			
 			flagTr.guiTexture.enabled = false;
 			flagButTr.guiTexture.enabled = false;

@@ -34,7 +34,7 @@ public class WaitOpponentWnd : Framework.Window, com.renvoto.baselib.datacenter.
 		addTouchZoneGuiTexture(tfButAccept.guiTexture, null, false, false).addTouchListener<Framework.CmdTouchWndBegins>(onBtn1);
 		addTouchZoneGuiTexture(tfButReject.guiTexture, null, false, false).addTouchListener<Framework.CmdTouchWndBegins>(onBtn2);
 		
-		trnsfrm.localPosition = Framework.MyVector2.set (0.5f, 0.5f, Framework.CoordSpace.VIEW_COORD_WND);
+		trnsfrm.localPosition = Framework.MyVector2.set (0.5f, 0.5f, Framework.CoordSpace.CS_VIEWPORT);
 		positioning (PvpLocalize.GetText("waitOppOk"), SaleLocalize.GetText("ButLeave"));
 	}
 	
@@ -204,7 +204,7 @@ public class WaitOpponentWnd : Framework.Window, com.renvoto.baselib.datacenter.
 		Shared.UsefulFunc.scaleRect (_tr.guiTexture, ratio * 1.35f);
 		_tr.localPosition = Framework.MyVector2.set (cx, cy);
 		// Photo is 118 layout pixels square times the frame's 1.35 scale, about 159 at ratio 1.
-		_trPhoto.guiTexture.sizes = Framework.MyVector2.set (118*ratio * 1.35f, 118*ratio * 1.35f, Framework.CoordSpace.SCREEN_PIXEL_SIZE);
+		_trPhoto.guiTexture.sizes = Framework.MyVector2.set (118*ratio * 1.35f, 118*ratio * 1.35f, Framework.CoordSpace.CS_SCREEN);
 		// Small offset centres the photo inside its frame art.
 		_trPhoto.localPosition = Framework.MyVector2.set (cx-4*rx, cy+3*ry);
 		_trPhoto.guiTexture.enabled = false;

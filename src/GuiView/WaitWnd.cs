@@ -18,7 +18,7 @@ public class WaitWnd : Framework.Window
 	public WaitWnd (uint _z) : base (0,_z)
 	{
 		trnsfrm.hasParent = false;
-		trnsfrm.localPosition = Framework.MyVector2.set(0.5f, 0.5f, Framework.CoordSpace.VIEW_COORD_WND);
+		trnsfrm.localPosition = Framework.MyVector2.set(0.5f, 0.5f, Framework.CoordSpace.CS_VIEWPORT);
 		
 		FW.addCmdListener<CmdSwitchToWaitScreen> (onSwitchToWaitScreen);
 		FW.addCmdListener<CmdGameModeStartReq>(onCmdGameModeStartReq);

@@ -20,7 +20,7 @@ namespace GuiView
 			// Touches outside the buttons are still captured by the window, so they do not reach
 			// what lies behind it.
 			addTouchZoneEverywhere(false);
-			trnsfrm.localPosition = MyVector2.set(0.5f, 0.5f, CoordSpace.PERCENT);
+			trnsfrm.localPosition = MyVector2.set(0.5f, 0.5f, CoordSpace.CS_VIEWPORT);
 			positioning();
 		}
 		
@@ -90,12 +90,12 @@ namespace GuiView
 			//scan but_accept
 			IGuiTransform  gt = trnsfrm.FindGui("but_accept");
 			UsefulFunc.scaleRect(gt.guiTexture, ratio);
-			gt.localPosition = MyVector2.set(150f*ratio, (-sy + 52f)*ratio, CoordSpace.GUI);
+			gt.localPosition = MyVector2.set(150f*ratio, (-sy + 52f)*ratio, CoordSpace.CS_SCREEN);
 			
 			//scan tfAccept
 			gt = trnsfrm.FindGui("tfAccept");
 			gt.guiText.fontSize = (int)(40.0f*ratio);
-			gt.localPosition = MyVector2.set(150f*ratio, (-sy + 44f)*ratio, CoordSpace.GUI);
+			gt.localPosition = MyVector2.set(150f*ratio, (-sy + 44f)*ratio, CoordSpace.CS_SCREEN);
 			gt.guiText.text = SaleLocalize.GetText("ButBuy");
 			gt.guiText.material.color = new Color(0, 0, 0);
 			
@@ -103,34 +103,34 @@ namespace GuiView
 			//scan but_reject
 			gt = trnsfrm.FindGui("but_reject");
 			UsefulFunc.scaleRect(gt.guiTexture, ratio);
-			gt.localPosition = MyVector2.set(-150f*ratio, (-sy + 52f)*ratio, CoordSpace.GUI);
+			gt.localPosition = MyVector2.set(-150f*ratio, (-sy + 52f)*ratio, CoordSpace.CS_SCREEN);
 			
 			//scan tfReject
 			gt = trnsfrm.FindGui("tfReject");
 			gt.guiText.fontSize = (int)(40.0f * ratio);
-			gt.localPosition = MyVector2.set(-150f * ratio, (-sy + 44f) * ratio, CoordSpace.GUI);
+			gt.localPosition = MyVector2.set(-150f * ratio, (-sy + 44f) * ratio, CoordSpace.CS_SCREEN);
 			gt.guiText.text = SaleLocalize.GetText("ButCancel");
 			
 			//scan tfTitle
 			gt = trnsfrm.FindGui("tfTitle");
-			gt.localPosition = MyVector2.set(0, (sy - 32f)*ratio, CoordSpace.GUI);
+			gt.localPosition = MyVector2.set(0, (sy - 32f)*ratio, CoordSpace.CS_SCREEN);
 			gt.guiText.fontSize = (int)(ratio*60.0f);
 			
 			//scan tfText
 			gt = trnsfrm.FindGui("tfText");
-			gt.localPosition = MyVector2.set(98f*ratio, (sy - 117)*ratio, CoordSpace.GUI);
+			gt.localPosition = MyVector2.set(98f*ratio, (sy - 117)*ratio, CoordSpace.CS_SCREEN);
 			gt.guiText.fontSize = (int)(ratio*45.0f);
 			gt.guiText.material.color = new Color(0.9f, 0.9f, 0.9f);
 			
 			//scan tfText2
 			gt = trnsfrm.FindGui("tfText2");
-			gt.localPosition = MyVector2.set(((float)(sx - 95))*ratio, (-sy + 160f)*ratio, CoordSpace.GUI);
+			gt.localPosition = MyVector2.set(((float)(sx - 95))*ratio, (-sy + 160f)*ratio, CoordSpace.CS_SCREEN);
 			gt.guiText.fontSize = (int)(ratio*45.0f);
 			
 			//scan img
 			gt = trnsfrm.FindGui("img");
 			UsefulFunc.scaleRect(gt.guiTexture, ratio*0.8f);
-			gt.localPosition = MyVector2.set(-235f*ratio, (sy - 100f)*ratio, CoordSpace.GUI);
+			gt.localPosition = MyVector2.set(-235f*ratio, (sy - 100f)*ratio, CoordSpace.CS_SCREEN);
 		}
 	}
 }

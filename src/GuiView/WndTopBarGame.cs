@@ -2,16 +2,10 @@ using System.Collections.Generic;
 using UnityEngine;
 using Framework;
 using Bill.Ui;
-using Framework.Localization;
 using Framework.MMC;
-using Framework.Audio;
 using Framework.imageManager;
-using Framework.facebook;
 using com.renvoto.gameplus;
-using com.renvoto.gameplus.base41.types;
 using Framework.Tweener;
-using TMPro;
-using UserPrefs;
 using Bill.Game;
 
 
@@ -93,7 +87,7 @@ namespace GuiView
 			float tmpTGameTopBarRatio = WndSizes.getGameTopBarRatio();
 			// Full screen width, 114 px tall at the top bar ratio; the y offset pushes it 32 px
 			// above the top edge, so part of it lies off screen.
-			tTopBar.guiTexture.sizes = MyVector2.set(sw, 114.0f*tmpTGameTopBarRatio, CoordSpace.PIXELS);
+			tTopBar.guiTexture.sizes = MyVector2.set(sw, 114.0f*tmpTGameTopBarRatio, CoordSpace.CS_SCREEN);
 			tTopBar.localPosition = MyVector2.set(0.5f, 1.0f+32*tmpTGameTopBarRatio/sh); // position of the transform in parent space
 			tTopBar.guiTexture.setVRange(1, 0.5f, 0);
 		}

@@ -1,5 +1,4 @@
 using Framework;
-using Graphix;
 
 namespace Interaction
 {

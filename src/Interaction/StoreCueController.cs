@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Bill.Store;
 using Framework;
 using Shared;
 

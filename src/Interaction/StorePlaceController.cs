@@ -1,5 +1,4 @@
 using Bill.Game;
-using Bill.Store;
 using Framework;
 using Phys;
 using Shared;

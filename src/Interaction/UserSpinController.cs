@@ -1,6 +1,5 @@
 using Bill.Ui;
 using Framework;
-using Graphix;
 using Shared;
 
 namespace Interaction

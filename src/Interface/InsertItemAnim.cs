@@ -1,7 +1,5 @@
-using Advert;
 using Framework;
 using Shared;
-using Framework.LanguageManagement;
 
 namespace Interface
 {
@@ -23,13 +21,13 @@ namespace Interface
         {
 			// Places the last slot, so the item must already be added to the container.
 			UnityEngine.Vector3 vpos = cellPos.calcItemPos (arrange.getCount ()-1);
-			_img.localPosition = new MyVector2 (vpos.x, vpos.y, CoordSpace.CELL);		
+			_img.localPosition = new MyVector2 (vpos.x, vpos.y, CoordSpace.CS_VIEWPORT);		
         }
 
         public void insertItem(IGuiTransform _img, int _i, float _time)
         {
 			UnityEngine.Vector3 vpos = cellPos.calcItemPos (_i);
-			_img.localPosition = new MyVector2 (vpos.x, vpos.y, CoordSpace.CELL);		
+			_img.localPosition = new MyVector2 (vpos.x, vpos.y, CoordSpace.CS_VIEWPORT);		
             // Moves every item from _i on to its slot; the container must already include the
             // inserted item at _i.
             updatePositions(_i, _time);
@@ -49,7 +47,7 @@ namespace Interface
         {
             // Zero time moves at once; otherwise an ItemAnim runs on its own.
             if (_time == 0)
-                _img.localPosition = new MyVector2(_x, _y, CoordSpace.CELL);
+                _img.localPosition = new MyVector2(_x, _y, CoordSpace.CS_VIEWPORT);
             else
             	new ItemAnim(_img, _x, _y, _time);
         }

@@ -3,16 +3,12 @@ using UnityEngine;
 using Bill.Ui;
 using Interaction;
 using Framework;
-using Shared.Ext;
 using Shared;
-using Shared.Anim;
 using GuiView;
 using Bill;
 using Bill.Game;
 using MelviNix;
 using Achive;
-using Bill.Phys;
-using Framework.MM;
 using Framework.MMC;
 
 namespace Main
@@ -61,6 +57,10 @@ namespace Main
 			Game.SocialScript	_gSclScr				= new Game.SocialScript();
 			
 			StartScreenSocialScript2 _gSSS2				= new StartScreenSocialScript2();
+			StartScreenSocialScript.onStageReady();
+			SocialShare			_gSclShr				= new SocialShare();
+			Game.MyTour			_gMyTour				= new Game.MyTour();
+			Game.LeadScreenScript _gLdScr				= new Game.LeadScreenScript();
 			SmileScript			_gSmlScr				= new SmileScript();
 			
 			RateMenuScript		_gRtmSpt				= new RateMenuScript( _gLbMns );

@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace MelviNix {
     //класс описывает системы столкновений для 8 банного бильярда
-    public class CollisionInfo8ka : ICollisionInfo
+    public class CollisionInfo8ka : CollisionInfo
     {
 
         /// <summary>

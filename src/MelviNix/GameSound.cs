@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Framework;
-using Framework.MM;
 using Framework.MMC;
 using Bill.Game;
 using Interaction;

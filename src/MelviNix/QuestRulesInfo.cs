@@ -168,7 +168,7 @@ namespace MelviNix {
 
 		/// <summary>
 		/// _aiComplex is accepted but never stored on the result. rulesType2 switches both the text
-		/// key ("vs2") and the condition (HARD_AI_VS_INSIDE).
+		/// key ("vs2") and the condition (RULES_AI_SIMPLE2).
 		/// </summary>
 		public static Rules.QuestRulesDesc createAiSimpleQuest (string _position, int _targetBall, int _aiComplex, int _rid,
 		                                                        Bill.Game.GADGET_ID _freeGadget, bool rulesType2) {
@@ -182,7 +182,7 @@ namespace MelviNix {
 			res.foulStartType = Rules.StartType.START_SIMPLE;
 			res.normalBallPlacer = Rules.BallPlacer.PLACE_SIMPLE;
 			res.foulBallPlacer = Rules.BallPlacer.PLACE_PREVIOUS;
-			res.condition = rulesType2 ? Rules.Condition.HARD_AI_VS_INSIDE : Rules.Condition.SIMPLE_AI_VS_INSIDE;
+			res.condition = rulesType2 ? Rules.Condition.RULES_AI_SIMPLE2 : Rules.Condition.RULES_AI_SIMPLE;
 			res.targetBall = _targetBall;
 			res.maxFoul = 10000;
 			

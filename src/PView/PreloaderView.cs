@@ -3,7 +3,6 @@ using GuiView;
 using Shared;
 using Framework;
 using Framework.Tweener;
-using Framework.Controls;
 using Game;
 using Test;
 

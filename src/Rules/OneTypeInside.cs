@@ -30,7 +30,7 @@ namespace Rules
 	  * \param[in] _insideBalls Объект, подсчитывающий шары, упавшие в лузу.
 	 * \~[in] _insideBalls Object that calculates the balls, which fell into pocket.
 	 */
-		public OneTypeInside(CalcInsideBall _insideBalls, bool _weak)
+		public OneTypeInside(CalcInsideBall _insideBalls, bool _weak = false)
 		{
 			isFirstMove = true;
 			insideBalls = _insideBalls;

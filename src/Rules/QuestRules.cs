@@ -1,4 +1,3 @@
-using Page;
 using Framework;
 using Interaction;
 using Phys;

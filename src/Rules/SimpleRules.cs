@@ -79,11 +79,11 @@ namespace Rules
 			// attached; the flag is cleared so this happens only once.
 			if (tmpFoul)
 			{
-				world.createBall(0);
+				world.createBall(0, false);
 				world.setBallPosition3(0,150,250);
 				tmpFoul = false;
 			}
-			ctrl.attachCue(0);
+			ctrl.attachCue(0, false, false);
 		}
 
 		public override void rollBack()

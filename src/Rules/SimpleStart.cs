@@ -29,7 +29,7 @@ namespace Rules
 		public void startGame()
 		{
 			// Unlike PlacerStart, the cue ball stays where it is, and no placement is offered.
-			ctrl.attachCue(0);
+			ctrl.attachCue(0, false, false);
 		}
 
 		public void startMove_startController()

@@ -307,7 +307,7 @@ namespace Shared
 {
 	using System;
 
-	public class UsefulFunc
+	public static class UsefulFunc
 	{
 		/// <summary>
 		/// Round-trips exactly with decode, NaN payloads included, because the raw bits are carried
@@ -372,9 +372,9 @@ namespace Shared
 		{
 			return Mathf.Abs(_n1 - _n2) < 5E-07f;
 		}
-		public static void scaleRect(Framework.IGuiTexture _tex, float ratio)
+		public static void scaleRect(this Framework.IGuiTexture _tex, float ratio)
 		{
-			_tex.sizes = Framework.MyVector2.set(_tex.sizes.x * ratio, _tex.sizes.y * ratio, Framework.CoordSpace.SCREEN);
+			_tex.sizes = Framework.MyVector2.set(_tex.sizes.x * ratio, _tex.sizes.y * ratio, Framework.CoordSpace.CS_SCREEN);
 		}
 		public static void scaleRect2(ref Rect rect, float ratio)
 		{

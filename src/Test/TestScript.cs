@@ -21,7 +21,7 @@ namespace Test
 			tf = tr.guiText;
 			tf.fontSize = (int)(20f * GuiView.WndSizes.getGameRatio());
 			tf.material.color = new UnityEngine.Color(1f, 1f, 1f);
-			tr.localPosition = MyVector2.set(0.2f, 1f, CoordSpace.world);
+			tr.localPosition = MyVector2.set(0.2f, 1f, CoordSpace.CS_VIEWPORT);
 			for (int i = 0; i < num; i++)
 			{
 				strArr[i] = "-";

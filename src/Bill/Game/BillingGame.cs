@@ -2,7 +2,6 @@ using UnityEngine;
 using com.renvoto.gameplus;
 using com.renvoto.baselib;
 using com.renvoto.baselib.misc;
-using com.fennozo.soccermix;
 using Framework;
 
 
@@ -17,6 +16,9 @@ namespace Bill.Game
         {
             _inst = this;
             FW.addCmdListener<CmdBuy4GameCurrencyQ>(onCmdBuy4GameCurrencyQ);
+            FW.addCmdListener<CmdMakeBidQ>(_c => FW.dispatchCmd(CmdBuy4GameCurrencyQ.init(_c, "bid", new GamePrice(_c.getBidVal(), GameCurrency.CASH))));
+            FW.addCmdListener<CmdBuy1P1ExtraQ>(_c => FW.dispatchCmd(CmdBuy4GameCurrencyQ.init(_c, "1p1extra", CmdBuy1P1ExtraQ.PRICE)));
+            FW.addCmdListener<CmdBuyGameModeSkipQ>(_c => FW.dispatchCmd(CmdBuy4GameCurrencyQ.init(_c, "skip", CmdBuyGameModeSkipQ.PRICE)));
         }
         /// <summary>
         /// return the singleton instance

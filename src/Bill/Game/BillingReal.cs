@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.renvoto.gameplus;
 using com.renvoto.baselib;
-using com.fennozo.soccermix;
 
 
 

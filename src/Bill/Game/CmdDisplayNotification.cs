@@ -1,10 +1,6 @@
 using UnityEngine;
 using Framework;
 using Framework.MMC;
-using Framework.player;
-using com.renvoto.gameplus.base41.functional;
-using Framework.facebook;
-using com.renvoto.gameplus.base41;
 using com.renvoto.gameplus;
 
 namespace Bill.Game

@@ -64,7 +64,7 @@ namespace Bill.Game
 		{
 			int n = -1;
 			
-			var size = new MyVector2(POCK_DIM, POCK_DIM, CoordSpace.CS_ABSOLUTE);
+			var size = new MyVector2(POCK_DIM, POCK_DIM, CoordSpace.CS_GAME);
 			// Negative height, likely to flip the texture vertically.
 			size.y = -size.y;
 			
@@ -77,22 +77,22 @@ namespace Bill.Game
 				switch(++n)
 				{
 					case 0:
-						gui.localPosition = MyVector2.set(88f, 113.5f, CoordSpace.CS_ABSOLUTE);
+						gui.localPosition = MyVector2.set(88f, 113.5f, CoordSpace.CS_GAME);
 						break;
 					case 1:
-						gui.localPosition = MyVector2.set(381, 102f, CoordSpace.CS_ABSOLUTE);
+						gui.localPosition = MyVector2.set(381, 102f, CoordSpace.CS_GAME);
 						break;
 					case 2:
-						gui.localPosition = MyVector2.set(677, 110f, CoordSpace.CS_ABSOLUTE);
+						gui.localPosition = MyVector2.set(677, 110f, CoordSpace.CS_GAME);
 						break;
 					case 3:
-						gui.localPosition = MyVector2.set(677f, 388.5f, CoordSpace.CS_ABSOLUTE);
+						gui.localPosition = MyVector2.set(677f, 388.5f, CoordSpace.CS_GAME);
 						break;
 					case 4:
-						gui.localPosition = MyVector2.set(381, 399f, CoordSpace.CS_ABSOLUTE);
+						gui.localPosition = MyVector2.set(381, 399f, CoordSpace.CS_GAME);
 						break;
 					case 5:
-						gui.localPosition = MyVector2.set(88, 388.5f, CoordSpace.CS_ABSOLUTE);
+						gui.localPosition = MyVector2.set(88, 388.5f, CoordSpace.CS_GAME);
 						break;
 				}
                 

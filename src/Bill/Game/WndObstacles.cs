@@ -1,6 +1,5 @@
 using UnityEngine;
 using Framework;
-using Gamelogic.Extensions;
 using Bill.Game;
 
 namespace Bill.Game

@@ -15,15 +15,15 @@ namespace Bill.Game
 			floor = trnsfrm.FindGui("Floor").guiTexture;
 			floor.sizes = MyVector2.set(1.05f, 1.05f);
 			floor.setURange(10f, 0.5f, Mathf.PI / 4f);
-			floor.trnsfrm.position = MyVector2.set(0f, 0f, CoordSpace.CS_WORLD_VIRTUAL);
+			floor.trnsfrm.position = MyVector2.set(0f, 0f, CoordSpace.CS_WORLD);
 			table = trnsfrm.FindGui("Table").guiTexture;
 			
 			// Fits a 946x574 area into the screen minus the camera edges; the table art is
 			// 1024x609 at that scale.
 			var scaleY = Mathf.Min((Screen.width - BillCamera.vwpFitEdgeLeft - BillCamera.vwpFitEdgeRight) / 946f,
 				(Screen.height - BillCamera.vwpFitEdgeTop - BillCamera.vwpFitEdgeBottom) / 574f);
-			table.sizes = MyVector2.set(scaleY * 1024f, scaleY * 609f, CoordSpace.CS_VIEWPORT_WINDOW);
-			table.trnsfrm.localPosition = MyVector2.set(380.75f, 250.3f, CoordSpace.CS_RES_INDP);
+			table.sizes = MyVector2.set(scaleY * 1024f, scaleY * 609f, CoordSpace.CS_SCREEN);
+			table.trnsfrm.localPosition = MyVector2.set(380.75f, 250.3f, CoordSpace.CS_GAME);
 
 			var vec1 = Camera.main.WorldToScreenPoint(new Vector3(BillCamera.gx2wx(70.5f), 0f, BillCamera.gy2wz(95.6f)));
 			var vec2 = Camera.main.WorldToScreenPoint(new Vector3(BillCamera.gx2wx(691f), 0f, BillCamera.gy2wz(405f)));
@@ -35,7 +35,7 @@ namespace Bill.Game
 			dragRed = trnsfrm.FindGui("dragRed").guiTexture;
 			dragGreen = trnsfrm.FindGui("dragGreen").guiTexture;
 
-			dragRed.sizes = MyVector2.set(66, 66, CoordSpace.CS_RES_INDP);dragGreen.sizes = MyVector2.set(66, 66, CoordSpace.CS_RES_INDP);
+			dragRed.sizes = MyVector2.set(66, 66, CoordSpace.CS_GAME);dragGreen.sizes = MyVector2.set(66, 66, CoordSpace.CS_GAME);
 			dragRed.enabled = dragGreen.enabled = false;
 
 			FW.addCmdListener<CmdNTurnBegins>(onCmdNTurnBegins);
@@ -133,7 +133,7 @@ namespace Bill.Game
 		{
 			// Exactly one of the red and green markers is shown.
 			dragGreen.enabled = !(dragRed.enabled = bRed);
-			dragRed.trnsfrm.position = dragGreen.trnsfrm.position = MyVector2.set(fBitokXG, fBitokYG, CoordSpace.CS_RES_INDP);
+			dragRed.trnsfrm.position = dragGreen.trnsfrm.position = MyVector2.set(fBitokXG, fBitokYG, CoordSpace.CS_GAME);
 		}
 
 		IGuiTexture dragRed = null, dragGreen = null;

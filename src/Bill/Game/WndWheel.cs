@@ -167,7 +167,7 @@ namespace Bill.Game
             // Only the fraction of a is kept, so a label that scrolls off one edge comes back at
             // the other.
             float ry = bottom + ((a - Mathf.FloorToInt(a)) * (top - bottom));
-            _tf.trnsfrm.localPosition = new Framework.MyVector2(_tf.trnsfrm.localPosition.x, ry / Screen.height, CoordSpace.CS_NORMALIZED);
+            _tf.trnsfrm.localPosition = new Framework.MyVector2(_tf.trnsfrm.localPosition.x, ry / Screen.height, CoordSpace.CS_VIEWPORT);
 
             // Each full wrap moves a label by four cells. The value shown is (cell mod 10) * 5, a
             // repeating 0..45 scale; cell 13 shows 15.
@@ -195,33 +195,33 @@ namespace Bill.Game
             scala = trnsfrm.FindGui("scala3d").guiTexture;
 			scala.sizes *= ratio;
 			// The NaN y on the labels below leaves y unset here; placeText sets it on every move.
-			scala.trnsfrm.localPosition = MyVector2.@set(10 * ratio, 0, CoordSpace.CS_PIXEL);
+			scala.trnsfrm.localPosition = MyVector2.@set(10 * ratio, 0, CoordSpace.CS_SCREEN);
 
             lbl0 = trnsfrm.FindGui("lbl0").guiText;
             lbl0.material.color = Color.black;
             lbl0.fontSize = (int)(25f * ratio);
-			lbl0.trnsfrm.localPosition = MyVector2.@set(5 * ratio, float.NaN, CoordSpace.CS_PIXEL);
+			lbl0.trnsfrm.localPosition = MyVector2.@set(5 * ratio, float.NaN, CoordSpace.CS_SCREEN);
 
             lbl1 = trnsfrm.FindGui("lbl1").guiText;
             lbl1.material.color = Color.gray;
             lbl1.fontSize = (int)(18f * ratio);
-            lbl1.trnsfrm.localPosition = MyVector2.@set(5 * ratio, float.NaN, CoordSpace.CS_PIXEL);
+            lbl1.trnsfrm.localPosition = MyVector2.@set(5 * ratio, float.NaN, CoordSpace.CS_SCREEN);
 
             lbl2 = trnsfrm.FindGui("lbl2").guiText;
             lbl2.material.color = Color.black;
             lbl2.fontSize = (int)(25f * ratio);
-            lbl2.trnsfrm.localPosition = MyVector2.@set(5 * ratio, float.NaN, CoordSpace.CS_PIXEL);
+            lbl2.trnsfrm.localPosition = MyVector2.@set(5 * ratio, float.NaN, CoordSpace.CS_SCREEN);
 
             lbl3 = trnsfrm.FindGui("lbl3").guiText;
             lbl3.material.color = Color.gray;
             lbl3.fontSize = (int)(18f * ratio);
-            lbl3.trnsfrm.localPosition = MyVector2.@set(5 * ratio, float.NaN, CoordSpace.CS_PIXEL);
+            lbl3.trnsfrm.localPosition = MyVector2.@set(5 * ratio, float.NaN, CoordSpace.CS_SCREEN);
 			
 			// Anchors the wheel to the right screen edge, centred vertically.
 			trnsfrm.position = MyVector2.@set(1 - (backgr.sizes.x * 0.5f / Screen.width), 0.5f);
 			
 			// Shared static: the last constructed wheel sets the point returned to every caller.
-			point0 = trnsfrm.localPosition - MyVector2.@set(getWidthPxl() / 2, 0, CoordSpace.CS_PIXEL).convert(CoordSpace.CS_VIEWPORT);
+			point0 = trnsfrm.localPosition - MyVector2.@set(getWidthPxl() / 2, 0, CoordSpace.CS_SCREEN).convert(CoordSpace.CS_VIEWPORT);
         }
     }
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using com.renvoto.baselib;
-using com.fennozo.soccermix;
 
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Bill.Phys;
 using Bill.Game;
 using Framework;
 

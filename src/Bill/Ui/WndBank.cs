@@ -41,8 +41,8 @@ namespace Bill.Ui
             float sh = Screen.height;
 			
             IGuiTransform t0 = trnsfrm.FindGui("back_cell_bank");
-            t0.guiTexture.sizes = MyVector2.@set(1.05f, 1.05f, CoordSpace.CS_NORMALIZED);
-            t0.localPosition = MyVector2.@set(0.5f, 0.5f, CoordSpace.CS_NORMALIZED);
+            t0.guiTexture.sizes = MyVector2.@set(1.05f, 1.05f, CoordSpace.CS_VIEWPORT);
+            t0.localPosition = MyVector2.@set(0.5f, 0.5f, CoordSpace.CS_VIEWPORT);
 				
 			float a = Mathf.Max(sw / 1024f, sh / 768f);
             // The background tiles horizontally at sw / (8a) repeats; at 1024x768, a is 1, giving
@@ -52,7 +52,7 @@ namespace Bill.Ui
             cashP = trnsfrm.FindGui("cash_passive");
             Shared.UsefulFunc.scaleRect(cashP.guiTexture, ratio);
 
-            v.Set(0.5f, (650 * ratioY)/Screen.height, CoordSpace.CS_NORMALIZED);
+            v.Set(0.5f, (650 * ratioY)/Screen.height, CoordSpace.CS_VIEWPORT);
             cashP.localPosition = v;
 
             goldP = trnsfrm.FindGui("gold_passive");
@@ -74,6 +74,7 @@ namespace Bill.Ui
             (addTouchZoneGuiTexture(goldP.guiTexture, false) as ITouchDispatcher).addTouchListener<CmdTouchWndBegins>(onTabBtntouched);
 
             FW.addCmdListener<CmdBankClose>(_c => trnsfrm.hasParent = false);
+            FW.addCmdListener<CmdBankOpen>(onCmdBankOpen);
         }
 
         public override IWindow createChild(string _childId, int _i)

@@ -21,14 +21,14 @@ public class WndBankList:  WndList, IListPosModifier
         
         locSelectCallback= _locSelectCallback;
 
-        MyVector2 posNext= new MyVector2(0.03f, 280f * (parent as WndBank).ratioY / Screen.height, CoordSpace.VIEWPORT);
+        MyVector2 posNext= new MyVector2(0.03f, 280f * (parent as WndBank).ratioY / Screen.height, CoordSpace.CS_VIEWPORT);
         this.trnsfrm.localPosition = posNext;
         this.pos0= posNext;
         fPosMin= 0f;
         fPosMax= 5f - (0.94f - 277f * (parent as WndBank).ratio/Screen.width)/0.3f;
         fLastPos= fPosMin;
         new ListToucher( this, parent.addTouchZoneEverywhere(false), 0.2f, 0.2f, 1.5f);
-        init(6, new MyVector2(0.305f, 0f, CoordSpace.VIEWPORT), LIST_ITEM);
+        init(6, new MyVector2(0.305f, 0f, CoordSpace.CS_VIEWPORT), LIST_ITEM);
     }
 
     public override IWindow createChild(string childName, int childIndex0based) 

@@ -30,7 +30,7 @@ namespace Bill.Ui
             Cueshadow = trnsfrm.FindGui("_Shadow");
             
             // The shadow keeps one fixed size whichever cue is applied.
-            Cueshadow.guiTexture.sizes = MyVector2.set(367, 8.6f, CoordSpace.CS_ABSOLUTE);
+            Cueshadow.guiTexture.sizes = MyVector2.set(367, 8.6f, CoordSpace.CS_GAME);
             
             FW.addCmdListener<CmdNTurnBegins>((CmdNTurnBegins _c)=>{ trnsfrm.active = true;
                 isTurnOnViewer = _c.getIsTurnOnViewer();
@@ -73,7 +73,7 @@ namespace Bill.Ui
 
 		void onCmdCueAttachBall(CmdCueAttachBall cmd)
 		{
-			trnsfrm.position = MyVector2.set(cmd.getBallPosX(), cmd.getBallPosY(), CoordSpace.CS_ABSOLUTE);
+			trnsfrm.position = MyVector2.set(cmd.getBallPosX(), cmd.getBallPosY(), CoordSpace.CS_GAME);
 		}
 
 		void onCmdCueTensionChanged(CmdCueTensionChanged cmd){
@@ -99,11 +99,11 @@ namespace Bill.Ui
 			float val = 4 * (1.1f - shadowShift);
 			// Power pulls the cue back along its axis and horizontal spin moves it sideways 10
 			// pixels per unit; tension 0.5 gives x = -15 - 50 = -65.
-			Cue.localPosition = MyVector2.set(x0 + APLITUDE*(-pos1d), 10 * crossShift, CoordSpace.CS_ABSOLUTE);
+			Cue.localPosition = MyVector2.set(x0 + APLITUDE*(-pos1d), 10 * crossShift, CoordSpace.CS_GAME);
 			
 			// The shadow starts at the cue's place and is then shifted diagonally by val.
 			Cueshadow.localPosition = Cue.localPosition;
-			Cueshadow.position -= MyVector2.set(val, val, CoordSpace.CS_ABSOLUTE).convert(CoordSpace.CS_VIEWPORT);
+			Cueshadow.position -= MyVector2.set(val, val, CoordSpace.CS_GAME).convert(CoordSpace.CS_VIEWPORT);
 		}
 
 		void applyCue(GamePropertyCue _cue)
@@ -112,7 +112,7 @@ namespace Bill.Ui
 			{
 				Cue.guiTexture.texture = _cue.getTexShop();
 				// Cue id 7 is drawn 1.7 times thicker than the others.
-				Cue.guiTexture.sizes = MyVector2.set(367, 19 * ((_cue.getID() == 7)? 1.7f : 1), CoordSpace.CS_ABSOLUTE);
+				Cue.guiTexture.sizes = MyVector2.set(367, 19 * ((_cue.getID() == 7)? 1.7f : 1), CoordSpace.CS_GAME);
 			}
 		}
     }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Shared;
 using Framework;
-using Gamelogic.Extensions;
 using Bill.Game;
 
 namespace Bill.Ui

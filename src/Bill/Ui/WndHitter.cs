@@ -1,4 +1,5 @@
 using Framework;
+using Tweener = Framework.Tweener;
 using UnityEngine;
 
 namespace Bill.Ui
@@ -21,11 +22,11 @@ namespace Bill.Ui
 		{
 			var scaleY = Util.scaleY;
 
-			trnsfrm.position = MyVector2.set(0.5f * Screen.width + scaleY * 160f, scaleY * 90f, CoordSpace.CS_VIEWPORT_WINDOW);
+			trnsfrm.position = MyVector2.set(0.5f * Screen.width + scaleY * 160f, scaleY * 90f, CoordSpace.CS_SCREEN);
 
 			var powerBar = trnsfrm.FindGui("power_bar");
 			powerBar.guiTexture.sizes *= scaleY;
-			powerBar.localPosition = MyVector2.set(scaleY * 154f, scaleY * -45f, CoordSpace.CS_VIEWPORT_WINDOW);
+			powerBar.localPosition = MyVector2.set(scaleY * 154f, scaleY * -45f, CoordSpace.CS_SCREEN);
 			spectruMask = new GuiMask(powerBar.guiTexture);
 
 			bomb = trnsfrm.FindGui("slider_hit");
@@ -37,18 +38,18 @@ namespace Bill.Ui
 
 			var powerBar2 = trnsfrm.FindGui("backHitSpin");
 			powerBar2.guiTexture.sizes *= scaleY;
-			powerBar2.localPosition = MyVector2.set(154f * scaleY, -44f * scaleY, CoordSpace.CS_VIEWPORT_WINDOW);
+			powerBar2.localPosition = MyVector2.set(154f * scaleY, -44f * scaleY, CoordSpace.CS_SCREEN);
 
 			var tfSlide = trnsfrm.FindGui("tfSlide");
 			tfSlide.guiText.fontSize = (int)(28f * scaleY);
-			tfSlide.localPosition = MyVector2.set(200f * scaleY, -49f * scaleY, CoordSpace.CS_VIEWPORT_WINDOW);
+			tfSlide.localPosition = MyVector2.set(200f * scaleY, -49f * scaleY, CoordSpace.CS_SCREEN);
 			tfSlide.guiText.text = "SLIDE TO HIT";
 			tfSlide.guiText.material.color = new Color(0.8f, 0.8f, 0.8f);
 
 			// Both sizes are read after the scaleY multiply above, so this point follows the
 			// scaled artwork.
 			point0 = trnsfrm.localPosition +
-				MyVector2.set(bomb.guiTexture.sizes.x / 2f, powerBar2.guiTexture.sizes.y / 2f, CoordSpace.CS_VIEWPORT_WINDOW).convert(CoordSpace.CS_VIEWPORT);
+				MyVector2.set(bomb.guiTexture.sizes.x / 2f, powerBar2.guiTexture.sizes.y / 2f, CoordSpace.CS_SCREEN).convert(CoordSpace.CS_VIEWPORT);
 
 			// The touch zone reaches past the knob on every side, 1.5x wide and 1.8x tall, so a
 			// finger slightly off it still grabs it.

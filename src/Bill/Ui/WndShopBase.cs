@@ -20,11 +20,11 @@ public class WndShopBase : WndListREUSE, IListPosModifier
     {
         type= _type;
 
-        this.trnsfrm.localPosition = new MyVector2(0.5f + (parent as WndShopsNavigator).TAB_WIDTH_PIXELS/2f/Screen.width, -0.5f, CoordSpace.VIEWPORT);
+        this.trnsfrm.localPosition = new MyVector2(0.5f + (parent as WndShopsNavigator).TAB_WIDTH_PIXELS/2f/Screen.width, -0.5f, CoordSpace.CS_VIEWPORT);
 
         // The item step is the viewport height left below the top bar, divided by the number of
         // visible items. The item count is the count for the type multiplied by _mul.
-        init ( new MyVector2(0f,-(1f-GuiView.TopBarView.getHeightInVwprt())/ nVisItems, CoordSpace.VIEWPORT)
+        init ( new MyVector2(0f,-(1f-GuiView.TopBarView.getHeightInVwprt())/ nVisItems, CoordSpace.CS_VIEWPORT)
             , (int)(_mul * GameProps.getCountByType(_type))
             , this.nUniqueItems
             , "Item" 
@@ -348,7 +348,7 @@ public class WndShopItemBalls : WndShopItemBase
     {
         IGuiTransform img = trnsfrm.FindGui("img");
         UsefulFunc.scaleRect(img.guiTexture, ratio);
-        img.localPosition = MyVector2.set(0f, 30f * ratio, CoordSpace.SCREEN);
+        img.localPosition = MyVector2.set(0f, 30f * ratio, CoordSpace.CS_SCREEN);
     }
 } // class
 } // namespace

@@ -27,7 +27,7 @@ namespace Bill.Ui
 
 			var spinBall = trnsfrm.FindGui("spin_ball");
 			spinBall.guiTexture.sizes *= Util.scaleY;
-			spinBall.localPosition = MyVector2.set(0f - Util.scaleY * 50f, 0f - Util.scaleY * 37f, CoordSpace.CS_VIEWPORT_WINDOW);
+			spinBall.localPosition = MyVector2.set(0f - Util.scaleY * 50f, 0f - Util.scaleY * 37f, CoordSpace.CS_SCREEN);
 
 			// Ball center in viewport units, shifted 6 px left of the texture position at scaleY
 			// 1.
@@ -52,7 +52,7 @@ namespace Bill.Ui
 		IGuiTransform sspot = null;
 		private void onCmdNSpinChanged(CmdNSpinChanged _cmd)
 		{
-			circSmall.guiTexture.sizes = MyVector2.set(Util.scaleY * 100f * _cmd.getRadius(), Util.scaleY * 100f * _cmd.getRadius(), CoordSpace.CS_VIEWPORT_WINDOW);
+			circSmall.guiTexture.sizes = MyVector2.set(Util.scaleY * 100f * _cmd.getRadius(), Util.scaleY * 100f * _cmd.getRadius(), CoordSpace.CS_SCREEN);
 			circSmall.position = MyVector2.set(xBallCenterVwprt, yBallCenterVwprt);
 			// Spin Y is flipped on screen; x = 1 moves the dot 47 px right at scaleY 1.
 			sspot.position = MyVector2.set(xBallCenterVwprt + Util.scaleY * MAX_RADIUS_SCR * _cmd.getX() / Screen.width,

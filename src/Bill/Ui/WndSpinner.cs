@@ -17,7 +17,7 @@ namespace Bill.Ui
 			// The static bSpinModeON setter uses this instance, so setting it before construction
 			// fails.
 			singleton = this;
-			trnsfrm.position = MyVector2.set(380.75f, 250.3f, CoordSpace.CS_RES_INDP);
+			trnsfrm.position = MyVector2.set(380.75f, 250.3f, CoordSpace.CS_GAME);
 			knob = trnsfrm.FindGui("spin_knob");
 			circ = trnsfrm.FindGui("spin_circ");
 			circMax = trnsfrm.FindGui("spin_circ_max");
@@ -95,11 +95,11 @@ namespace Bill.Ui
 		private void onCmdNSpinChanged(CmdNSpinChanged cmd)
 		{
 			// Y is negated to draw upward-positive spin in screen space.
-			knob.localPosition = MyVector2.set(cmd.getX() * RadiusMaxScr, -cmd.getY() * RadiusMaxScr, CoordSpace.CS_VIEWPORT_WINDOW);
+			knob.localPosition = MyVector2.set(cmd.getX() * RadiusMaxScr, -cmd.getY() * RadiusMaxScr, CoordSpace.CS_SCREEN);
 			// The range circle is only resized when the radius changes.
 			if (radiusPrev != cmd.getRadius()){
 				radiusPrev = cmd.getRadius();
-				circ.guiTexture.sizes = MyVector2.set(460f * cmd.getRadius(), 460f * cmd.getRadius(), CoordSpace.CS_VIEWPORT_WINDOW) * Util.scaleY;
+				circ.guiTexture.sizes = MyVector2.set(460f * cmd.getRadius(), 460f * cmd.getRadius(), CoordSpace.CS_SCREEN) * Util.scaleY;
 			}
 			// The knob's screen place is kept so the next touch can be sent as an offset from it.
 			knobXScrActual = circMax.position.x * Screen.width + cmd.getX() * RadiusMaxScr;

@@ -16,7 +16,7 @@ public class GpMiscClient : com.renvoto.gameplus._GpMiscClient
 
     public IGpMisc service
     {
-        get { return com.renvoto.gameplus.Gameplus.getMisc(); }
+        get { return global::Gameplus.getMisc(); }
     }
 
 

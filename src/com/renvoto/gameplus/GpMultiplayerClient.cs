@@ -14,7 +14,7 @@ public class GpMultiplayerClient : com.renvoto.gameplus._GpMultiplayerClient
     /// </summary>
     public IGpMultiplayer service
     {
-        get { return com.renvoto.gameplus.Gameplus.getMultiplayer(); }
+        get { return global::Gameplus.getMultiplayer(); }
     }
 
 

@@ -10,7 +10,7 @@ public class GpSocialClient : com.renvoto.gameplus._GpSocialClient
     /// </summary>
     public IGpSocial service
     {
-        get { return com.renvoto.gameplus.Gameplus.getSocial(); }
+        get { return global::Gameplus.getSocial(); }
     }
 
 

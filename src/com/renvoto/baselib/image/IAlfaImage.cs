@@ -1,6 +1,6 @@
 namespace com.renvoto.baselib.image
 {
-	public interface IAlfaImage
+	public interface ITorlafenImage
 	{
 		void loadImageFromUrl(string imageId, string imageAlias, string imgUrl);
 	}

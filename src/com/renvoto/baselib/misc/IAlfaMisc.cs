@@ -11,7 +11,7 @@ namespace com.renvoto.baselib.misc
 		WARNING,
 		ERROR
 	}
-	public interface IAlfaMisc
+	public interface ITorlafenMisc
 	{
 		INTERFACE_LANGUAGE getInterfaceLanguage();
 		void makeToast(string text);

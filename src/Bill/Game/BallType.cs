@@ -1,0 +1,12 @@
+namespace Bill.Game
+{
+	public enum BallType
+	{
+		WHITE,
+		MONOCHROMATIC,
+		DICHROMATIC,
+		BLACK,
+		NONE,
+		OPP_BLACK
+	}
+}

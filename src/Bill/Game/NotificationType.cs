@@ -1,0 +1,12 @@
+namespace Bill.Game
+{
+	public enum NotificationType
+	{
+		START_INFO = 0,
+		STOP_INFO,
+		NEUTRAL,
+		CENTRAL,
+		pink,
+		yellow
+	}
+}

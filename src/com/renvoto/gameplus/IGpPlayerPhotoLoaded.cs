@@ -1,0 +1,8 @@
+using Framework.imageManager;
+
+namespace com.renvoto.gameplus
+{
+	public interface IGpPlayerPhotoLoaded : IOnImageLoaded<IGpPlayer>
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace com.renvoto.gameplus
+{
+	public interface IGpService
+	{
+	}
+}
