@@ -92,6 +92,7 @@ class Relay
 			break;
 		case "LEAVE":
 			leave(p);
+			p.send("_onMultRoomDisconnected ");
 			break;
 		case "INVITE":
 			leave(p);

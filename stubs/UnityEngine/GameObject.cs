@@ -54,7 +54,12 @@ namespace UnityEngine
 			components.Add(c);
 			// A TextMesh draws through a MeshRenderer that Unity adds with it.
 			if (c is TextMesh && find(typeof(MeshRenderer)) == null) AddComponent(typeof(MeshRenderer));
-			if (c is MeshFilter && isPlaceholder) ((MeshFilter)c).sharedMesh = Mesh.quad();
+			if (isPlaceholder && c is MeshFilter) ((MeshFilter)c).sharedMesh = Mesh.quad();
+			if (isPlaceholder && c is Renderer) ((Renderer)c).sharedMaterial = new Material { mainTexture = new Texture2D(64, 64) };
+			// The game's text art: fontSize 80 at a size that makes a line 0.2 units high at scale 1
+			// (its font size setter scales the object by 50 * size / Screen.height).
+			if (isPlaceholder && c is TextMesh) { ((TextMesh)c).fontSize = 80; ((TextMesh)c).characterSize = 0.025f; }
+			if (isPlaceholder && c is GUITexture) { ((GUITexture)c).texture = new Texture2D(64, 64); ((GUITexture)c).pixelInset = new Rect(-32, -32, 64, 64); }
 			// Placeholder art is turned to face the top-down camera: a quad's or text's local y
 			// along world z, as the game's GUI art lies.
 			if (isPlaceholder && (c is MeshFilter || c is TextMesh) && Mathf.Abs((transform.rotation * new Vector3(0, 0, 1)).y) < 0.5f)

@@ -135,11 +135,8 @@ namespace UnityEngine
 				MeshFilter mf = gameObject.find(typeof(MeshFilter)) as MeshFilter;
 				if (tm != null) pts.AddRange(tm.localCorners());
 				else if (mf != null && mf.sharedMesh != null) pts.AddRange(mf.sharedMesh.vertices);
-				Transform t = transform;
-				Vector3 pos = t.position, scale = t.lossyScale;
-				Quaternion rot = t.rotation;
-				for (int i = 0; i < pts.Count; i++) pts[i] = pos + rot * Vector3.Scale(scale, pts[i]);
-				if (pts.Count == 0) pts.Add(pos);
+				for (int i = 0; i < pts.Count; i++) pts[i] = transform.TransformPoint(pts[i]);
+				if (pts.Count == 0) pts.Add(transform.position);
 				return Bounds.around(pts);
 			}
 		}

@@ -3,7 +3,7 @@
 // One object a line; a tab (or the same run of spaces) deeper than the line above makes a child:
 //   Name [tag=T] [layer=N] [inactive] [pos=x,y,z] [rot=x,y,z] [scale=x,y,z] [: Script, Script2]
 // The name is the first word. Scripts and components are found by simple type name among the
-// loaded assemblies. Blank lines and lines starting with # are skipped. Every object is a
+// assemblies beside the program. Blank lines and lines starting with # are skipped. Every object is a
 // placeholder (see GameObject.isPlaceholder). When the scene is built, each script's public field
 // of an art type that is still null (GameObject, Transform, Texture, Texture2D, Mesh, Material,
 // Font, AudioClip, TextMesh, a script type, and arrays of them) gets a blank placeholder; a
@@ -107,8 +107,10 @@ namespace UnityEngine
 			Type found = null;
 			for (int pass = 0; pass < 2 && found == null; pass++)
 			{
-				if (pass == 1 && Assembly.GetEntryAssembly() != null)
-					foreach (AssemblyName an in Assembly.GetEntryAssembly().GetReferencedAssemblies()) Assembly.Load(an);
+				// The game's assembly may not be loaded yet: load the assemblies beside the program.
+				if (pass == 1)
+					foreach (string dll in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+						try { Assembly.Load(AssemblyName.GetAssemblyName(dll)); } catch (Exception) { }
 				foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 				{
 					Type[] types;

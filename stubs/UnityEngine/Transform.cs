@@ -43,16 +43,39 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return _parent == null ? localPosition : _parent.position + _parent.rotation * Vector3.Scale(_parent.lossyScale, localPosition); }
-			set { localPosition = _parent == null ? value : div(Quaternion.Inverse(_parent.rotation) * (value - _parent.position), _parent.lossyScale); }
+			get { return _parent == null ? localPosition : _parent.TransformPoint(localPosition); }
+			set { localPosition = _parent == null ? value : _parent.InverseTransformPoint(value); }
 		}
 		public Quaternion rotation
 		{
 			get { return _parent == null ? localRotation : _parent.rotation * localRotation; }
 			set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
 		}
+		/// The world scale along each of the object's own axes.
 		public Vector3 lossyScale
-		{ get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
+		{
+			get {
+				Quaternion r = rotation;
+				return new Vector3(Vector3.Dot(r * new Vector3(1, 0, 0), TransformVector(new Vector3(1, 0, 0))),
+					Vector3.Dot(r * new Vector3(0, 1, 0), TransformVector(new Vector3(0, 1, 0))),
+					Vector3.Dot(r * new Vector3(0, 0, 1), TransformVector(new Vector3(0, 0, 1))));
+			}
+		}
+		public Vector3 TransformPoint(Vector3 p)
+		{
+			Vector3 v = localPosition + localRotation * Vector3.Scale(localScale, p);
+			return _parent == null ? v : _parent.TransformPoint(v);
+		}
+		public Vector3 TransformVector(Vector3 p)
+		{
+			Vector3 v = localRotation * Vector3.Scale(localScale, p);
+			return _parent == null ? v : _parent.TransformVector(v);
+		}
+		public Vector3 InverseTransformPoint(Vector3 w)
+		{
+			Vector3 p = _parent == null ? w : _parent.InverseTransformPoint(w);
+			return div(Quaternion.Inverse(localRotation) * (p - localPosition), localScale);
+		}
 		static Vector3 div(Vector3 a, Vector3 b)
 		{ return new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z); }
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Shared;
 using Framework;
 
 using Bill.Game;
@@ -78,14 +77,15 @@ namespace Bill.Ui
     }
 
     /// <summary>
-    /// A tab button of the shop; the active one is drawn bright.
+    /// A tab button of the shop; the active one is drawn bright. Tabs lie above the lists, whose
+    /// touch zone covers the whole screen.
     /// </summary>
     public class WndShopTab : Window
     {
         private IGuiTransform img;
 
         public WndShopTab(GamePropertyType _type) :
-            base(BillCamera.@get().prefabShopTabItem, 4, 0)
+            base(BillCamera.@get().prefabShopTabItem, 0, 1)
         {
             WndShopsNavigator nav = parent as WndShopsNavigator;
             float tabHeight = (Screen.height - GuiView.TopBarView.getHeightPxl()) / 4f;
