@@ -2,7 +2,7 @@
 // reading commands from standard input, one a line:
 //   frames N | tap X Y | drag X1 Y1 X2 Y2 N | key Escape | dump | quit
 // Screen pixels count from the bottom left, as Unity's do. Settings: GAME_SCREEN_WIDTH,
-// GAME_SCREEN_HEIGHT (default 1280x720), GAME_SEED (Random seed); the engine stand-in reads
+// GAME_SCREEN_HEIGHT (default 1280x720); the engine stand-in reads
 // GAME_DATA_DIR, GAME_PLATFORM and GAME_LANGUAGE, the Android stand-in GAME_PLAYER_NAME and
 // GAME_RELAY_PORT.
 using System;
@@ -17,7 +17,6 @@ static class Host
 	{
 		Screen.width = setting("GAME_SCREEN_WIDTH", 1280);
 		Screen.height = setting("GAME_SCREEN_HEIGHT", 720);
-		if (Environment.GetEnvironmentVariable("GAME_SEED") != null) UnityEngine.Random.seed = setting("GAME_SEED", 0);
 		SceneLoader.load("preloader");
 		frame();
 		string line;

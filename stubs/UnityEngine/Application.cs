@@ -4,9 +4,9 @@ using System;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 
-	public enum SystemLanguage { English = 10, French = 14, German = 15, Russian = 30, Spanish = 34, Unknown = 42 }
+	public enum SystemLanguage { English = 10, Russian = 30 }
 
 	public static class Application
 	{
@@ -21,9 +21,7 @@ namespace UnityEngine
 			return Enum.TryParse(Environment.GetEnvironmentVariable(name), true, out v) ? v : def;
 		}
 
-		public static string loadedLevelName { get { return SceneLoader.current; } }
-		/// The level loads at the end of the frame, as in Unity.
-		public static void LoadLevel(string name) { SceneLoader.request(name, null); }
+		/// The level loads over a few frames, at the end of one, as in Unity.
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
 			AsyncOperation op = new AsyncOperation();
@@ -32,7 +30,6 @@ namespace UnityEngine
 		}
 		public static AsyncOperation LoadLevelAsync(int index) { return LoadLevelAsync(SceneLoader.nameOf(index)); }
 		public static void Quit() { quitRequested = true; }
-		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 	}
 
 	/// Progress of a level loading over a few frames.

@@ -5,7 +5,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5f;
-		public bool orthographic = true;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
 		static Camera fallback;
@@ -49,9 +48,5 @@ namespace UnityEngine
 		{ return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z)); }
 		public Vector3 WorldToScreenPoint(Vector3 w)
 		{ Vector3 v = WorldToViewportPoint(w); return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z); }
-		public Vector3 ScreenToViewportPoint(Vector3 s)
-		{ return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
-		public Vector3 ViewportToScreenPoint(Vector3 v)
-		{ return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z); }
 	}
 }

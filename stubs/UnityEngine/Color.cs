@@ -1,4 +1,4 @@
-// Stand-in for Unity's Color and Color32.
+// Stand-in for Unity's Color.
 namespace UnityEngine
 {
 	public struct Color
@@ -12,12 +12,5 @@ namespace UnityEngine
 		public static Color red { get { return new Color(1, 0, 0); } }
 		public static Color green { get { return new Color(0, 1, 0); } }
 		public static Color yellow { get { return new Color(1, 0.92156863f, 0.015686275f); } }
-		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-	}
-
-	public struct Color32
-	{
-		public byte r, g, b, a;
-		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 	}
 }

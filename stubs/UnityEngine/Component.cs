@@ -14,7 +14,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return gameObject.GetComponent<Renderer>(); } }
 		public GUIText guiText { get { return gameObject.GetComponent<GUIText>(); } }
 		public GUITexture guiTexture { get { return gameObject.GetComponent<GUITexture>(); } }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 		/// The copy Instantiate puts on the cloned object: every field copied.
 		internal virtual Component copyComponent() { Component c = (Component)MemberwiseClone(); c.destroyed = false; return c; }
 	}

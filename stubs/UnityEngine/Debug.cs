@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public static bool isDebugBuild { get { return false; } }
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 	}
 }

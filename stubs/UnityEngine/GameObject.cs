@@ -36,7 +36,6 @@ namespace UnityEngine
 
 		public bool activeInHierarchy
 		{ get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -52,9 +51,10 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			components.Add(c);
-			// A TextMesh draws through a MeshRenderer that Unity adds with it.
-			if (c is TextMesh && find(typeof(MeshRenderer)) == null) AddComponent(typeof(MeshRenderer));
-			if (isPlaceholder && c is MeshFilter) ((MeshFilter)c).sharedMesh = Mesh.quad();
+			// A TextMesh draws through a MeshRenderer that Unity adds with it; placeholder quad art has one too.
+			if ((c is TextMesh || (isPlaceholder && c is MeshFilter)) && find(typeof(MeshRenderer)) == null) AddComponent(typeof(MeshRenderer));
+			// A blank quad is one world unit (a tenth of the screen's height) square.
+			if (isPlaceholder && c is MeshFilter) { ((MeshFilter)c).sharedMesh = Mesh.quad(); if (transform.localScale == Vector3.one) transform.localScale = new Vector3(100, 100, 1); }
 			if (isPlaceholder && c is Renderer) ((Renderer)c).sharedMaterial = new Material { mainTexture = new Texture2D(64, 64) };
 			// The game's text art: fontSize 80 at a size that makes a line 0.2 units high at scale 1
 			// (its font size setter scales the object by 50 * size / Screen.height).
@@ -130,6 +130,5 @@ namespace UnityEngine
 			}
 			if (!found) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 	}
 }

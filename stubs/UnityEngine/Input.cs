@@ -5,40 +5,32 @@ namespace UnityEngine
 {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None = 0, Escape = 27, E = 101, LeftControl = 306, Mouse0 = 323 }
+	public enum KeyCode { None = 0, Escape = 27, E = 101, LeftControl = 306 }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
-		public float deltaTime;
 		public TouchPhase phase;
 	}
 
 	public static class Input
 	{
 		static readonly List<Touch> touches = new List<Touch>();
-		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), prevKeys = new HashSet<KeyCode>();
-		static bool mouse, prevMouse;
+		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		static bool mouse;
 
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static Vector3 mousePosition { get; private set; }
 		public static bool GetMouseButton(int button) { return button == 0 && mouse; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && mouse && !prevMouse; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && !mouse && prevMouse; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !prevKeys.Contains(key); }
 
 		/// Host: the state of the first finger (and the mouse, which follows it) for the next frame;
 		/// touching false lifts it.
 		public static void feedTouch(bool touching, TouchPhase phase, Vector2 pos)
 		{
-			Vector2 last = touches.Count > 0 ? touches[0].position : pos;
 			touches.Clear();
-			if (touching || phase == TouchPhase.Ended)
-				touches.Add(new Touch { position = pos, deltaPosition = pos - last, deltaTime = Time.deltaTime, phase = phase });
+			if (touching || phase == TouchPhase.Ended) touches.Add(new Touch { position = pos, phase = phase });
 			mouse = touching;
 			mousePosition = new Vector3(pos.x, pos.y, 0);
 		}
@@ -47,13 +39,11 @@ namespace UnityEngine
 		/// Called after each frame: a touch that began or ended is gone, one that moved stands still.
 		internal static void endFrame()
 		{
-			prevMouse = mouse;
-			prevKeys.Clear(); prevKeys.UnionWith(keys);
 			for (int i = touches.Count - 1; i >= 0; i--)
 			{
 				Touch t = touches[i];
 				if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) { touches.RemoveAt(i); continue; }
-				t.phase = TouchPhase.Stationary; t.deltaPosition = Vector2.zero;
+				t.phase = TouchPhase.Stationary;
 				touches[i] = t;
 			}
 		}

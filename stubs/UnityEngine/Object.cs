@@ -26,7 +26,6 @@ namespace UnityEngine
 			if (original is Component) { Component c = (Component)original; return cloneTree(c.gameObject).GetComponent(c.GetType()); }
 			return original.copyAsset();
 		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		protected virtual Object copyAsset() { return (Object)MemberwiseClone(); }
 
 		static GameObject cloneTree(GameObject src)
@@ -61,7 +60,7 @@ namespace UnityEngine
 			t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
 			foreach (Component c in src.components)
 			{
-				if (c is Transform) continue;
+				if (c is Transform || c.destroyed) continue;
 				Component n = c.copyComponent();
 				n.gameObject = go;
 				go.components.Add(n);

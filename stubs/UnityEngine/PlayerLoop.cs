@@ -77,11 +77,12 @@ namespace UnityEngine
 			scripts.RemoveAll(m => m.destroyed);
 		}
 
-		/// Sends a message by name to every live, active and enabled script.
-		public static void broadcast(string name, params object[] args)
+		/// Sends a message by name to every awake, active and enabled script.
+		public static void broadcast(string name, params object[] args) { send(name, false, args); }
+		static void send(string name, bool started, object[] args)
 		{
 			foreach (MonoBehaviour mb in scripts.ToArray())
-				if (!mb.destroyed && mb.isActiveAndEnabled) call(mb, name, args);
+				if (mb.awoken && (mb.started || !started) && mb.isActiveAndEnabled) call(mb, name, args);
 		}
 
 		/// One frame: Start for new scripts, Update, OnPostRender (camera scripts), OnGUI, then the
@@ -90,11 +91,11 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in scripts.ToArray())
 				if (!mb.started && mb.awoken && mb.isActiveAndEnabled) { mb.started = true; call(mb, "Start", null); }
-			broadcast("Update");
+			send("Update", true, null);
 			foreach (MonoBehaviour mb in scripts.ToArray())
-				if (!mb.destroyed && mb.isActiveAndEnabled && mb.gameObject.find(typeof(Camera)) != null) call(mb, "OnPostRender", null);
+				if (mb.started && mb.isActiveAndEnabled && mb.gameObject.find(typeof(Camera)) != null) call(mb, "OnPostRender", null);
 			GUI.beginFrame();
-			broadcast("OnGUI");
+			send("OnGUI", true, null);
 			foreach (Object o in toDestroy.ToArray()) destroyNow(o);
 			toDestroy.Clear();
 			scripts.RemoveAll(m => m.destroyed);

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { ARGB4444 = 2 }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum TextAlignment { Left, Center, Right }
 
@@ -149,7 +149,6 @@ namespace UnityEngine
 		public string text = "";
 		public int fontSize;
 		public float characterSize = 1f;
-		public float lineSpacing = 1f;
 		public TextAnchor anchor = TextAnchor.UpperLeft;
 		public TextAlignment alignment;
 		public Font font;
@@ -163,7 +162,7 @@ namespace UnityEngine
 			int len = 0;
 			foreach (string l in lines) len = Math.Max(len, l.Length);
 			float lh = (fontSize == 0 ? 13 : fontSize) * 0.1f * characterSize;
-			float w = len * lh * 0.5f, h = lines.Length * lh * lineSpacing;
+			float w = len * lh * 0.5f, h = lines.Length * lh;
 			int a = (int)anchor;
 			float x0 = -w * (a % 3) * 0.5f, y1 = h * (a / 3) * 0.5f;
 			return new[] { new Vector3(x0, y1 - h, 0), new Vector3(x0 + w, y1, 0) };

@@ -9,7 +9,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; private set; }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 		internal TextAsset(string text) { this.text = text; }
 	}
 
@@ -32,6 +31,5 @@ namespace UnityEngine
 			if (o != null) o.name = Path.GetFileName(path);
 			return o;
 		}
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 }

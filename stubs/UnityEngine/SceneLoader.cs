@@ -19,8 +19,9 @@ namespace UnityEngine
 	public static class SceneLoader
 	{
 		public static string folder = Path.Combine(AppContext.BaseDirectory, "Scenes");
-		/// Level names by index, for LoadLevel(int).
+		/// Level names by index, for LoadLevelAsync(int).
 		public static string[] levels = { "preloader", "scn" };
+		/// The level loaded last.
 		public static string current { get; private set; }
 		static string pending;
 		static AsyncOperation pendingOp;
@@ -34,12 +35,12 @@ namespace UnityEngine
 		internal static void endFrame()
 		{
 			if (pending == null) return;
-			if (pendingOp != null && ++asyncFrame < asyncFrames) { pendingOp.progress = 0.9f * asyncFrame / asyncFrames; return; }
+			if (++asyncFrame < asyncFrames) { pendingOp.progress = 0.9f * asyncFrame / asyncFrames; return; }
 			string name = pending;
-			AsyncOperation op = pendingOp;
-			pending = null; pendingOp = null;
+			pending = null;
 			load(name);
-			if (op != null) { op.progress = 1f; op.isDone = true; }
+			pendingOp.progress = 1f;
+			pendingOp.isDone = true;
 		}
 
 		/// Destroys the objects not kept by DontDestroyOnLoad, then builds the level.

@@ -5,10 +5,8 @@ namespace UnityEngine
 	{
 		public static float step = 1f / 30f;
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static float deltaTime { get { return step * timeScale; } }
 		public static float timeScale = 1f;
-		public static int frameCount { get; private set; }
-		internal static void advance() { time += deltaTime; realtimeSinceStartup += step; frameCount++; }
+		internal static void advance() { time += deltaTime; }
 	}
 }

@@ -41,12 +41,12 @@ namespace Bill.Game
             float csin = Mathf.Sin(_cmd.getAngleDeg() * Mathf.Deg2Rad);
 
             // Negative sizes flip the texture; the width of 350 is the texture length at scale 1.
-            guiTexMask.guiTexture.sizes = MyVector2.@set(-175 - 175, -15, CoordSpace.CS_VIEWPORT) * _cmd.getScale();
+            guiTexMask.guiTexture.sizes = MyVector2.@set(-175 - 175, -15, CoordSpace.CS_GAME) * _cmd.getScale();
 
             // The texture is shifted 173.82 units along the angle, so the given point is near its
             // end rather than its centre.
-            guiTexMask.localPosition = new MyVector2(_cmd.getX(), _cmd.getY(), CoordSpace.CS_VIEWPORT) +
-                new MyVector2(ccos, -csin, CoordSpace.CS_VIEWPORT) * (_cmd.getScale() * 173.82f);
+            guiTexMask.localPosition = new MyVector2(_cmd.getX(), _cmd.getY(), CoordSpace.CS_GAME) +
+                new MyVector2(ccos, -csin, CoordSpace.CS_GAME) * (_cmd.getScale() * 173.82f);
 
             // The drawing rotates by minus the angle, matching the -sin in the offset above.
             guiTexMask.angleDeg = -_cmd.getAngleDeg();
@@ -63,13 +63,13 @@ namespace Bill.Game
 			
 			// Y is 0.877 of X, the triangle's aspect. The negative value flips it vertically, and
 			// the size is 128 units at scale 1.
-			guiTexMask.guiTexture.sizes = MyVector2.@set(1, -0.877095f, CoordSpace.CS_VIEWPORT) * (_cmd.getScale() * 128);
+			guiTexMask.guiTexture.sizes = MyVector2.@set(1, -0.877095f, CoordSpace.CS_GAME) * (_cmd.getScale() * 128);
 
 			// The given point is a corner; the offsets along and across the angle move the
 			// sprite's centre into place.
-			guiTexMask.localPosition = new MyVector2(_cmd.getX(), _cmd.getY(), CoordSpace.CS_VIEWPORT) +
-                new MyVector2(ccos, -csin, CoordSpace.CS_VIEWPORT) * ( _cmd.getScale() * 66) +
-                new MyVector2(csin, ccos, CoordSpace.CS_VIEWPORT) * ( _cmd.getScale() * 56.545f);
+			guiTexMask.localPosition = new MyVector2(_cmd.getX(), _cmd.getY(), CoordSpace.CS_GAME) +
+                new MyVector2(ccos, -csin, CoordSpace.CS_GAME) * ( _cmd.getScale() * 66) +
+                new MyVector2(csin, ccos, CoordSpace.CS_GAME) * ( _cmd.getScale() * 56.545f);
 
 			guiTexMask.angleDeg = -_cmd.getAngleDeg();
         }
