@@ -27,6 +27,8 @@ public class VersusTests
 		return null;
 	}
 
+	static bool BillGame_turnVwr() { return BillSM.getIsTurnOnViewer(); }
+
 	[Fact]
 	public void Explore()
 	{
@@ -35,19 +37,36 @@ public class VersusTests
 		FW.addCmdListener<CmdGameModeEndNot>(c => { end = c; log.WriteLine("END " + c.getStatus()); });
 		FW.addCmdListener<CmdNTurnBegins>(c => log.WriteLine("TURN vwr=" + c.getIsTurnOnViewer() + " t=" + UnityEngine.Time.time));
 		FW.dispatchCmd(CmdQGameStateSet.init(GameState.GAME_SCR));
-		FW.dispatchCmd(CmdGameModeStartReq.init(Bill.Game.Game.get().getLocationByIndex(1).getMode(2), true, 0));
+		int loc = int.Parse(Environment.GetEnvironmentVariable("XLOC") ?? "1"), mode = int.Parse(Environment.GetEnvironmentVariable("XMODE") ?? "2");
+		FW.dispatchCmd(CmdGameModeStartReq.init(Bill.Game.Game.get().getLocationByIndex(loc).getMode(mode), true, 0));
 		GameMain g = currentGame();
 		log.WriteLine("game " + g);
 		g.getRules().addEventListener<EventRulesNextPlayer>(e => log.WriteLine("NEXT foul=" + e.foulAfterShoot));
 		g.getRules().addEventListener<EventRulesFoul>(e => log.WriteLine("FOUL " + e.foulState));
-		g.world.addEventListener<Phys.EventBallInside>(e => { if (e.state == Phys.PhysState.PHYS_STATE_HIT) log.WriteLine("INSIDE " + e.id); });
+		g.world.addEventListener<Phys.EventBallInside>(e => { if (e.state == Phys.PhysState.PHYS_STATE_HIT) log.WriteLine("INSIDE " + e.id + " " + e.id2); });
+		g.getRules().addEventListener<EventRulesTypeChoose>(e => log.WriteLine("TYPE " + e.ballType + " isMe=" + e.isMe + " left=" + e.userSitLeft));
+		g.getRules().addEventListener<EventRulesSuccess>(e => { if (g.world.getState() == Phys.PhysState.PHYS_STATE_HIT) log.WriteLine("SUCC " + e.successState + " foul=" + e.foulState + " desc=" + e.foulDescId); });
+		g.getRules().addEventListener<EventRulesWin>(e => log.WriteLine("WIN left=" + e.userSitLeft));
+		g.getRules().addEventListener<EventRulesLoose>(e => log.WriteLine("LOOSE left=" + e.userSitLeft + " desc=" + e.descId));
+		FW.addCmdListener<CmdNQuestStateChanged>(c => log.WriteLine("QSTATE"));
 		Harness.frames(30);
 		log.WriteLine(string.Join("|", Harness.texts()));
 		// player shot
 		FW.dispatchCmd(CmdCueAngleSetReq.init(0.3f, TOUCH_STATE.TOUCH_BEGINS));
 		FW.dispatchCmd(CmdNCueTensionSetReq.init(0.5f));
 		FW.dispatchCmd(CmdNCueHitRq.init());
-		for (int i = 0; i < 200 && end == null; i++) { Harness.frames(30); }
+		float a = 0.3f;
+		for (int i = 0; i < 400 && end == null; i++) {
+			Harness.frames(30);
+			if (BillGame_turnVwr()) {
+				a += 1.1f;
+				log.WriteLine("SHOOT " + a + " " + string.Join("|", Harness.texts()));
+				FW.dispatchCmd(CmdNPocketSelectReq.init(0));
+				FW.dispatchCmd(CmdCueAngleSetReq.init(a, TOUCH_STATE.TOUCH_BEGINS));
+				FW.dispatchCmd(CmdNCueTensionSetReq.init(0.7f));
+				FW.dispatchCmd(CmdNCueHitRq.init());
+			}
+		}
 		log.WriteLine("time " + UnityEngine.Time.time);
 		log.WriteLine(string.Join("|", Harness.texts()));
 		log.Close();
