@@ -2,24 +2,270 @@ using System;
 using System.Collections.Generic;
 using Bill.Game;
 using Framework;
+using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
+/// <summary>
+/// The shop and the game-currency purchases of issue 4, in the booted game: each test sets the
+/// balances it needs and buys items no other test buys. The rank only ever rises in the game, so
+/// the tests raise it and never lower it; gold prices are those of items ranked above it.
+/// </summary>
 public class ShopTests
 {
-	readonly ITestOutputHelper o;
-	public ShopTests(ITestOutputHelper _o) { o = _o; Harness.boot(); }
+	public ShopTests()
+	{
+		Harness.boot();
+		FW.dispatchCmd(CmdPropertyWithActionPriceChanged.initNoAction());
+		closePopups();
+	}
+
+	static void rankAtLeast(int _level)
+	{
+		if (CmdSingleton<CmdRank>.get().getLevel() < _level) FW.dispatchCmd(CmdRank.init(_level, 0));
+	}
+
+	/// Pop-ups that earlier tests may have left open over the screen.
+	internal static void closePopups()
+	{
+		foreach (string w in new[] { "RankMenu", "moneyBuy", "BuyCueMenu", "BuyTableMenu", "BuyBallMenu", "UnlockedCueMenu", "UnlockedTableMenu", "UnlockedBallMenu" })
+			Window.stage.FindWnd(w).hasParent = false;
+	}
+
+	internal static void setBalance(GameCurrency _c, long _v)
+	{
+		BillingGame.get().debitBalance(BillingGame.get().getBalance(_c), _c);
+		BillingGame.get().creditBalance(_v, _c);
+	}
+
+	static long balance(GameCurrency _c) { return BillingGame.get().getBalance(_c); }
+
+	/// Taps the centre of a window's button as the player would.
+	internal static void tap(IWndTransform _wnd, string _button)
+	{
+		Rect r = _wnd.FindGui(_button).guiTexture.GetScreenRect();
+		Harness.tap(r.x + r.width / 2, r.y + r.height / 2);
+	}
+
+	static string prefsKey(string _prefix)
+	{
+		return _prefix + Config.getValue<string>("PLAYER_PREFS_PROPS_OWNED");
+	}
 
 	[Fact]
-	public void Explore()
+	public void BuyingACueTableOrBallSetChargesItsPriceSelectsItAndSavesBoth()
 	{
-		o.WriteLine("cash " + BillingGame.get().getBalance(GameCurrency.CASH) + " gold " + BillingGame.get().getBalance(GameCurrency.GOLD));
-		o.WriteLine("rank " + CmdSingleton<CmdRank>.get().getLevel());
-		o.WriteLine("hl " + Bill.Game.Game.get().getHighLocation().getID());
-		o.WriteLine("texts " + string.Join("|", Harness.texts()));
-		List<Achive.AchiveBase> l = new List<Achive.AchiveBase>();
-		Achive.CmdCurrentAchivements c = Achive.CmdCurrentAchivements.init();
-		FW.dispatchCmd(c);
-		foreach (var a in Achive.CmdCurrentAchivements.getAllAchivements()) o.WriteLine("ach " + a.getId() + " " + a.getProgress() + " " + a.getDesc().titleId+" "+a.getDesc().prgMax);
+		var buys = new[] {
+			new { type = GamePropertyType.CUES, id = 6, menu = "BuyCueMenu", curr = GameCurrency.GOLD, price = 180 },
+			new { type = GamePropertyType.TABLES, id = 1, menu = "BuyTableMenu", curr = GameCurrency.CASH, price = 1000 },
+			new { type = GamePropertyType.BALLS, id = 3, menu = "BuyBallMenu", curr = GameCurrency.GOLD, price = 150 },
+		};
+		rankAtLeast(2);
+		foreach (var b in buys)
+		{
+			setBalance(b.curr, b.price + 5);
+			GameProperty prop = GameProps.getByID(b.type, b.id);
+			Assert.False(prop.getIsOwned());
+
+			FW.dispatchCmd(CmdPropertyBuyQ.init(prop));
+			IWndTransform menu = Window.stage.FindWnd(b.menu);
+			Assert.True(menu.hasParent);
+			tap(menu, "but_accept");
+
+			Assert.False(menu.hasParent);
+			Assert.Equal(5, balance(b.curr));
+			Assert.True(prop.getIsOwned());
+			Assert.Same(prop, GameProps.getSelectedByType(b.type));
+		}
+		Assert.Same(GameProps.getByID(GamePropertyType.CUES, 6), GameProps.getSelected<GamePropertyCue>());
+
+		// What the next start reads back: the selection per type and the owned list.
+		PlayerPrefs.reload();
+		List<string> owned = new List<string>();
+		for (int i = 0; i < 64; i++)
+			owned.Add(Store.get().getString(prefsKey("po") + i, null));
+		foreach (var b in buys)
+		{
+			Assert.Equal(b.id, Store.get().getInt(prefsKey("ps") + (int)b.type, -1));
+			Assert.Contains(((int)b.type).ToString() + b.id, owned);
+		}
+	}
+
+	static Bill.Ui.WndShopItemBase shopItem(IWndTransform _t, GameProperty _prop)
+	{
+		Bill.Ui.WndShopItemBase item = _t.window as Bill.Ui.WndShopItemBase;
+		if (item != null && _t.isOnStage && item.property == _prop) return item;
+		foreach (IWndTransform c in _t.getChilds())
+		{
+			item = shopItem(c, _prop);
+			if (item != null) return item;
+		}
+		return null;
+	}
+
+	[Fact]
+	public void GadgetPacksAddToTheCountAndUsingOneInAGameTakesOneOff()
+	{
+		setBalance(GameCurrency.CASH, 1000);
+		GamePropertyGadget pack = (GamePropertyGadget)GameProps.getByID(GamePropertyType.GADGETS, 1);
+		int n = GameProps.getGadgetsCountOwned(GADGET_ID.SPIN);
+
+		FW.dispatchCmd(CmdShopOfPropsOpen.init(GamePropertyType.GADGETS, 1));
+		Harness.frames(2);
+		Bill.Ui.WndShopItemBase item = shopItem(Window.stage, pack);
+		item.onTouchEvent(ListItemState.SELECTED, "buy");
+		item.onTouchEvent(ListItemState.SELECTED, "buy");
+		FW.dispatchCmd(CmdShopOfPropsClose.init());
+
+		Assert.Equal(n + 2, GameProps.getGadgetsCountOwned(GADGET_ID.SPIN));
+		Assert.Equal(1000 - 2 * 150, balance(GameCurrency.CASH));
+		Assert.False(Window.stage.FindWnd("BuyCueMenu").hasParent);
+
+		AchiveTests.start(Bill.Game.Game.get().getLocationByIndex(0).getMode(0));
+		FW.dispatchCmd(CmdNGadgetActivateRequest.init(GADGET_ID.SPIN));
+		Assert.Equal(n + 1, GameProps.getGadgetsCountOwned(GADGET_ID.SPIN));
+		PlayerPrefs.reload();
+		Assert.Equal(n + 1, Store.get().getInt(prefsKey("gc") + (int)GADGET_ID.SPIN, -1));
+	}
+
+	[Fact]
+	public void AcceptedSaleOfferSellsTheItemAtHalfPrice()
+	{
+		GameProperty cue = GameProps.getByID(GamePropertyType.CUES, 5);
+		GamePrice half = new GamePrice(cue.getPrice().getValue() / 2, cue.getPrice().getCurrency());
+		Assert.Equal(new[] { 60, (int)GameCurrency.GOLD }, new[] { half.getValue(), (int)half.getCurrency() });
+		setBalance(GameCurrency.GOLD, 60);
+
+		new GuiView.UnlockedMenuDesc(cue, GuiView.UnlockedMenuType.SALE, half).showMenu3(() => { });
+		tap(Window.stage.FindWnd("UnlockedCueMenu"), "but_accept");
+		Assert.True(Window.stage.FindWnd("shop").hasParent);
+		shopItem(Window.stage, cue).onTouchEvent(ListItemState.SELECTED, "buy");
+		tap(Window.stage.FindWnd("BuyCueMenu"), "but_accept");
+
+		Assert.True(cue.getIsOwned());
+		Assert.Equal(0, balance(GameCurrency.GOLD));
+		FW.dispatchCmd(CmdShopOfPropsClose.init());
+	}
+
+	[Fact]
+	public void RankUpUnlocksTheItemsOfTheNewRankForCash()
+	{
+		Assert.True(CmdSingleton<CmdRank>.get().getLevel() < 7);
+		List<GameProperty> unlocked = new List<GameProperty>();
+		EvListener<CmdPropertyUnlocked> l = _c => unlocked.Add(_c.getProperty());
+		FW.addCmdListener(l);
+		FW.dispatchCmd(CmdRank.init(7, 0));
+		FW.removeCmdListener(l);
+
+		// Of all items ranked 7 or lower only the ball set of rank 7 is new.
+		GameProperty balls2 = GameProps.getByID(GamePropertyType.BALLS, 2);
+		Assert.Equal(new[] { balls2 }, unlocked.ToArray());
+		Assert.Equal(GameCurrency.CASH, balls2.getPrice().getCurrency());
+		Assert.Equal(8000, balls2.getPrice().getValue());
+	}
+
+	[Fact]
+	public void SkipInAGameCostsTenGoldAndWinsIt()
+	{
+		AchiveTests.start(Bill.Game.Game.get().getLocationByIndex(0).getMode(0));
+		setBalance(GameCurrency.GOLD, 10);
+		List<string> seen = new List<string>();
+		EvListener<GuiView.CmdSkip> skip = _c => seen.Add("skip");
+		EvListener<CmdGameModeEndNot> end = _c => seen.Add("end " + _c.getStatus());
+		FW.addCmdListener(skip);
+		FW.addCmdListener(end);
+		FW.dispatchCmd(CmdBuyGameModeSkipQ.init());
+		FW.removeCmdListener(skip);
+		FW.removeCmdListener(end);
+
+		Assert.Equal(2, seen.Count);
+		Assert.Contains("skip", seen);
+		Assert.Contains("end COMPLETED", seen);
+		Assert.Equal(0, balance(GameCurrency.GOLD));
+	}
+
+	[Fact]
+	public void EntryBidOfAnOnlineModeIsTakenInCash()
+	{
+		GameMode pvp = Bill.Game.Game.get().getLocationByIndex(2).getMode(GameMode.ID_PVP);
+		setBalance(GameCurrency.CASH, 1500);
+		Assert.True(GuiView.EnterScript.get().checkEnterBid(pvp));
+		AchiveTests.start(pvp);
+		Assert.Equal(500, balance(GameCurrency.CASH));
+		FW.dispatchCmd(CmdQGameStateSet.init(GameState.LOBBY_SCR));
+	}
+
+	/// The currency offer shown, as "shortfall|pot amount"; closes it.
+	static string offer()
+	{
+		IWndTransform w = Window.stage.FindWnd("moneyBuy");
+		if (!w.hasParent) return null;
+		w.hasParent = false;
+		return w.FindGui("tfText").guiText.text + "|" + w.FindGui("tfText2").guiText.text;
+	}
+
+	[Fact]
+	public void ShortBalanceOpensTheCurrencyOfferAndChargesNothing()
+	{
+		GameProperty cue = GameProps.getByID(GamePropertyType.CUES, 7);
+		IWndTransform menu = Window.stage.FindWnd("BuyCueMenu");
+
+		// The shop checks the balance before it asks to confirm: 250 gold with 15 lacks 235, the
+		// 260 gold pot covers that.
+		setBalance(GameCurrency.GOLD, 15);
+		FW.dispatchCmd(CmdPropertyBuyQ.init(cue));
+		Assert.False(menu.hasParent);
+		Assert.Equal("You need 235 more gold.|Buy 260?", offer());
+
+		// The balance fell between the question and the confirmation.
+		setBalance(GameCurrency.GOLD, 250);
+		FW.dispatchCmd(CmdPropertyBuyQ.init(cue));
+		setBalance(GameCurrency.GOLD, 200);
+		tap(menu, "but_accept");
+		Assert.Equal("You need 50 more gold.|Buy 70?", offer());
+		Assert.Equal(200, balance(GameCurrency.GOLD));
+		Assert.False(cue.getIsOwned());
+
+		// A skip for 10 gold with 5.
+		setBalance(GameCurrency.GOLD, 5);
+		int skips = 0;
+		EvListener<GuiView.CmdSkip> skip = _c => skips++;
+		FW.addCmdListener(skip);
+		FW.dispatchCmd(CmdBuyGameModeSkipQ.init());
+		FW.removeCmdListener(skip);
+		Assert.Equal(0, skips);
+		Assert.Equal("You need 5 more gold.|Buy 20?", offer());
+		Assert.Equal(5, balance(GameCurrency.GOLD));
+
+		// The entry bid of 1000 cash with 100.
+		GameMode pvp = Bill.Game.Game.get().getLocationByIndex(2).getMode(GameMode.ID_PVP);
+		setBalance(GameCurrency.CASH, 100);
+		Assert.False(GuiView.EnterScript.get().checkEnterBid(pvp));
+		Assert.Equal("You need 900 more cash.|Buy 1 000?", offer());
+		AchiveTests.start(pvp);
+		Assert.Equal("You need 900 more cash.|Buy 1 000?", offer());
+		Assert.Equal(100, balance(GameCurrency.CASH));
+	}
+
+	[Fact]
+	public void OwnedItemIsSelectedInsteadOfBoughtAgain()
+	{
+		setBalance(GameCurrency.GOLD, 1000);
+		setBalance(GameCurrency.CASH, 1000);
+		GameProperty cue0 = GameProps.getByID(GamePropertyType.CUES, 0), cue1 = GameProps.getByID(GamePropertyType.CUES, 1);
+		FW.dispatchCmd(CmdPropertyBuyQ.init(cue1));
+		tap(Window.stage.FindWnd("BuyCueMenu"), "but_accept");
+		Assert.Same(cue1, GameProps.getSelected<GamePropertyCue>());
+		long gold = balance(GameCurrency.GOLD), cash = balance(GameCurrency.CASH);
+
+		FW.dispatchCmd(CmdShopOfPropsOpen.init(GamePropertyType.CUES, 0));
+		Harness.frames(2);
+		Bill.Ui.WndShopItemBase item = shopItem(Window.stage, cue0);
+		tap(item.trnsfrm, "btn_select");
+		FW.dispatchCmd(CmdShopOfPropsClose.init());
+
+		Assert.Same(cue0, GameProps.getSelected<GamePropertyCue>());
+		Assert.False(Window.stage.FindWnd("BuyCueMenu").hasParent);
+		Assert.Equal(gold, balance(GameCurrency.GOLD));
+		Assert.Equal(cash, balance(GameCurrency.CASH));
 	}
 }

@@ -80,9 +80,9 @@ namespace GuiView
 
         private void onHit(CmdTouchWndBegins _cmd)
         {
-            // A tap closes the menu only in the MENU_WIN context; in other contexts taps are
-            // ignored.
-            if (showContext == DisplayAcniveContext.MENU_WIN)
+            // A tap closes the menu at the start of a match and in the MENU_WIN context; in the
+            // other context taps are ignored.
+            if (showContext == DisplayAcniveContext.MENU_WIN || showContext == DisplayAcniveContext.START_INFO)
             {
                 trnsfrm.hasParent = false;
             }

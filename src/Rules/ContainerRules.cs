@@ -118,7 +118,7 @@ namespace Rules
 		{
 			// A concrete ball type chosen by the other side is pushed to every rule set except the
 			// current one. The event is forwarded whatever its type.
-			if (_ev.ballType != BallType.BALL_NONE && !_ev.isMe)
+			if (_ev.ballType != BallType.BALL_NONE && _ev.ballType != BallType.BALL_WHITE && !_ev.isMe)
 			{
 				foreach (IGameRules rules in listRules)
 				{

@@ -328,8 +328,8 @@ namespace Rules
 
         private void onEventRulesTypeChoose(EventRulesTypeChoose _e)
         {
-            // No group chosen, or the black: only the side is reported, and no type is set.
-            if (_e.ballType == BallType.BALL_NONE || _e.ballType == BallType.BALL_BLACK)
+            // No group chosen, or the open-table mark: only the side is reported, and no type is set.
+            if (_e.ballType == BallType.BALL_NONE || _e.ballType == BallType.BALL_WHITE)
             {
                 _e.userSitLeft = _e.isMe;
                 this.dispatchEvent<EventRulesTypeChoose>(_e);

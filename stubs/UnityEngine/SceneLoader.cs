@@ -7,7 +7,9 @@
 // placeholder (see GameObject.isPlaceholder). When the scene is built, each script's public field
 // of an art type that is still null (GameObject, Transform, Texture, Texture2D, Mesh, Material,
 // Font, AudioClip, TextMesh, a script type, and arrays of them) gets a blank placeholder; a
-// GameObject is a placeholder prefab. Then Awake runs in file order.
+// GameObject is a placeholder prefab. A line "@field" under an object gives the field of that name of
+// its scripts a placeholder prefab with the children indented below it (words as above).
+// Then Awake runs in file order.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -51,6 +53,7 @@ namespace UnityEngine
 			List<GameObject> made = new List<GameObject>();
 			List<int> indents = new List<int>();
 			List<Transform> parents = new List<Transform>();
+			Dictionary<(GameObject, string), GameObject> prefabs = new Dictionary<(GameObject, string), GameObject>();
 			PlayerLoop.holdAwake = true;
 			try {
 				foreach (string raw in File.ReadAllLines(Path.Combine(folder, name + ".txt")))
@@ -60,25 +63,27 @@ namespace UnityEngine
 					if (body.Length == 0 || body[0] == '#') continue;
 					int indent = line.Length - body.Length;
 					while (indents.Count > 0 && indents[indents.Count - 1] >= indent) { indents.RemoveAt(indents.Count - 1); parents.RemoveAt(parents.Count - 1); }
-					GameObject go = build(body, parents.Count > 0 ? parents[parents.Count - 1] : null);
-					made.Add(go);
+					Transform parent = parents.Count > 0 ? parents[parents.Count - 1] : null;
+					GameObject go = build(body.TrimStart('@'), body[0] == '@' ? null : parent, body[0] == '@');
+					if (body[0] == '@') prefabs[(parent.gameObject, go.name)] = go;
+					else made.Add(go);
 					indents.Add(indent); parents.Add(go.transform);
 				}
 				foreach (GameObject go in made)
 					foreach (Component c in go.components)
-						if (c is MonoBehaviour) fillFields(c);
+						if (c is MonoBehaviour) fillFields(c, prefabs);
 			}
 			finally { PlayerLoop.holdAwake = false; }
 			foreach (GameObject go in made)
 				if (go.transform.parent == null) PlayerLoop.wake(go);
 		}
 
-		static GameObject build(string body, Transform parent)
+		static GameObject build(string body, Transform parent, bool asset)
 		{
 			int colon = body.IndexOf(':');
 			string head = colon < 0 ? body : body.Substring(0, colon);
 			string[] words = head.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-			GameObject go = new GameObject(words[0], parent, true);
+			GameObject go = new GameObject(words[0], parent, true, asset);
 			go.isPlaceholder = true;
 			for (int i = 1; i < words.Length; i++)
 			{
@@ -124,8 +129,9 @@ namespace UnityEngine
 			return found;
 		}
 
-		static void fillFields(Component c)
+		static void fillFields(Component c, Dictionary<(GameObject, string), GameObject> prefabs)
 		{
+			GameObject prefab;
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 			{
 				if (f.FieldType.IsArray)
@@ -135,6 +141,7 @@ namespace UnityEngine
 					for (int i = 0; i < arr.Length; i++)
 						if (arr.GetValue(i) == null) arr.SetValue(blank(f.FieldType.GetElementType(), f.Name + i), i);
 				}
+				else if (f.FieldType == typeof(GameObject) && prefabs.TryGetValue((c.gameObject, f.Name), out prefab)) f.SetValue(c, prefab);
 				else if (artType(f.FieldType) && f.GetValue(c) as Object == null) f.SetValue(c, blank(f.FieldType, f.Name));
 			}
 		}

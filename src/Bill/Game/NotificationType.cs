@@ -5,8 +5,8 @@ namespace Bill.Game
 		START_INFO = 0,
 		STOP_INFO,
 		NEUTRAL,
-		CENTRAL,
-		pink,
+		CENTRAL = START_INFO,
+		pink = NEUTRAL,
 		yellow
 	}
 }
