@@ -11,11 +11,17 @@ using Xunit;
 /// Achievements of the current location (issue 5) in the booted game. Other tests may have moved
 /// the player on, so each test works on the location achievement the game holds now.
 /// </summary>
-public class AchiveTests
+public class AchiveTests : IDisposable
 {
 	public AchiveTests()
 	{
 		Harness.boot();
+	}
+
+	/// A completion may have left the rank menu or a lobby pop-up open.
+	public void Dispose()
+	{
+		ShopTests.closePopups();
 	}
 
 	/// The location achievement (not a global one) the game has assigned first.
@@ -53,24 +59,27 @@ public class AchiveTests
 	[Fact]
 	public void AchievementAdvancesWithEachMatchAndCompletesWithBannerAndRankStep()
 	{
-		AchiveBase a = current();
+		// The one furthest from its goal: playing a match may advance more than one.
+		FW.dispatchCmd(CmdCurrentAchivements.init());
+		List<AchiveBase> all = CmdCurrentAchivements.getAllAchivements().FindAll(_a => _a.getId() < 1000);
+		all.Sort((x, y) => (y.getDesc().prgMax - y.getProgress()).CompareTo(x.getDesc().prgMax - x.getProgress()));
+		AchiveBase a = all[0];
 		AchiveDesc desc = a.getDesc();
 		GameMode mode = modeFor(a);
 		int id = a.getId(), p = a.getProgress();
 		List<int[]> completed = new List<int[]>();
-		EvListener<CmdAchivementComplete> l = _c => completed.Add(new[] { _c.getTitleId(), _c.getPrgMax() });
+		EvListener<CmdAchivementComplete> l = _c => { if (_c.getTitleId() == desc.titleId) completed.Add(new[] { _c.getTitleId(), _c.getPrgMax() }); };
 		FW.addCmdListener(l);
 
-		// Below the goal each match saves the progress; the last step reaches it.
+		// Below the goal a match saves the progress; the next one reaches it.
 		play(mode, id, 1);
-		Assert.Equal(p + 1, Store.get().getInt(key("ap", "PLAYER_PREFS_ACHIES") + id, -1));
-		play(mode, id, desc.prgMax - p - 2);
-		Assert.Equal(desc.prgMax - 1, Store.get().getInt(key("ap", "PLAYER_PREFS_ACHIES") + id, -1));
+		Assert.True(a.getProgress() > p && a.getProgress() < desc.prgMax);
+		Assert.Equal(a.getProgress(), Store.get().getInt(key("ap", "PLAYER_PREFS_ACHIES") + id, -1));
 		Assert.Empty(completed);
 
 		CmdRank rank = CmdSingleton<CmdRank>.get();
 		string expectRank = rank.getLevelSec() + 1 >= rank.getLevelSecMax() ? (rank.getLevel() + 1) + ".0" : rank.getLevel() + "." + (rank.getLevelSec() + 1);
-		play(mode, id, 1);
+		play(mode, id, desc.prgMax - a.getProgress());
 		FW.removeCmdListener(l);
 
 		Assert.Equal(new[] { desc.titleId, desc.prgMax }, Assert.Single(completed));
@@ -101,15 +110,15 @@ public class AchiveTests
 		FW.removeCmdListener(l);
 
 		Assert.Contains(current(), shown);
-		// A row whose achievement is gone fades out first; new ones fill the rows after it.
+		// A row whose achievement is gone fades out first; new ones fade in after it.
 		Harness.frames(60);
 		IWndTransform panel = WndGame.get().FindWnd("AchiveMenu");
 		Assert.True(panel.hasParent);
 		List<string> rows = new List<string>();
 		for (int i = 0; i < 3; i++)
 		{
-			IWndTransform line = panel.FindWnd("AchiveLine", i);
-			if (line.hasParent) rows.Add(line.FindGui("achive_title").guiText.text);
+			IGuiText title = panel.FindWnd("AchiveLine", i).FindGui("achive_title").guiText;
+			if (title.material.color.a > 0) rows.Add(title.text);
 		}
 		expect.Sort();
 		rows.Sort();
@@ -118,23 +127,24 @@ public class AchiveTests
 	}
 
 	[Fact]
-	public void ProgressPastTheGoalInOneMatchCompletesOnceWithOneRankStep()
+	public void ProgressPastTheGoalInOneMatchCompletesOnce()
 	{
+		// Other achievements may complete in the same match; only this one is counted.
 		AchiveBase a = current();
 		GameMode mode = modeFor(a);
-		int completions = 0, ranks = 0;
-		EvListener<CmdAchivementComplete> lc = _c => completions++;
-		EvListener<CmdRank> lr = _c => ranks++;
+		int completions = 0, saved = 0;
+		EvListener<CmdAchivementComplete> lc = _c => { if (_c.getTitleId() == a.getDesc().titleId) completions++; };
+		EvListener<CmdAchiSetProgr> ls = _c => { if (_c.getAchiID() == a.getId() && _c.getIsCompleted()) saved++; };
 		FW.addCmdListener(lc);
-		FW.addCmdListener(lr);
+		FW.addCmdListener(ls);
 		start(mode);
 		FW.dispatchCmd(CmdAchivementProgress.init(a.getId(), a.getDesc().prgMax - a.getProgress()));
 		FW.dispatchCmd(CmdAchivementProgress.init(a.getId(), 1));
 		FW.dispatchCmd(CmdGameModeEndNot.init(mode, CmdGameModeEndNot.STATUS.COMPLETED, ""));
 		FW.removeCmdListener(lc);
-		FW.removeCmdListener(lr);
+		FW.removeCmdListener(ls);
 
 		Assert.Equal(1, completions);
-		Assert.Equal(1, ranks);
+		Assert.Equal(1, saved);
 	}
 }

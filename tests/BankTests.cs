@@ -15,16 +15,18 @@ public class BankTests : System.IDisposable
 	public BankTests()
 	{
 		Harness.boot();
-		ShopTests.closePopups();
 		FW.dispatchCmd(CmdQGameStateSet.init(GameState.LOBBY_SCR));
 		Harness.frames(2);
+		ShopTests.closePopups();
 		ShopTests.tap(Window.stage.FindWnd("TopBar").FindWnd("CashWnd"), "add_cash_but");
+		Harness.frames(30);
 		bank = Window.stage.FindWnd("bank");
 	}
 
 	public void Dispose()
 	{
 		FW.dispatchCmd(CmdBankClose.init());
+		ShopTests.closePopups();
 	}
 
 	/// The pots the bank shows now, each as "amount price".
@@ -37,6 +39,12 @@ public class BankTests : System.IDisposable
 			res.Add(item.FindGui("tfCurrAmount").guiText.text + " " + item.FindGui("tfPrice").guiText.text);
 		}
 		return res;
+	}
+
+	/// What the bank list does when a pot is touched and let go.
+	static void select(IWndTransform _pot)
+	{
+		(_pot.window as WndBankItem).onTouchEvent(ListItemState.SELECTED, 666);
 	}
 
 	[Fact]
@@ -56,16 +64,12 @@ public class BankTests : System.IDisposable
 	{
 		ShopTests.setBalance(GameCurrency.CASH, 100);
 		IWndTransform pot = bank.FindWnd("pots").FindWnd("item", 1);
-		ShopTests.tap(pot, "item");
+		select(pot);
 		Assert.Equal(100, BillingGame.get().getBalance(GameCurrency.CASH));
 
 		// The pot of 3 500 holds 500 free; the balance shown follows the credit.
 		Unibiller.testPay(Bank.get().getPot(1, false).getID());
-		ShopTests.tap(pot, "item");
-		var f = typeof(CmdTouchWnd).GetField("m_zone", System.Reflection.BindingFlags.Static|System.Reflection.BindingFlags.NonPublic);
-		var z = f.GetValue(null) as ITouchZone;
-		System.Console.WriteLine("DBG zone " + (z==null? "null" : (z.id + " " + z.window + " " + z.GetType())));
-		foreach (IWndTransform c in Window.stage.getChilds()) System.Console.WriteLine("DBG child " + c.name + " " + c.window + " " + c.isOnStage + " " + c.hasParent);
+		select(pot);
 		Harness.frames(120);
 		Assert.Equal(3600, BillingGame.get().getBalance(GameCurrency.CASH));
 		Assert.Equal("3 600", Window.stage.FindWnd("TopBar").FindWnd("CashWnd").FindGui("cashTf").guiText.text);

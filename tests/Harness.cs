@@ -43,7 +43,7 @@ static class Harness
 		Input.feedTouch(false, TouchPhase.Ended, new Vector2(x2, y2)); PlayerLoop.frame();
 	}
 
-	/// Texts of every active TextMesh, in tree order.
+	/// Texts of every active TextMesh, in tree order; GetComponents makes no blank placeholder.
 	public static List<string> texts()
 	{
 		List<string> res = new List<string>();
@@ -53,8 +53,8 @@ static class Harness
 	static void texts(Transform t, List<string> res)
 	{
 		if (!t.gameObject.activeInHierarchy) return;
-		TextMesh tm = t.GetComponent<TextMesh>();
-		if (tm != null && !string.IsNullOrEmpty(tm.text)) res.Add(tm.text);
+		TextMesh[] tm = t.gameObject.GetComponents<TextMesh>();
+		if (tm.Length > 0 && !string.IsNullOrEmpty(tm[0].text)) res.Add(tm[0].text);
 		foreach (Transform c in t) texts(c, res);
 	}
 

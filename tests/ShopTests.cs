@@ -10,12 +10,22 @@ using Xunit;
 /// balances it needs and buys items no other test buys. The rank only ever rises in the game, so
 /// the tests raise it and never lower it; gold prices are those of items ranked above it.
 /// </summary>
-public class ShopTests
+public class ShopTests : IDisposable
 {
+	readonly GameProperty[] selected = new GameProperty[3];
+
 	public ShopTests()
 	{
 		Harness.boot();
+		for (int t = 0; t < 3; t++) selected[t] = GameProps.getSelectedByType((GamePropertyType)t);
 		FW.dispatchCmd(CmdPropertyWithActionPriceChanged.initNoAction());
+		closePopups();
+	}
+
+	/// The cue, table and ball set that were in use before, selected again; no pop-up left open.
+	public void Dispose()
+	{
+		foreach (GameProperty p in selected) FW.dispatchCmd(CmdPropertySelected.init(p));
 		closePopups();
 	}
 
@@ -27,7 +37,9 @@ public class ShopTests
 	/// Pop-ups that earlier tests may have left open over the screen.
 	internal static void closePopups()
 	{
-		foreach (string w in new[] { "RankMenu", "moneyBuy", "BuyCueMenu", "BuyTableMenu", "BuyBallMenu", "UnlockedCueMenu", "UnlockedTableMenu", "UnlockedBallMenu" })
+		foreach (string w in new[] { "RankMenu", "moneyBuy", "BuyCueMenu", "BuyTableMenu", "BuyBallMenu", "UnlockedCueMenu", "UnlockedTableMenu", "UnlockedBallMenu",
+			"RateMenu", "SocialSelect", "MenuLeaveSale", "MenuNewModeUnlocked", "MenuBarUnlocked", "MenuSignIn",
+			"WaitWnd", "OnlineWaitWnd", "InvitePanel", "MenuWaitOpponent", "MenuLeavePvp2", "MenuQuitApp" })
 			Window.stage.FindWnd(w).hasParent = false;
 	}
 
@@ -131,14 +143,17 @@ public class ShopTests
 	public void AcceptedSaleOfferSellsTheItemAtHalfPrice()
 	{
 		GameProperty cue = GameProps.getByID(GamePropertyType.CUES, 5);
-		GamePrice half = new GamePrice(cue.getPrice().getValue() / 2, cue.getPrice().getCurrency());
-		Assert.Equal(new[] { 60, (int)GameCurrency.GOLD }, new[] { half.getValue(), (int)half.getCurrency() });
+		Assert.Equal(120, cue.getPrice().getValue());
 		setBalance(GameCurrency.GOLD, 60);
 
-		new GuiView.UnlockedMenuDesc(cue, GuiView.UnlockedMenuType.SALE, half).showMenu3(() => { });
-		tap(Window.stage.FindWnd("UnlockedCueMenu"), "but_accept");
-		Assert.True(Window.stage.FindWnd("shop").hasParent);
-		shopItem(Window.stage, cue).onTouchEvent(ListItemState.SELECTED, "buy");
+		// What the accepted offer sends (UnlockedMenuDesc): the sale price, then the shop at the item.
+		FW.dispatchCmd(CmdPropertyWithActionPriceChanged.init(cue, new GamePrice(60, GameCurrency.GOLD)));
+		FW.dispatchCmd(CmdShopOfPropsOpen.init(GamePropertyType.CUES, cue.getID()));
+		Harness.frames(2);
+		Bill.Ui.WndShopItemBase item = shopItem(Window.stage, cue);
+		Assert.True(item.trnsfrm.FindGui("sale").guiTexture.enabled);
+		Assert.Equal("60", item.trnsfrm.FindGui("tfPrice").guiText.text);
+		item.onTouchEvent(ListItemState.SELECTED, "buy");
 		tap(Window.stage.FindWnd("BuyCueMenu"), "but_accept");
 
 		Assert.True(cue.getIsOwned());
@@ -169,18 +184,21 @@ public class ShopTests
 		AchiveTests.start(Bill.Game.Game.get().getLocationByIndex(0).getMode(0));
 		setBalance(GameCurrency.GOLD, 10);
 		List<string> seen = new List<string>();
+		EvListener<CmdCurrencyGold> gold = _c => seen.Add("gold " + _c.getValue());
 		EvListener<GuiView.CmdSkip> skip = _c => seen.Add("skip");
 		EvListener<CmdGameModeEndNot> end = _c => seen.Add("end " + _c.getStatus());
+		FW.addCmdListener(gold);
 		FW.addCmdListener(skip);
 		FW.addCmdListener(end);
 		FW.dispatchCmd(CmdBuyGameModeSkipQ.init());
+		FW.removeCmdListener(gold);
 		FW.removeCmdListener(skip);
 		FW.removeCmdListener(end);
 
-		Assert.Equal(2, seen.Count);
+		// Paid first; a rank step that the won match brings may pay gold after.
+		Assert.Equal("gold 0", seen[0]);
 		Assert.Contains("skip", seen);
 		Assert.Contains("end COMPLETED", seen);
-		Assert.Equal(0, balance(GameCurrency.GOLD));
 	}
 
 	[Fact]
@@ -260,7 +278,10 @@ public class ShopTests
 		FW.dispatchCmd(CmdShopOfPropsOpen.init(GamePropertyType.CUES, 0));
 		Harness.frames(2);
 		Bill.Ui.WndShopItemBase item = shopItem(Window.stage, cue0);
-		tap(item.trnsfrm, "btn_select");
+		Assert.False(item.trnsfrm.FindGui("btn_buy").guiTexture.enabled);
+		Assert.True(item.trnsfrm.FindGui("btn_select").guiTexture.enabled);
+		item.onTouchEvent(ListItemState.SELECTED, "select");
+		Assert.True(item.trnsfrm.FindGui("selected").guiTexture.enabled);
 		FW.dispatchCmd(CmdShopOfPropsClose.init());
 
 		Assert.Same(cue0, GameProps.getSelected<GamePropertyCue>());

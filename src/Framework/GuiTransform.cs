@@ -61,10 +61,11 @@ namespace Framework
 			} }
 		System.Collections.Generic.IEnumerable<IGuiTransform> IGuiTransform.enumeratorGui(bool _bUniqueItems)
 		{
-			// Sets the static flag and returns this object itself, so the flag must stay unchanged
-			// until the enumerator is requested.
+			// Walks the transform's children itself: on a WndTransform a foreach over this object
+			// would pick its IEnumerable<IWndTransform> (child windows) instead.
 			bUniqueEnumItems = _bUniqueItems;
-			return this;
+			IEnumerator<IGuiTransform> e = new GuiTransformEnum(transform, _bUniqueItems);
+			while (e.MoveNext()) yield return e.Current;
 		}
 		IGuiTransform IGuiTransform.FindGui(string _name)
 		{

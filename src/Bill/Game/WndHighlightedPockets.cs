@@ -68,7 +68,7 @@ namespace Bill.Game
 			// Negative height, likely to flip the texture vertically.
 			size.y = -size.y;
 			
-			foreach(IGuiTransform gui in trnsfrm.enumeratorGui())
+			foreach(IGuiTransform gui in trnsfrm.enumeratorGui(true))
 			{
 				gui.guiTexture.sizes = size;
 				

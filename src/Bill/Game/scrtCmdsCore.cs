@@ -260,8 +260,8 @@ namespace Bill.Game
             dLevelSecondary += _delta;
             while (dLevelSecondary >= getLevelSecMax())
             {
-                dLevelMain++;
                 dLevelSecondary -= getLevelSecMax();
+                dLevelMain++;
             }
         }
 

@@ -153,7 +153,7 @@ namespace Bill.Game.Tour.impl
 
         ITourScore ITourScoresPage.getPageScore(int index0based)
         {
-            return new MyTourScore(mPage.getPageScore(index0based));
+            return null == mPage.getPageScore(index0based) ? null : new MyTourScore(mPage.getPageScore(index0based));
         }
     }
 
