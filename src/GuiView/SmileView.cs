@@ -32,7 +32,7 @@ namespace GuiView {
 			positioning();
 
 			addTouchZoneGuiTexture(trnsfrm.FindGui("info_back").FindGui("tut_c_c").guiTexture, null, false, false).addTouchListener<CmdTouchWndBegins>(onSmile);
-			addTouchZoneEverywhere().addTouchListener<CmdTouchWndBegins>(onClose);
+			addTouchZoneEverywhere(true).addTouchListener<CmdTouchWndBegins>(onClose);
 		}
 
 		private void onSmile(CmdTouchWndBegins _cmd) {
