@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using UnityEngine;
 
 /// <summary>
@@ -19,15 +23,15 @@ static class Harness
 		if (Directory.Exists(dataDir)) Directory.Delete(dataDir, true);
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
 		// The relay (stubs/Relay) on a free port, read by the game services at boot.
-		System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
 		l.Start();
-		relayPort = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+		relayPort = ((IPEndPoint)l.LocalEndpoint).Port;
 		l.Stop();
-		System.Reflection.MethodInfo main = System.Reflection.Assembly.Load("Relay").GetType("Relay").GetMethod("Main", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-		new System.Threading.Thread(() => main.Invoke(null, new object[] { new string[] { relayPort.ToString() } })) { IsBackground = true }.Start();
+		MethodInfo main = Assembly.Load("Relay").GetType("Relay").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+		new Thread(() => main.Invoke(null, new object[] { new string[] { relayPort.ToString() } })) { IsBackground = true }.Start();
 		for (int i = 0; i < 100; i++)
-			try { new System.Net.Sockets.TcpClient("127.0.0.1", relayPort).Close(); break; }
-			catch (System.Net.Sockets.SocketException) { System.Threading.Thread.Sleep(20); }
+			try { new TcpClient("127.0.0.1", relayPort).Close(); break; }
+			catch (SocketException) { Thread.Sleep(20); }
 		Environment.SetEnvironmentVariable("GAME_RELAY_PORT", relayPort.ToString());
 	}
 	public static int relayPort;
