@@ -190,6 +190,8 @@ public class OnlineTests : IDisposable
 		matchPvp(2, true);
 		Assert.Equal(6, started.getID());
 		Assert.Equal(500, BillingGame.get().getBalance(GameCurrency.CASH));
+		pump(() => Harness.texts().Contains("Bob"));
+		Assert.Contains("Bob", Harness.texts());
 
 		GameMain game = match();
 		List<string> seen = new List<string>();
@@ -295,7 +297,7 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
-	public void SmileSentByTheOpponentInAMatchAppearsInItsBubble()
+	public void SmilesSentInAMatchAppearOnTheOtherSide()
 	{
 		ShopTests.setBalance(GameCurrency.CASH, 1500);
 		matchPvp(2, true);
@@ -305,6 +307,16 @@ public class OnlineTests : IDisposable
 		IWndTransform opp = GuiView.WndTopBarGame.get().FindWnd("OppBubble");
 		pump(() => opp.hasParent);
 		Assert.Same(BehaviourScript.get().smilesText[5], opp.FindGui("smile").guiTexture.texture);
+
+		// The game's picker opens from its tab, and the second smile picked reaches the seat.
+		IWndTransform panel = Bill.Ui.WndGame.get().FindWnd("SmileContainer");
+		UnityEngine.Rect tab = panel.FindGui("info_back").FindGui("tut_c_c").guiTexture.GetScreenRect();
+		Harness.tap(tab.xMax - 5, tab.y + tab.height / 2);
+		pump(() => false, 30);
+		UnityEngine.Rect icon = panel.FindGui("s2").guiTexture.GetScreenRect();
+		Harness.tap(icon.x + icon.width / 2, icon.y + icon.height / 2);
+		pump(() => seat.last("smile") != null);
+		Assert.Equal("1", seat.last("smile").GetField("smileId").str);
 	}
 
 	[Fact]

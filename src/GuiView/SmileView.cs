@@ -23,12 +23,12 @@ namespace GuiView {
 
 		public SmileView(uint _z):base((UnityEngine.Object)BehaviourScript.get().prefabSmileContainer, 0, _z) {
 			ratio = WndSizes.getGameRatio();
-			// Slide distance in game units; onUpdate with 0 puts the panel fully hidden and with 1
+			// Slide distance in screen pixels; onUpdate with 0 puts the panel fully hidden and with 1
 			// fully shown.
 			deltaMove = 860 * ratio;
 			closed = true;
 
-			trnsfrm.localPosition = MyVector2.set(- deltaMove, WndSizes.sh - WndSizes.getGameTopBarHeight() - 100 * ratio, CoordSpace.CS_GAME);
+			trnsfrm.localPosition = MyVector2.set(- deltaMove, WndSizes.sh - WndSizes.getGameTopBarHeight() - 100 * ratio, CoordSpace.CS_SCREEN);
 			positioning();
 
 			addTouchZoneGuiTexture(trnsfrm.FindGui("info_back").FindGui("tut_c_c").guiTexture, null, false, false).addTouchListener<CmdTouchWndBegins>(onSmile);
@@ -72,7 +72,7 @@ namespace GuiView {
 
 		private void onUpdate(float _val, object _params = null) {
 			// NaN keeps the current y and moves only x.
-			trnsfrm.localPosition = MyVector2.set((_val - 1) * deltaMove, float.NaN, CoordSpace.CS_GAME);
+			trnsfrm.localPosition = MyVector2.set((_val - 1) * deltaMove, float.NaN, CoordSpace.CS_SCREEN);
 		}
 
 		private void positioning() {
@@ -88,12 +88,12 @@ namespace GuiView {
 				UsefulFunc.scaleRect(smTr.guiTexture, ratio * 1.3f);
 				// Icon centres are 85 apart starting at 80, so icon i spans about 37.5 + 85·i to
 				// 122.5 + 85·i, which matches the touch mapping.
-				smTr.localPosition = MyVector2.set((85 * i + 80) * ratio, 0, CoordSpace.CS_GAME);
+				smTr.localPosition = MyVector2.set((85 * i + 80) * ratio, 0, CoordSpace.CS_SCREEN);
 			}
 
 			but = trnsfrm.FindGui("but");
 			UsefulFunc.scaleRect(but.guiTexture, ratio * 1.4f);
-			but.localPosition = MyVector2.set(910 * ratio, 0, CoordSpace.CS_GAME);
+			but.localPosition = MyVector2.set(910 * ratio, 0, CoordSpace.CS_SCREEN);
 		}
 
 	}

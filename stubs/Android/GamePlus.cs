@@ -36,6 +36,8 @@ namespace JavaSide
 			public void signIn()
 			{
 				signedIn = true;
+				// As on a device, rooms and invitations reach a signed-in player.
+				RelayClient.connect();
 				// id, name, photo, language
 				Java.sendMessage(Java.GAMEPLUS, "_onAuthSignInSucceeded", Java.join(Java.playerId, Java.playerName, string.Empty, Java.language));
 			}
@@ -89,10 +91,12 @@ namespace JavaSide
 				return l.OrderByDescending(e => e.score).ThenBy(e => e.millis).ToList();
 			}
 
-			/// A player's name as the boards hold it; the local player's from the setting.
+			/// A player's name as the boards hold it; the local player's from the setting, a peer's from the relay.
 			public static string nameOf(string id)
 			{
 				if (id == Java.playerId) return Java.playerName;
+				string name;
+				if (RelayClient.peerNames.TryGetValue(id, out name)) return name;
 				foreach (string path in Directory.GetFiles(Java.dataDir, "leaderboard*.txt"))
 					foreach (Entry e in read(path))
 						if (e.id == id) return e.name;

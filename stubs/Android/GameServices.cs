@@ -8,8 +8,6 @@ namespace JavaSide
 {
 	public class GameServices
 	{
-		public GameServices() { RelayClient.connect(); }
-
 		static void noRoom()
 		{
 			Java.sendMessage(Java.GAMEPLUS, "_onMultRoomDisconnected", string.Empty);

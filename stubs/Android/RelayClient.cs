@@ -1,6 +1,7 @@
 // Stand-in for the device's link to Google Play real-time multiplayer: a connection to stubs/Relay on 127.0.0.1:GAME_RELAY_PORT, whose events reach the game by UnitySendMessage.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
@@ -12,12 +13,14 @@ namespace JavaSide
 	{
 		static StreamWriter writer;
 		static readonly ConcurrentQueue<string> events = new ConcurrentQueue<string>();
+		/// The names of the players met in rooms, by id.
+		public static readonly Dictionary<string, string> peerNames = new Dictionary<string, string>();
 
-		/// Connects and names this player to the relay; with no GAME_RELAY_PORT or no relay listening there is no network.
+		/// Connects and names this player to the relay, once; with no GAME_RELAY_PORT or no relay listening there is no network.
 		public static void connect()
 		{
 			string port = Environment.GetEnvironmentVariable("GAME_RELAY_PORT");
-			if (string.IsNullOrEmpty(port)) return;
+			if (string.IsNullOrEmpty(port) || writer != null) return;
 			try
 			{
 				TcpClient c = new TcpClient("127.0.0.1", Convert.ToInt32(port));
@@ -49,7 +52,15 @@ namespace JavaSide
 				while (events.TryDequeue(out l))
 				{
 					int sp = l.IndexOf(' ');
-					Java.sendMessage(Java.GAMEPLUS, sp < 0 ? l : l.Substring(0, sp), sp < 0 ? string.Empty : l.Substring(sp + 1));
+					string method = sp < 0 ? l : l.Substring(0, sp), arg = sp < 0 ? string.Empty : l.Substring(sp + 1);
+					// The peer comes as "id name": the game gets the id, and loads the name by it.
+					if (method == "_onMultOppLoaded")
+					{
+						sp = arg.IndexOf(' ');
+						peerNames[arg.Substring(0, sp)] = arg.Substring(sp + 1);
+						arg = arg.Substring(0, sp);
+					}
+					Java.sendMessage(Java.GAMEPLUS, method, arg);
 				}
 			}
 		}

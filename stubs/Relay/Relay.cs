@@ -140,6 +140,8 @@ class Relay
 	{
 		a.peer = b;
 		b.peer = a;
+		a.send("_onMultOppLoaded " + b.id + " " + b.name);
+		b.send("_onMultOppLoaded " + a.id + " " + a.name);
 		a.send("_onMultRoomConnected " + roomA);
 		b.send("_onMultRoomConnected " + roomB);
 	}
