@@ -64,6 +64,11 @@ public class OnlineTests : IDisposable
 			StreamReader r = new StreamReader(c.GetStream());
 			new System.Threading.Thread(() => { try { string l; while ((l = r.ReadLine()) != null) lines.Enqueue(l); } catch (IOException) { } }) { IsBackground = true }.Start();
 			send("HELLO p2 Bob");
+			// The relay answers a leave, so once the answer is in, it knows the seat.
+			send("LEAVE");
+			string l = null;
+			for (int i = 0; i < 400 && l != "_onMultRoomDisconnected "; i++)
+				if (!lines.TryDequeue(out l)) System.Threading.Thread.Sleep(5);
 		}
 		public void send(string l) { w.WriteLine(l); }
 		/// A new room numbers its messages from 0 again.
@@ -311,11 +316,15 @@ public class OnlineTests : IDisposable
 		// The game's picker opens from its tab, and the second smile picked reaches the seat.
 		IWndTransform panel = Bill.Ui.WndGame.get().FindWnd("SmileContainer");
 		UnityEngine.Rect tab = panel.FindGui("info_back").FindGui("tut_c_c").guiTexture.GetScreenRect();
-		Harness.tap(tab.xMax - 5, tab.y + tab.height / 2);
-		pump(() => false, 30);
-		UnityEngine.Rect icon = panel.FindGui("s2").guiTexture.GetScreenRect();
-		Harness.tap(icon.x + icon.width / 2, icon.y + icon.height / 2);
-		pump(() => seat.last("smile") != null);
+		for (int i = 0; i < 4 && seat.last("smile") == null; i++)
+		{
+			rejectOffers();
+			Harness.tap(tab.xMax - 5, tab.y + tab.height / 2);
+			pump(() => false, 30);
+			UnityEngine.Rect icon = panel.FindGui("s2").guiTexture.GetScreenRect();
+			Harness.tap(icon.x + icon.width / 2, icon.y + icon.height / 2);
+			pump(() => seat.last("smile") != null, 20);
+		}
 		Assert.Equal("1", seat.last("smile").GetField("smileId").str);
 	}
 
