@@ -49,6 +49,19 @@ static class Harness
 		frames(10);
 	}
 
+	/// The match BillGame built, found through its start listener.
+	public static Game.GameMain match()
+	{
+		object fw = typeof(Framework.FW).GetField("singleton", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		var disps = (Dictionary<Type, object>)typeof(Framework.EventDispatcherBase).GetField("disps", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fw);
+		object disp = disps[typeof(Bill.Game.CmdGameModeStartReq)];
+		Delegate d = (Delegate)disp.GetType().GetField("evnt", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(disp);
+		foreach (Delegate x in d.GetInvocationList())
+			if (x.Target != null && x.Target.GetType().FullName == "Bill.BillGame")
+				return (Game.GameMain)x.Target.GetType().GetField("game", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(x.Target);
+		return null;
+	}
+
 	public static void frames(int n) { for (int i = 0; i < n; i++) PlayerLoop.frame(); }
 
 	public static void tap(float x, float y) { drag(x, y, x, y, 0); }

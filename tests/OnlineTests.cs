@@ -128,19 +128,6 @@ public class OnlineTests : IDisposable
 		pump(() => started != null && BillSM.getTurn() != null);
 	}
 
-	/// The match BillGame built, found through its start listener.
-	static GameMain match()
-	{
-		object fw = typeof(FW).GetField("singleton", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-		var disps = (Dictionary<Type, object>)typeof(EventDispatcherBase).GetField("disps", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fw);
-		object disp = disps[typeof(CmdGameModeStartReq)];
-		Delegate d = (Delegate)disp.GetType().GetField("evnt", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(disp);
-		foreach (Delegate x in d.GetInvocationList())
-			if (x.Target != null && x.Target.GetType().FullName == "Bill.BillGame")
-				return (GameMain)x.Target.GetType().GetField("game", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(x.Target);
-		return null;
-	}
-
 	static string enc(float v) { return Shared.UsefulFunc.encode(v); }
 	static float dec(JSONObject o, string f) { return Shared.UsefulFunc.decode(o.GetField(f).str); }
 
@@ -198,7 +185,7 @@ public class OnlineTests : IDisposable
 		pump(() => Harness.texts().Contains("Bob"));
 		Assert.Contains("Bob", Harness.texts());
 
-		GameMain game = match();
+		GameMain game = Harness.match();
 		List<string> seen = new List<string>();
 		game.ctrl.addEventListener<Interaction.EventCtrlPlace>(e => seen.Add("place " + e.x + " " + e.y));
 		game.ctrl.addEventListener<Interaction.EventCtrlPocket>(e => seen.Add("pocket " + e.pocketId));
@@ -242,7 +229,7 @@ public class OnlineTests : IDisposable
 
 		FW.dispatchCmd(CmdQGameStateSet.init(GameState.LOBBY_SCR));
 		matchPvp(2, false);
-		GameMain game = match();
+		GameMain game = Harness.match();
 		int shots = 0;
 		game.ctrl.addEventListener<Interaction.EventCtrlShoot>(e => shots++);
 		seat.send("LEAVE");
@@ -348,7 +335,7 @@ public class OnlineTests : IDisposable
 		Assert.False(BillSM.getIsTurnOnViewer());
 
 		// The seat's shot plays on the game's table, and the turn comes back.
-		GameMain game = match();
+		GameMain game = Harness.match();
 		int shots = 0, n = turns;
 		game.ctrl.addEventListener<Interaction.EventCtrlShoot>(e => shots++);
 		seat.msg("cmd", "shoot", "ang", enc(90f), "force", enc(100f), "id", "0", "dx", enc(0f), "dy", enc(0f));

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Bill.Game;
 using Framework;
 using Game;
@@ -51,14 +50,7 @@ public class VersusTests : IDisposable
 			Harness.tap(p.x, p.y);
 		}
 		FW.dispatchCmd(CmdGameModeStartReq.init(Bill.Game.Game.get().getLocationByIndex(location).getMode(mode), true, 0));
-		// BillGame keeps the match in a private field; it is found through its start listener.
-		object fw = typeof(FW).GetField("singleton", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-		var disps = (Dictionary<Type, object>)typeof(EventDispatcherBase).GetField("disps", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fw);
-		object disp = disps[typeof(CmdGameModeStartReq)];
-		Delegate d = (Delegate)disp.GetType().GetField("evnt", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(disp);
-		foreach (Delegate x in d.GetInvocationList())
-			if (x.Target != null && x.Target.GetType().FullName == "Bill.BillGame")
-				game = (GameMain)x.Target.GetType().GetField("game", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(x.Target);
+		game = Harness.match();
 	}
 
 	static float sx(float gx) { return BillCamera.wx2sx(BillCamera.gx2wx(gx)); }
