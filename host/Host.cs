@@ -3,8 +3,8 @@
 //   frames N | tap X Y | drag X1 Y1 X2 Y2 N | key Escape | dump | quit
 // Screen pixels count from the bottom left, as Unity's do. Settings: GAME_SCREEN_WIDTH,
 // GAME_SCREEN_HEIGHT (default 1280x720); the engine stand-in reads
-// GAME_DATA_DIR, GAME_PLATFORM and GAME_LANGUAGE, the Android stand-in GAME_PLAYER_NAME and
-// GAME_RELAY_PORT.
+// GAME_DATA_DIR, GAME_PLATFORM and GAME_LANGUAGE, the Android stand-in GAME_PLAYER_ID,
+// GAME_PLAYER_NAME and GAME_RELAY_PORT.
 using System;
 using System.Globalization;
 using UnityEngine;

@@ -330,8 +330,8 @@ public class QuestRulesTests : IDisposable
 		world.createField(ci);
 		foreach (MelviNix.FirstBallInfo b in balls)
 		{
-			world.createBall(b.ballId, true);
-			world.setBallPosition3(b.ballId, b.pos.x, b.pos.y);
+			world.createBall(b.graphId, true);
+			world.setBallPosition3(b.graphId, b.pos.x, b.pos.y);
 		}
 		ctrl = new Interaction.UserController("left", "Player1", world);
 		rules = new Rules.QuestRules("left", world, ctrl, new Rules.CalcInsideBall(world), desc);

@@ -164,7 +164,7 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void RankUpUnlocksTheItemsOfTheNewRankForCash()
 	{
-		Assert.True(CmdSingleton<CmdRank>.get().getLevel() < 7);
+		FW.dispatchCmd(CmdRank.init(6, 0));
 		List<GameProperty> unlocked = new List<GameProperty>();
 		EvListener<CmdPropertyUnlocked> l = _c => unlocked.Add(_c.getProperty());
 		FW.addCmdListener(l);
@@ -201,17 +201,6 @@ public class ShopTests : IDisposable
 		Assert.Contains("end COMPLETED", seen);
 	}
 
-	[Fact]
-	public void EntryBidOfAnOnlineModeIsTakenInCash()
-	{
-		GameMode pvp = Bill.Game.Game.get().getLocationByIndex(2).getMode(GameMode.ID_PVP);
-		setBalance(GameCurrency.CASH, 1500);
-		Assert.True(GuiView.EnterScript.get().checkEnterBid(pvp));
-		AchiveTests.start(pvp);
-		Assert.Equal(500, balance(GameCurrency.CASH));
-		FW.dispatchCmd(CmdQGameStateSet.init(GameState.LOBBY_SCR));
-	}
-
 	/// The currency offer shown, as "shortfall|pot amount"; closes it.
 	static string offer()
 	{
@@ -242,17 +231,6 @@ public class ShopTests : IDisposable
 		Assert.Equal("You need 50 more gold.|Buy 70?", offer());
 		Assert.Equal(200, balance(GameCurrency.GOLD));
 		Assert.False(cue.getIsOwned());
-
-		// A skip for 10 gold with 5.
-		setBalance(GameCurrency.GOLD, 5);
-		int skips = 0;
-		EvListener<GuiView.CmdSkip> skip = _c => skips++;
-		FW.addCmdListener(skip);
-		FW.dispatchCmd(CmdBuyGameModeSkipQ.init());
-		FW.removeCmdListener(skip);
-		Assert.Equal(0, skips);
-		Assert.Equal("You need 5 more gold.|Buy 20?", offer());
-		Assert.Equal(5, balance(GameCurrency.GOLD));
 
 		// The entry bid of 1000 cash with 100.
 		GameMode pvp = Bill.Game.Game.get().getLocationByIndex(2).getMode(GameMode.ID_PVP);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Bill.Game;
 using Framework;
 using Game;
+using MelviNix;
 using Phys;
 using Rules;
 using Xunit;
@@ -137,10 +138,11 @@ public class VersusTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData(1, "You        0 : 1        Opponent")] // simple rules: the top bar counts each side's balls
-	[InlineData(3, "You:")] // hard rules (groups, fouls): the top bar shows each side's group as bars
-	public void VersusAiShootsAfterThePlayersMissAndTheMatchEndsWithAWinner(int location, string bar)
+	[InlineData(1, Condition.RULES_AI_SIMPLE, "You        0 : 1        Opponent")] // simple rules: the top bar counts each side's balls
+	[InlineData(3, Condition.RULES_AI_SIMPLE2, "You:")] // hard rules (groups, fouls): the top bar shows each side's group as bars
+	public void VersusAiShootsAfterThePlayersMissAndTheMatchEndsWithAWinner(int location, Condition condition, string bar)
 	{
+		Assert.Equal(condition, QuestRulesInfo.getQuestRules(location, 2, 0, 0).condition);
 		int aiShots = 0;
 		bool aiTurn = false;
 		listen<CmdNTurnBegins>(c => aiTurn = !c.getIsTurnOnViewer());

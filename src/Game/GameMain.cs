@@ -39,8 +39,8 @@ namespace Game
 			gameView = new View.GameView(world, rules, ctrl, _rid);
 			for(int i = 0; i < _firstBalls.Count; i++)
 			{
-				world.createBall(_firstBalls[i].ballId, true);
-				world.setBallPosition3(_firstBalls[i].ballId, _firstBalls[i].pos.x, _firstBalls[i].pos.y);
+				world.createBall(_firstBalls[i].graphId, true);
+				world.setBallPosition3(_firstBalls[i].graphId, _firstBalls[i].pos.x, _firstBalls[i].pos.y);
 			}
 		}
 

@@ -5,6 +5,7 @@ using Framework;
 
 namespace GuiView
 {
+	public delegate void LobbyMenuCallback();
 	
 	public class UnlockedMenuDesc : ILobbyMenuDesc
 	{

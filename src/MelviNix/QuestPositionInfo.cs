@@ -230,9 +230,9 @@ public class QuestPositionInfo
             float x = System.Convert.ToSingle(posXYObj.GetField("x").n);
             float y = System.Convert.ToSingle(posXYObj.GetField("y").n);
             // Convert.ToInt32 on the id text throws FormatException if the text is not a whole
-            // number. For example, "13" becomes 13, but "13a" throws. Argument order is ballId,
-            // then graphId, then the position.
-            _posInfo.Add(new FirstBallInfo(System.Convert.ToInt32(ballId), System.Convert.ToInt32(graphId), new MyVector2D(x, y)));
+            // number. For example, "13" becomes 13, but "13a" throws. Argument order is graphId,
+            // then ballId, then the position.
+            _posInfo.Add(new FirstBallInfo(System.Convert.ToInt32(graphId), System.Convert.ToInt32(ballId), new MyVector2D(x, y)));
         }
         // Many layouts (Position_0_0_1, Position_3_1_1 and others) have no "objects". This check
         // makes those layouts place balls only, with no guides registered or announced.

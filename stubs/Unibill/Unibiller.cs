@@ -7,7 +7,6 @@ public static class Unibiller
 {
 	public static event Action<UnibillState> onBillerReady;
 	public static event Action<PurchasableItem> onPurchaseComplete;
-	public static event Action<PurchasableItem> onPurchaseFailed;
 
 	private static IStorage storage;
 	private static List<PurchasableItem> items = new List<PurchasableItem>();
@@ -56,11 +55,7 @@ public static class Unibiller
 	{
 		PurchasableItem item = GetPurchasableItemById(_id);
 		if (!paid.Remove(_id))
-		{
-			if (onPurchaseFailed != null)
-				onPurchaseFailed(item);
 			return;
-		}
 		CreditBalance(Unibill.Biller.getCurrencyManager().itemCurrencyMap[_id], itemAmounts[_id]);
 		if (onPurchaseComplete != null)
 			onPurchaseComplete(item);

@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public bool mute;
 		public float volume = 1f;
 		float started = float.NaN;
 		public bool isPlaying
