@@ -26,7 +26,6 @@ public class BelvoNo : MonoBehaviour {
 				mMisc = new com.renvoto.baselib.misc.impl.MiscServiceDumb();
 				break;
 		}
-		GuiView.StartScreenSocialScript.onBelvoNoReady();
 	}
     public static ITorlafenMisc getMisc()
     {

@@ -72,12 +72,14 @@ public class SocialTests : IDisposable
 		return w.ToString();
 	}
 
-	/// Signs in the way a signed-out player is asked to: the achievements column opens the sign-in menu.
-	static void signInFromMenu()
+	/// Signs in the way a signed-out player is asked to: the achievements or leaders column opens the
+	/// sign-in menu with its reason.
+	static void signInFromMenu(int _column, string _desc)
 	{
-		tapDownBar(1);
+		tapDownBar(_column);
 		IWndTransform menu = Window.stage.FindWnd("MenuSignIn");
 		Assert.True(menu.hasParent);
+		Assert.Contains(GuiView.SaleLocalize.GetText(_desc), shownTexts());
 		tap(menu.FindGui("but_accept"));
 		Harness.frames(3);
 		Assert.True(Gameplus.getAuth().isSignedIn());
@@ -146,7 +148,7 @@ public class SocialTests : IDisposable
 	[Fact]
 	public void AchievementsShowTheGlobalAchievementTheGameIncremented()
 	{
-		signInFromMenu();
+		signInFromMenu(1, "SignIn4AchiveDesc");
 		// Global achievement 4 counts the cues bought.
 		int before = steps(4);
 		GameProperty cue = GameProps.getByID(GamePropertyType.CUES, 4);
@@ -164,17 +166,16 @@ public class SocialTests : IDisposable
 	[Fact]
 	public void APaidModeSubmitsTheTournamentScoreAndTheLeadersScreenShowsBothWeeks()
 	{
-		signInFromMenu();
+		signInFromMenu(2, "SignIn4LeadDesc");
 		long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 		int tour = (int)Bill.Game.Tour.TourInstance.get().getTopIndexByStamp(now);
-		// Boards alternate by week; a score carries its week in bits 56..62. This week 25 players
-		// are far ahead of the viewer and 5 behind (the list's first 20 rows cannot draw the
-		// viewer's own row yet, see the report); last week the viewer was second.
+		// Boards alternate by week; a score carries its week in bits 56..62. This week 3 players
+		// are far ahead of the viewer and 27 behind; last week the viewer was second.
 		Func<int, long, long> score = (week, cash) => ((long)(week & 0x7F) << 56) | cash;
 		List<string> thisWeek = new List<string>(), lastWeek = new List<string>();
 		for (int i = 0; i < 30; i++)
 		{
-			thisWeek.Add("w" + i + "\tWeek" + i + "\t" + score(tour, i < 25 ? 100000 - i : 1) + "\t" + i + "\t");
+			thisWeek.Add("w" + i + "\tWeek" + i + "\t" + score(tour, i < 3 ? 100000 - i : 1) + "\t" + i + "\t");
 			lastWeek.Add("l" + i + "\tLast" + i + "\t" + score(tour - 1, 2000 - 30 * i) + "\t" + i + "\t");
 		}
 		lastWeek.Add("local1\tPlayer\t" + score(tour - 1, 1985) + "\t99\t");
@@ -202,7 +203,7 @@ public class SocialTests : IDisposable
 		Assert.True(lead.hasParent);
 		string shown = shownTexts();
 		Assert.Contains("Week0|1|100000|Week1|2|99999", shown);
-		Assert.Contains("Player|26|" + cash, shown);
+		Assert.Contains("Week2|3|99998|Player|4|" + cash + "|Week3|5|1", shown);
 
 		tap(lead.FindGui("but2_passive"));
 		Harness.frames(2);
@@ -211,20 +212,36 @@ public class SocialTests : IDisposable
 	}
 
 	[Fact]
-	public void SharingOnFacebookAndOkRewardsEachOnce()
+	public void JoinUsSharesOnFacebookAndRewardsOnce()
 	{
 		IGuiTransform button = GuiView.StartScreen.get().trnsfrm.FindWnd("SocialWnd").FindGui("info_back").FindGui("tut_c_c");
 		long gold = balance(GameCurrency.GOLD);
 
 		string first = printed(() => { tap(button); Harness.frames(4); });
 		Assert.Contains("Facebook share:", first);
-		Assert.Contains("OK share:", first);
-		Assert.Equal(gold + 15 + 15, balance(GameCurrency.GOLD));
+		Assert.DoesNotContain("OK share:", first);
+		Assert.Equal(gold + 15, balance(GameCurrency.GOLD));
 
-		string second = printed(() => { tap(button); Harness.frames(4); });
-		Assert.Contains("Facebook share:", second);
-		Assert.Contains("OK share:", second);
-		Assert.Equal(gold + 30, balance(GameCurrency.GOLD));
+		Assert.Contains("Facebook share:", printed(() => { tap(button); Harness.frames(4); }));
+		Assert.Equal(gold + 15, balance(GameCurrency.GOLD));
+	}
+
+	[Fact]
+	public void TheWinBarsShareButtonPostsAndRewardsOnce()
+	{
+		playPaidMode();
+		// The achievements panel of the match start closes on a tap.
+		Harness.tap(Screen.width / 2, Screen.height / 2);
+		IWndTransform bar = Bill.Ui.WndGame.get().FindWnd("WinDownBar");
+		Assert.True(bar.hasParent);
+		Rect r = bar.FindGui("downbar_cell").guiTexture.GetScreenRect();
+		Action share = () => Harness.tap(Screen.width / 6f, r.yMax - 88 * GuiView.WndSizes.getDownBarRatio());
+		long cash = balance(GameCurrency.CASH);
+		Assert.Contains("OK share:", printed(share));
+		Assert.Equal(cash + 100, balance(GameCurrency.CASH));
+
+		Assert.Contains("OK share:", printed(share));
+		Assert.Equal(cash + 100, balance(GameCurrency.CASH));
 	}
 
 	[Fact]

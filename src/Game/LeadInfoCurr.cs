@@ -17,7 +17,7 @@ namespace Game
 		/// <summary>
 		/// Placeholder row for the viewer, shown at their computed position.
 		/// </summary>
-		private ITourScore vwrScore = new MyTourScore(new _GpLeadUsrScore(Gameplus.getAuth().getViewer(), 0, 0, "", 0));
+		private ITourScore vwrScore;
 		private long vwrPosInTop0based;
 		private long vwrPosReal0based;
 
@@ -40,6 +40,7 @@ namespace Game
 		{
 			tourTop = _tourTop;
 			scoresPage = _tourTop.getFirstPage();
+			vwrScore = new MyTourScore(new _GpLeadUsrScore(Gameplus.getAuth().getViewer(), 0, 0, "", 0));
 
 			if (_tourTop.getViewerScoreIfAny() != null)
 			{

@@ -277,6 +277,7 @@ namespace GuiView
         //функция вызова кнопки поделиться
         protected override void onBtnExit(CmdTouchWndBegins _tch)
         {
+            SocialShare.get().shareWin();
         }
 
         //функция вызова магазина

@@ -55,7 +55,14 @@ namespace GuiView
 
 		private void onBtnLeader(CmdTouchWndBegins _cmd)
 		{
-			FW.dispatchCmd(CmdQGameStateSet.init(GameState.TOP_SCR));
+			if(Gameplus.getAuth().isSignedIn())
+			{
+				FW.dispatchCmd(CmdQGameStateSet.init(GameState.TOP_SCR));
+			}
+			else
+			{
+				FW.dispatchCmd(CmdDisplaySignInMenu.init(SaleLocalize.GetText("SignIn4LeadDesc")));
+			}
 		}
 
 		private void onBtnGo(CmdTouchWndBegins _cmd)

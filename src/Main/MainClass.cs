@@ -57,7 +57,6 @@ namespace Main
 			Game.SocialScript	_gSclScr				= new Game.SocialScript();
 			
 			StartScreenSocialScript2 _gSSS2				= new StartScreenSocialScript2();
-			StartScreenSocialScript.onStageReady();
 			SocialShare			_gSclShr				= new SocialShare();
 			Game.MyTour			_gMyTour				= new Game.MyTour();
 			Game.LeadScreenScript _gLdScr				= new Game.LeadScreenScript();

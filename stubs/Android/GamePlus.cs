@@ -125,11 +125,12 @@ namespace JavaSide
 					Console.WriteLine("  " + (++rank) + ". " + e.name + " " + e.score);
 			}
 
-			/// kind 1: the top page; kind 2: the page around the viewer. Answered as Beg, one line per score, End.
+			/// kind 1: the top page; kind 2: the page around the viewer. Answered to a signed-in player as Beg, one line per score, End.
 			public void loadScoresPage(int board, int scope, int kind, int pageSize, int customInt)
 			{
+				if (!signedIn) return;
 				List<Entry> l = read(board);
-				int vwr = signedIn ? l.FindIndex(x => x.id == Java.playerId) : -1;
+				int vwr = l.FindIndex(x => x.id == Java.playerId);
 				int first = kind == 2 && vwr >= 0 ? Math.Max(0, Math.Min(vwr - pageSize / 2, l.Count - pageSize)) : 0;
 
 				Java.sendMessage(Java.GAMEPLUS, "_onLeadScoresPageLoadedBeg", vwr < 0
