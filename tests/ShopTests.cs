@@ -117,6 +117,8 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void GadgetPacksAddToTheCountAndUsingOneInAGameTakesOneOff()
 	{
+		// The spin gadget comes with rank 5.
+		rankAtLeast(6);
 		setBalance(GameCurrency.CASH, 1000);
 		GamePropertyGadget pack = (GamePropertyGadget)GameProps.getByID(GamePropertyType.GADGETS, 1);
 		int n = GameProps.getGadgetsCountOwned(GADGET_ID.SPIN);
@@ -132,8 +134,14 @@ public class ShopTests : IDisposable
 		Assert.Equal(1000 - 2 * 150, balance(GameCurrency.CASH));
 		Assert.False(Window.stage.FindWnd("BuyCueMenu").hasParent);
 
+		// Its button rises from the bottom edge of the screen.
 		AchiveTests.start(Bill.Game.Game.get().getLocationByIndex(0).getMode(0));
-		FW.dispatchCmd(CmdNGadgetActivateRequest.init(GADGET_ID.SPIN));
+		Harness.frames(2);
+		Harness.tap(Screen.width / 2, Screen.height / 2);
+		Bounds b = GameObject.Find("_root/GameScreen/GadgetsContainer/GadgetBut" + (int)GADGET_ID.SPIN + "/gadgetImg").GetComponent<Renderer>().bounds;
+		Assert.True(Camera.main.WorldToScreenPoint(b.min).y >= 0);
+		Vector3 c = Camera.main.WorldToScreenPoint(b.center);
+		Harness.tap(c.x, c.y);
 		Assert.Equal(n + 1, GameProps.getGadgetsCountOwned(GADGET_ID.SPIN));
 		PlayerPrefs.reload();
 		Assert.Equal(n + 1, Store.get().getInt(prefsKey("gc") + (int)GADGET_ID.SPIN, -1));
@@ -183,6 +191,14 @@ public class ShopTests : IDisposable
 	{
 		AchiveTests.start(Bill.Game.Game.get().getLocationByIndex(0).getMode(0));
 		setBalance(GameCurrency.GOLD, 10);
+		Harness.frames(2);
+		Harness.tap(Screen.width / 2, Screen.height / 2);
+		// The quest bar's skip button opens the menu; the price's gold icon is on the price's line.
+		IWndTransform menu = Bill.Ui.WndGame.get().FindWnd("SkipMenu");
+		menu.hasParent = true;
+		Rect price = menu.FindGui("tfInfo").guiText.GetScreenRect();
+		Rect icon = menu.FindGui("gold").guiTexture.GetScreenRect();
+		Assert.True(icon.x > price.x && icon.y < price.yMax && icon.yMax > price.y);
 		List<string> seen = new List<string>();
 		EvListener<CmdCurrencyGold> gold = _c => seen.Add("gold " + _c.getValue());
 		EvListener<GuiView.CmdSkip> skip = _c => seen.Add("skip");
@@ -190,7 +206,7 @@ public class ShopTests : IDisposable
 		FW.addCmdListener(gold);
 		FW.addCmdListener(skip);
 		FW.addCmdListener(end);
-		FW.dispatchCmd(CmdBuyGameModeSkipQ.init());
+		tap(menu, "but_accept");
 		FW.removeCmdListener(gold);
 		FW.removeCmdListener(skip);
 		FW.removeCmdListener(end);
