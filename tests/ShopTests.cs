@@ -137,6 +137,7 @@ public class ShopTests : IDisposable
 		// Its button rises from the bottom edge of the screen.
 		AchiveTests.start(Bill.Game.Game.get().getLocationByIndex(0).getMode(0));
 		Harness.frames(2);
+		closePopups();
 		Harness.tap(Screen.width / 2, Screen.height / 2);
 		Bounds b = GameObject.Find("_root/GameScreen/GadgetsContainer/GadgetBut" + (int)GADGET_ID.SPIN + "/gadgetImg").GetComponent<Renderer>().bounds;
 		Assert.True(Camera.main.WorldToScreenPoint(b.min).y >= 0);
@@ -192,6 +193,7 @@ public class ShopTests : IDisposable
 		AchiveTests.start(Bill.Game.Game.get().getLocationByIndex(0).getMode(0));
 		setBalance(GameCurrency.GOLD, 10);
 		Harness.frames(2);
+		closePopups();
 		Harness.tap(Screen.width / 2, Screen.height / 2);
 		// The quest bar's skip button opens the menu; the price's gold icon is on the price's line.
 		IWndTransform menu = Bill.Ui.WndGame.get().FindWnd("SkipMenu");
@@ -256,6 +258,44 @@ public class ShopTests : IDisposable
 		AchiveTests.start(pvp);
 		Assert.Equal("You need 900 more cash.|Buy 1 000?", offer());
 		Assert.Equal(100, balance(GameCurrency.CASH));
+	}
+
+	[Fact]
+	public void TournamentClosedAfterThisWeeksGameTakesAGoldEntry()
+	{
+		// This week's game of mode 2 at Bar 1, won by a skip; the versus tests play its first quest,
+		// so its progress is put back at the end.
+		GameMode tour = Bill.Game.Game.get().getLocationByIndex(1).getMode(GameMode.ID_TOURNAMENT);
+		string progress = tour.serialize();
+		AchiveTests.start(tour);
+		setBalance(GameCurrency.GOLD, 10);
+		FW.dispatchCmd(CmdBuyGameModeSkipQ.init());
+		FW.dispatchCmd(CmdQGameStateSet.init(GameState.LOBBY_SCR));
+		closePopups();
+		IWndTransform lobby = Window.stage.FindWnd("LobbyScreen2"), panel = lobby.FindWnd("RModePanel");
+		IEventDispatcher list = (IEventDispatcher)lobby.FindWnd("ListCont");
+		// Bar 1 open in the lobby, as the bar-unlock notice sets it when pressed.
+		GuiView.LobbyScreen.get().setHighestLocation(0);
+		list.dispatchEvent(new GuiView.EventLocationSelect(0));
+		list.dispatchEvent(new GuiView.EventButPressed(GameMode.ID_TOURNAMENT));
+		Assert.False(panel.FindWnd("ButPlay").hasParent);
+		Assert.True(panel.FindWnd("ButBuy").hasParent);
+
+		setBalance(GameCurrency.GOLD, 5);
+		tap(panel.FindWnd("ButBuy"), "but_back");
+		Assert.Equal("You need 5 more gold.|Buy 20?", offer());
+		Assert.Equal(5, balance(GameCurrency.GOLD));
+
+		setBalance(GameCurrency.GOLD, 10);
+		GameMode started = null;
+		EvListener<CmdGameModeStartReq> l = _c => started = _c.getMode();
+		FW.addCmdListener(l);
+		tap(panel.FindWnd("ButBuy"), "but_back");
+		FW.removeCmdListener(l);
+		Assert.Equal(0, balance(GameCurrency.GOLD));
+		Assert.Same(tour, started);
+		tour.deserialize(progress);
+		FW.dispatchCmd(CmdQGameStateSet.init(GameState.LOBBY_SCR));
 	}
 
 	[Fact]

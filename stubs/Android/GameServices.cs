@@ -1,7 +1,7 @@
 // Stand-in for the Java object GamePlus.getGameServices() (real-time multiplayer and invitations),
 // going through the relay (RelayClient); with no relay it answers as a device with no network: a
-// room cannot be made or joined, so the game is told the room is disconnected; there are no
-// invitations and nothing to send to.
+// room cannot be made or joined, which the console says, and the game is told the room is
+// disconnected; there are no invitations and nothing to send to.
 using System;
 
 namespace JavaSide
@@ -10,6 +10,7 @@ namespace JavaSide
 	{
 		static void noRoom()
 		{
+			Console.WriteLine("Room: none (no network)");
 			Java.sendMessage(Java.GAMEPLUS, "_onMultRoomDisconnected", string.Empty);
 		}
 

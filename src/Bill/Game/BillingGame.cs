@@ -19,6 +19,7 @@ namespace Bill.Game
             FW.addCmdListener<CmdMakeBidQ>(_c => FW.dispatchCmd(CmdBuy4GameCurrencyQ.init(_c, "bid", new GamePrice(_c.getBidVal(), GameCurrency.CASH))));
             FW.addCmdListener<CmdBuy1P1ExtraQ>(_c => FW.dispatchCmd(CmdBuy4GameCurrencyQ.init(_c, "1p1extra", CmdBuy1P1ExtraQ.PRICE)));
             FW.addCmdListener<CmdBuyGameModeSkipQ>(_c => FW.dispatchCmd(CmdBuy4GameCurrencyQ.init(_c, "skip", CmdBuyGameModeSkipQ.PRICE)));
+            FW.addCmdListener<CmdBuyTourAccessQ>(_c => FW.dispatchCmd(CmdBuy4GameCurrencyQ.init(_c, "tour", CmdBuyTourAccessQ.PRICE)));
         }
         /// <summary>
         /// return the singleton instance

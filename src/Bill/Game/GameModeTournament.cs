@@ -4,11 +4,10 @@ namespace Bill.Game
 {
 	/// <summary>
 	/// The tournament mode (mode 2) opens once a week: a completed game closes it till the next
-	/// weekly start, unless entry is bought with CmdBuyTourAccessQ.
+	/// weekly start, unless entry is bought with CmdBuyTourAccessQ (BillingGame takes the price).
 	/// </summary>
 	public class GameModeTournament
 	{
-		private const int MODE_ID = 2;
 		private const long WEEK_SECS = 604800;
 		// weeks are counted from the epoch of the weekly tops (Tour.impl.MyTour.getTopIndexByStamp)
 		private const long STAMP0 = 1387572723L;
@@ -21,7 +20,6 @@ namespace Bill.Game
 			playedWeek = Store.get().getLong(PREF_PLAYED_WEEK, -1);
 
 			FW.addCmdListener<CmdGameModeEndNot>(onCmdGameModeEndNot);
-			FW.addCmdListener<CmdBuyTourAccessQ>(onCmdBuyTourAccessQ);
 			FW.addCmdListener<CmdBuy4GameCurrencyA>(onCmdBuy4GameCurrencyA);
 		}
 
@@ -38,22 +36,28 @@ namespace Bill.Game
 
 		private static void onCmdGameModeEndNot(CmdGameModeEndNot _cmd)
 		{
-			if (_cmd.getStatus() != CmdGameModeEndNot.STATUS.COMPLETED || _cmd.getMode().getID() != MODE_ID) return;
+			if (_cmd.getStatus() != CmdGameModeEndNot.STATUS.COMPLETED || _cmd.getMode().getID() != GameMode.ID_TOURNAMENT) return;
 
 			playedWeek = (Util.getNowStamp() - STAMP0) / WEEK_SECS;
 			Store.get().setLong(PREF_PLAYED_WEEK, playedWeek);
 		}
 
-		private static void onCmdBuyTourAccessQ(CmdBuyTourAccessQ _cmd)
-		{
-			FW.dispatchCmd(CmdBuy4GameCurrencyQ.init(_cmd, "tour", CmdBuyTourAccessQ.PRICE));
-		}
-
+		/// <summary>
+		/// Paid: the entry is announced. Error 1 opens the currency offer with the lacking pot.
+		/// </summary>
 		private static void onCmdBuy4GameCurrencyA(CmdBuy4GameCurrencyA _cmd)
 		{
-			if (_cmd.getResult() && _cmd.getItemId() is CmdBuyTourAccessQ)
+			if (!(_cmd.getItemId() is CmdBuyTourAccessQ)) return;
+
+			if (_cmd.getResult())
 			{
 				FW.dispatchCmd(CmdBuyTourAccessA.init());
+			}
+			else if (_cmd.getErrorCode() == 1)
+			{
+				IWndTransform tr = Window.stage.FindWnd("moneyBuy");
+				tr.hasParent = true;
+				(tr.window as GuiView.WndMoneyBuy).setParams(_cmd.getErrPotLacking(), CmdBuyTourAccessQ.PRICE.getValue());
 			}
 		}
 	}
