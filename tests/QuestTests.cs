@@ -182,6 +182,7 @@ public class QuestTests : IDisposable
 	[InlineData(1, 0, 3, "Shots left: 1")]
 	[InlineData(2, 0, 1, "Balls: 0/2")]
 	[InlineData(1, 1, 1, "Balls: 0/3")]   // training
+	[InlineData(3, 5, 3, "Shots left: 1")] // table quest
 	public void QuestIsLostByRunningOutOfShots(int location, int mode, int misses, string beforeLast)
 	{
 		start(location, mode, 0);
