@@ -300,13 +300,14 @@ public class OnlineTests : IDisposable
 		pump(() => opp.hasParent);
 		Assert.Same(BehaviourScript.get().smilesText[5], opp.FindGui("smile").guiTexture.texture);
 
-		// The game's picker opens from its tab, and the second smile picked reaches the seat.
+		// The game's picker opens from its tab (shown while it is closed), and the second smile
+		// picked reaches the seat.
 		IWndTransform panel = Bill.Ui.WndGame.get().FindWnd("SmileContainer");
 		UnityEngine.Rect tab = panel.FindGui("info_back").FindGui("tut_c_c").guiTexture.GetScreenRect();
 		for (int i = 0; i < 4 && seat.last("smile") == null; i++)
 		{
 			rejectOffers();
-			Harness.tap(tab.xMax - 5, tab.y + tab.height / 2);
+			if (panel.FindGui("but").guiTexture.enabled) Harness.tap(tab.xMax - 5, tab.y + tab.height / 2);
 			pump(() => false, 30);
 			UnityEngine.Rect icon = panel.FindGui("s2").guiTexture.GetScreenRect();
 			Harness.tap(icon.x + icon.width / 2, icon.y + icon.height / 2);

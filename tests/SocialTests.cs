@@ -252,10 +252,14 @@ public class SocialTests : IDisposable
 		int won = Store.get().getInt("Rate_win_count" + suffix);
 		for (int target = new[] { 5, 15, 35 }.First(t => t > won); won < target; won++)
 			playPaidMode();
-		FW.dispatchCmd(CmdQGameStateSet.init(GameState.LOBBY_SCR));
-		Harness.frames(2);
-		closePopUps("RateMenu");
+		// Each visit to the lobby shows the next queued notice; other tests' notices may come first.
 		IWndTransform menu = Window.stage.FindWnd("RateMenu");
+		for (int i = 0; i < 5 && !menu.hasParent; i++)
+		{
+			FW.dispatchCmd(CmdQGameStateSet.init(GameState.LOBBY_SCR));
+			Harness.frames(2);
+			closePopUps("RateMenu");
+		}
 		Assert.True(menu.hasParent);
 
 		string shown = printed(() => tap(menu.FindGui("but_accept")));
