@@ -58,6 +58,16 @@ public class ShopTests : IDisposable
 		Harness.tap(r.x + r.width / 2, r.y + r.height / 2);
 	}
 
+	/// Starts a mode and taps away the achievements panel of the match start, with no pop-up
+	/// left over it.
+	static void play(GameMode _mode)
+	{
+		AchiveTests.start(_mode);
+		Harness.frames(2);
+		closePopups();
+		Harness.tap(Screen.width / 2, Screen.height / 2);
+	}
+
 	static string prefsKey(string _prefix)
 	{
 		return _prefix + Config.getValue<string>("PLAYER_PREFS_PROPS_OWNED");
@@ -135,10 +145,7 @@ public class ShopTests : IDisposable
 		Assert.False(Window.stage.FindWnd("BuyCueMenu").hasParent);
 
 		// Its button rises from the bottom edge of the screen.
-		AchiveTests.start(Bill.Game.Game.get().getLocationByIndex(0).getMode(0));
-		Harness.frames(2);
-		closePopups();
-		Harness.tap(Screen.width / 2, Screen.height / 2);
+		play(Bill.Game.Game.get().getLocationByIndex(0).getMode(0));
 		Bounds b = GameObject.Find("_root/GameScreen/GadgetsContainer/GadgetBut" + (int)GADGET_ID.SPIN + "/gadgetImg").GetComponent<Renderer>().bounds;
 		Assert.True(Camera.main.WorldToScreenPoint(b.min).y >= 0);
 		Vector3 c = Camera.main.WorldToScreenPoint(b.center);
@@ -190,11 +197,8 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void SkipInAGameCostsTenGoldAndWinsIt()
 	{
-		AchiveTests.start(Bill.Game.Game.get().getLocationByIndex(0).getMode(0));
+		play(Bill.Game.Game.get().getLocationByIndex(0).getMode(0));
 		setBalance(GameCurrency.GOLD, 10);
-		Harness.frames(2);
-		closePopups();
-		Harness.tap(Screen.width / 2, Screen.height / 2);
 		// The quest bar's skip button opens the menu; the price's gold icon is on the price's line.
 		IWndTransform menu = Bill.Ui.WndGame.get().FindWnd("SkipMenu");
 		menu.hasParent = true;
