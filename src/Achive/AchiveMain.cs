@@ -68,6 +68,10 @@ namespace Achive
 			}
 
 			LocAchives locs = (LocAchives)locsAchive[_lid];
+			if(locs.getAchiveDesc(_aid) == null)
+			{
+				return;
+			}
 			AchiveBase achive = new AchiveBase(_aid, locs.getAchiveDesc(_aid), _prg);
 			
 			achive.addEventListener<EventAchiveProgress>(onEventAchiveProgress);
