@@ -394,8 +394,8 @@ namespace Achive
             if (_desc.tableId != -1 && _desc.tableId != _currTableID)
                 return achive;
 
-            // create returns null for a rules type it does not map, and addRestriction below would
-            // then fail on it.
+            // create returns null for a rules type it does not map, and that description is then
+            // skipped.
             achive = create(_desc.rulesId, 
 			                _desc.rulesParam1,
 			                _desc.rulesParam2,
@@ -404,6 +404,8 @@ namespace Achive
 			                _cashReward, 
 			                _corrForceProp,
 			                _containerRules);
+			if(achive == null)
+				return achive;
 			if(_desc.needGadgetLine) 
 				achive.addRestriction(new GadgetRestriction(Bill.Game.GADGET_ID.GUIDELINE));
 			if(_desc.needGadgetSpin) 
