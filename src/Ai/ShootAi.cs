@@ -26,6 +26,7 @@ namespace Ai
 		private int foulState;
 		private bool pocketShoot;
 		private string successPocketId = string.Empty;
+		private string currentPocketId = string.Empty;
 		/// <summary>
 		/// Fixed seed, so the AI's random choices repeat run to run.
 		/// </summary>
@@ -85,6 +86,7 @@ namespace Ai
 			bestShoot.force = maxForce;
 			bestShoot.profit = -1;
 			bestShoot.complex = 0;
+			successPocketId = string.Empty;
 			
 			rules.addEventListener<EventRulesSuccess>(onSuccessOccur);
 			rules.addEventListener<EventRulesFoul>(onFoulOccur);
@@ -109,6 +111,7 @@ namespace Ai
 				currentShoot.complex = 0;
 				successState = SuccessState.SUCCESS_STATE_NONE;
 				foulState = 0;
+				currentPocketId = string.Empty;
 				// 2.2 scales spin the same way as the real hit in CueGraph, so simulation and
 				// actual shot agree.
 				world.doAi(0, currentShoot.ang, currentShoot.force, spinController.getSpinVector().mult(2.2f));
@@ -190,6 +193,7 @@ namespace Ai
 				bestShoot.complex = currentShoot.complex;
 				bestShoot.ang = currentShoot.ang;
 				bestShoot.force = currentShoot.force;
+				successPocketId = currentPocketId;
 			}
 		}
 		
@@ -210,6 +214,7 @@ namespace Ai
 				currentShoot.complex = 0;
 				successState = SuccessState.SUCCESS_STATE_NONE;
 				foulState = 0;
+				currentPocketId = string.Empty;
 				world.doAi(0, bestShoot.ang, currentShoot.force, spinController.getSpinVector().mult(2.2f));
 				rules.rollBack();
 				checkCurrentShoot();
@@ -229,7 +234,7 @@ namespace Ai
 		{
 			successState = _ev.successState;
 			currentShoot.complex = complexCalc.getMinComplex(_ev.successBalls, _ev.foulState);
-			if (_ev.successBalls.ContainsKey(8)) successPocketId = _ev.successBalls[8];
+			if (_ev.successBalls.ContainsKey(8)) currentPocketId = _ev.successBalls[8];
 		}
 		
 		void onFoulOccur(EventRulesFoul _ev)
