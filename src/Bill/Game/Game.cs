@@ -157,7 +157,10 @@ namespace Bill.Game
 
             // Only real achievements are announced; the sentinel is not.
             if (nextAchieID < highLoc.getAchiesCount())
+            {
+                Store.get().setInt(PREF_ACHI_PROGRESS+nextAchieID, 0);
                 FW.dispatchCmd(CmdAchiAssigned.init(nextAchieID, 0));
+            }
         } // selectNextAchie
 
 
