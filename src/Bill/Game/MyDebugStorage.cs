@@ -75,8 +75,8 @@ namespace Bill.Game
 
 		private void setValue<T>(string _key, T _value)
 		{
-			// With autosave off, every write is dropped, including writes to the in-memory dump.
-			if (! this.useAutoSave) return;
+			// With autosave off, PlayerPrefs writes are dropped; the in-memory dump is still updated.
+			if (! this.useAutoSave && usePlayerPrefs) return;
 			
 			if (usePlayerPrefs)
 			{
