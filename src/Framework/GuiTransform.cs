@@ -240,7 +240,7 @@ namespace Framework
 		  set { transform.renderer.material.color = value; } }
 
 		public virtual MyVector2 localScale
-		{ get { return MyVector2.set(transform.localScale.x, transform.localScale.z); }
+		{ get { return MyVector2.set(transform.localScale.x, transform.localScale.y); }
 		  set { vec.Set(value.x, value.y, 1); transform.localScale = vec; } }
 		public MyVector2 position
 		{ get { return new MyVector2(transform.position.x, transform.position.z, CoordSpace.CS_WORLD)._convertAbs(CoordSpace.CS_VIEWPORT); }
@@ -253,7 +253,8 @@ namespace Framework
 			transform.position = vec;
 		  } }
 		public MyVector2 localPosition
-		{ get { return new MyVector2(transform.localPosition.x * BillCamera.vdx2wdx, transform.localPosition.z * BillCamera.vdy2wdz); }
+		{ get { MyVector2 anchorDelta = getAnchorDelta();
+				return new MyVector2(transform.localPosition.x - anchorDelta.x, transform.localPosition.z - anchorDelta.y, CoordSpace.CS_WORLD).convert(CoordSpace.CS_VIEWPORT); }
 		  set { tmp.copyFrom(value).convert(CoordSpace.CS_WORLD);
 			MyVector2 anchorDelta = getAnchorDelta();
 			vec = transform.localPosition;

@@ -100,6 +100,7 @@ namespace Framework
 
         public override MyVector2 localScale
         {
+            get { return MyVector2.set(transform.localScale.x, transform.localScale.z); }
             set {
                 vec.Set(value.x, transform.localScale.y, value.y);
                 transform.localScale = vec;
