@@ -35,6 +35,7 @@ namespace Framework {
         Tweener.Tweener.removeTween(this.setPosTween);
         fPos = lst.getPos();
         fTouchStat=-1f;
+        vel=0f;
         if (_cmd.zone.window!=null && _cmd.zone.window.parent is IWndList) tchItem=_cmd.zone.window;
         else tchItem=null;
         if (tchItem is ITouchableListItem)
