@@ -223,7 +223,11 @@ namespace Framework.MMC {
 			if(null != attrs && attrs.ContainsKey(_attrname))
 				return attrs[_attrname];
 			if(null != parent)
-				return parent.getAttr (_attrname);
+			{
+				object parentAttr = parent.getAttr (_attrname);
+				if(null != parentAttr)
+					return parentAttr;
+			}
 			if(null != defAttrs && defAttrs.ContainsKey(_attrname))
 				return defAttrs[_attrname];
 			return null;
