@@ -15,7 +15,7 @@ namespace Framework.Tweener
 		public TweenModifier(TweenParams _tparams)
 		{
 			this.tparams = _tparams;
-			// Types without a case leave transitionFunc null.
+			// Types without a case fall back to a linear transition.
 			switch(_tparams.type)
 			{
 				case Transition.Type.LINEAR:
@@ -47,6 +47,9 @@ namespace Framework.Tweener
                     break;
                 case Transition.Type.EASE_OUT_BACK:
                     transitionFunc = Transition.easeOutBack;
+                    break;
+                default:
+                    transitionFunc = Transition.easeLinear;
                     break;
             }
 
