@@ -77,6 +77,7 @@ namespace Framework
                     wtr.delayedHP = null;
                     foreach (WndTransform wnd in wnds)
                     {
+                        if (wnd.hasParent == (wtr.childs != null && wtr.childs.Contains(wnd))) continue;
                         wnd.bHasParent = !wnd.hasParent;
                         wnd.hasParent = !wnd.hasParent;
                     }
