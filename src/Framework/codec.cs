@@ -103,7 +103,7 @@ namespace Framework
 
                             strCmd = System.String.Empty;
                             b1 = b2 = 65535;
-                            bStart = 0;
+                            bStart = i + 1;
                             rkey.reset();
                         }
                     }
