@@ -31,7 +31,7 @@ namespace Framework.imageManager
         {
             // A big request made while the small one is still loading is held back; it starts once
             // the small image arrives.
-            if (!this.isSmall(image_flags) && this.mTextureSmll is TextureLoadingState)
+            if (!this.isSmall(image_flags) && TextureLoadingState.LOADING_IN_PROGRESS.Equals(this.mTextureSmll))
             {
                 // Only the first pending request is kept; later ones add listeners but their URL
                 // and flags are ignored.
