@@ -56,6 +56,7 @@ namespace Framework.misc {
 		public class _ScalarEnum<T> : IEnumerator<T> 
 		{
 			object item;
+			bool moved;
 
 			public _ScalarEnum(object _item)
 			{
@@ -73,7 +74,9 @@ namespace Framework.misc {
 			public void Reset() {}
 			public bool MoveNext()
 			{
-				return item != null;
+				bool ret = item != null && !moved;
+				moved = true;
+				return ret;
 			}
 		}
 }
