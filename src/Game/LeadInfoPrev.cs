@@ -23,8 +23,8 @@ namespace Game
 			{
 				return tourTop.getViewerScoreIfAny().getRank();
 			}
-			// With no viewer entry, the count of top scores is given as the position.
-			return tourTop.getTopScoresCount();
+			// With no viewer entry, the position just after the last top score is given.
+			return tourTop.getTopScoresCount() + 1;
 		}
 
 		public ITourScore getUsrScore(int index0based)
