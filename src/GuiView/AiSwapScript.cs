@@ -22,6 +22,7 @@ public class AiSwapScript {
 		FW.addCmdListener<CmdNTurnBegins>(onCmdNTurnBegins);
 		FW.addCmdListener<CmdGameSwapOpponentAi>(onCmdGameSwapOpponentAi);
 		FW.addCmdListener<CmdGameModeStartReq>(onCmdGameModeStartReq);
+		FW.addCmdListener<CmdGameModeEndNot>(onCmdGameModeEndNot);
 	}
 	/// <summary>
 	/// A new mode clears any pending swap left over from the previous game.
