@@ -50,7 +50,7 @@ namespace GuiView {
         if (getUnlockedRank (ii) > _rank)
           return ii - 1;
       }
-      return ii;
+      return ii - 1;
     }
 
     /// <summary>
