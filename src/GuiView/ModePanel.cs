@@ -369,6 +369,7 @@ namespace GuiView
                 timeDesc = timeDesc.Replace("%", Shared.TimeStr.getTimeStr((int)_secsLeft));
                 txtDesc.text = timeDesc;
 
+                Tweener.Tweener.removeTween(onTimeRestUpdate);
                 // The tween runs from the seconds left down to 0 over that many seconds, so each
                 // value it passes is the real time remaining.
                 Tweener.Tweener.addTween(new TweenParams(_secsLeft, 0, _secsLeft, Transition.Type.LINEAR, onTimeRestUpdate, null, onTimeRestComplete, null));
