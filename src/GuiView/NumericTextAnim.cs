@@ -49,6 +49,7 @@ namespace GuiView
 				alignIcon ();
 			}
 			else {
+				stopAnim ();
 				// Only one pending completion callback is kept, so a second setVal before the
 				// first finishes replaces it.
 				Tweener.addTween (new TweenParams (currVal, _num, _time
@@ -189,6 +190,7 @@ namespace GuiView
 				alignIcon ();
 			}
 			else {
+				stopAnim ();
 				// Keeps the animated span within one million so the float tween value stays
 				// precise; larger jumps start near the target.
 				if (currVal < _num - 1000000)
