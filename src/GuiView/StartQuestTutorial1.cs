@@ -48,6 +48,11 @@ namespace GuiView
                 ((IEventDispatcher)(startMenu.trnsfrm)).removeEventListener<EventButPressed>(onEventButPressed1);
                 startMenu = null;
             }
+            if (currTip != null)
+            {
+                currTip.hasParent = false;
+                currTip = null;
+            }
             FW.addCmdListener<CmdCueAngleSetReq>(onCueRotate1);
             // A null event means a NEUTRAL notification re-armed the tip rather than a button
             // press, so the tip goes at a different position.
