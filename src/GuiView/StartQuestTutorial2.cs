@@ -55,6 +55,12 @@ namespace GuiView
             }
             FW.addCmdListener<CmdCueAngleSetReq>(onCueRotate2);
 
+            if (currTip != null)
+            {
+                currTip.hasParent = false;
+                currTip = null;
+            }
+
             if (_ev == null)
             {
                 currTip = GameTipsShow.showAimTip(80, 350, TutorialDesc.GetText("Shot"));
