@@ -115,6 +115,7 @@ namespace Interaction {
 			// Activates before the attach event and the spin reset, so sub-controllers receive
 			// them in the active state.
 			activate(true);
+			cueParams.id = _ballId;
 			dispatchEvent(new EventCtrlAttachBall(_ballId, _dragOn, isVwr, pocketSelect));
 			spinController.zeroSpin();
 			cueController.attachCue(_ballId);
