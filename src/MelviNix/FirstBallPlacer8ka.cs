@@ -48,8 +48,8 @@ namespace MelviNix
         }
 
         /// <summary>
-        /// rnd is shared across calls and is only re-created when _rand0 != -1. With -1 it reuses
-        /// the previous generator, and it is null on the very first call.
+        /// rnd is shared across calls and is re-created when _rand0 != -1. With -1 it reuses
+        /// the previous generator, or creates one from _rand0 if none exists yet.
         /// </summary>
         static System.Random rnd;
 
@@ -58,7 +58,7 @@ namespace MelviNix
         {
             // A fixed seed gives the same rack on every peer, which is what keeps an online game
             // in sync.
-            if (_rand0 != -1)
+            if (_rand0 != -1 || rnd == null)
             {
                 rnd = new System.Random(_rand0);
             }
