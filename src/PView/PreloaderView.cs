@@ -39,10 +39,10 @@ namespace PView
 			int n = -1;
 			do
 			{
-				// Rerolls until the tip differs from the last one; with only one tip the loop
-				// never ends.
+				// Rerolls until the tip differs from the last one; with only one tip that tip
+				// is kept.
 				n = Util.random(0, PreloaderTips.getCount() - 1);
-			}while(n == prevTip);
+			}while(n == prevTip && PreloaderTips.getCount() > 1);
 	
 			prevTip = n;
 			tipText.text = PreloaderTips.GetText(prevTip);
