@@ -331,7 +331,7 @@ namespace Rules
             // No group chosen, or the open-table mark: only the side is reported, and no type is set.
             if (_e.ballType == BallType.BALL_NONE || _e.ballType == BallType.BALL_WHITE)
             {
-                _e.userSitLeft = _e.isMe;
+                _e.userSitLeft = userSitLeft() == _e.isMe;
                 this.dispatchEvent<EventRulesTypeChoose>(_e);
                 return;
             }
