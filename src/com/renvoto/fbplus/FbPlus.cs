@@ -9,14 +9,18 @@ namespace com.renvoto.fbplus
 	public abstract class FbPlus : MonoBehaviour
 	{
         private static _FbPlusServiceBase service = null;
+        private static bool clientBound = false;
 
 
         void Awake()
         {
-            // Binds the client only when no service exists yet, so a second instance's client is
+            // Binds the client only when no client has been bound yet, so a second instance's client is
             // ignored.
-            if (service == null)
+            if (!clientBound)
+            {
+                clientBound = true;
                 (get() as _FbPlusServiceBase).init(client());
+            }
         }
 
 
