@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Achive;
 using Bill.Game;
 using Bill.Ui;
@@ -77,10 +78,21 @@ public class AchiveTests : IDisposable
 		Assert.Equal(a.getProgress(), Store.get().getInt(key("ap", "PLAYER_PREFS_ACHIES") + id, -1));
 		Assert.Empty(completed);
 
+		// The slots of the achievements still to come hold what an earlier location left there;
+		// the one assigned when this one completes starts from 0 after a restart too.
+		int count = Bill.Game.Game.get().getHighLocation().getAchiesCount();
+		for (int i = all.ConvertAll(_a => _a.getId()).Max() + 1; i < count; i++)
+			Store.get().setInt(key("ap", "PLAYER_PREFS_ACHIES") + i, 2);
+		List<int> assigned = new List<int>();
+		EvListener<CmdAchiAssigned> la = _c => assigned.Add(_c.getAchiID());
+		FW.addCmdListener(la);
 		CmdRank rank = CmdSingleton<CmdRank>.get();
 		string expectRank = rank.getLevelSec() + 1 >= rank.getLevelSecMax() ? (rank.getLevel() + 1) + ".0" : rank.getLevel() + "." + (rank.getLevelSec() + 1);
 		play(mode, id, desc.prgMax - a.getProgress());
 		FW.removeCmdListener(l);
+		FW.removeCmdListener(la);
+		Assert.NotEmpty(assigned);
+		Assert.All(assigned, _i => Assert.Equal(0, Store.get().getInt(key("ap", "PLAYER_PREFS_ACHIES") + _i, -1)));
 
 		Assert.Equal(new[] { desc.titleId, desc.prgMax }, Assert.Single(completed));
 		string banner = WndGame.get().FindWnd("AchiveCompleteMenu").FindGui("achive_title").guiText.text;
