@@ -124,6 +124,34 @@ public class ShopTests : IDisposable
 		return null;
 	}
 
+	static Bill.Ui.WndShopBase shopList(IWndTransform _t)
+	{
+		if (_t.window is Bill.Ui.WndShopBase && _t.isOnStage) return _t.window as Bill.Ui.WndShopBase;
+		foreach (IWndTransform c in _t.getChilds())
+		{
+			Bill.Ui.WndShopBase l = shopList(c);
+			if (l != null) return l;
+		}
+		return null;
+	}
+
+	[Fact]
+	public void ShopListScrollsOnADragAndStaysOnALaterTap()
+	{
+		FW.dispatchCmd(CmdShopOfPropsOpen.init(GamePropertyType.CUES, 0));
+		Harness.frames(2);
+		Bill.Ui.WndShopBase list = shopList(Window.stage);
+		float x = Screen.width * 0.6f, y = Screen.height * 0.5f;
+		Harness.drag(x, y, x, y + 200, 3);
+		Harness.frames(120);
+		float pos = list.getPos();
+		Assert.True(pos > 0);
+		Harness.tap(x, y);
+		Harness.frames(120);
+		Assert.Equal(pos, list.getPos());
+		FW.dispatchCmd(CmdShopOfPropsClose.init());
+	}
+
 	[Fact]
 	public void GadgetPacksAddToTheCountAndUsingOneInAGameTakesOneOff()
 	{
