@@ -42,28 +42,28 @@ public class SaleLocalize : Localize
     /// <summary>
     /// Language is read once at type initialisation; a later language switch is not seen.
     /// </summary>
-    static private JsonHash engDesc = initDesc("txt/TextDesc/GuiDesc/saleEvent");
+    static private JsonHash langDesc = initDesc("txt/TextDesc/GuiDesc/saleEvent");
 	public static string GetText(string _key)
 	{
-		return engDesc.getValue<string>(_key);
+		return langDesc.getValue<string>(_key);
 	}
 }
 
 public class GameLocalize : Localize
 {
-    static private JsonHash engDesc = initDesc("txt/TextDesc/GuiDesc/gameMenu");
+    static private JsonHash langDesc = initDesc("txt/TextDesc/GuiDesc/gameMenu");
     public static string GetText(string _key)
     {
-        return engDesc.getValue<string>(_key);
+        return langDesc.getValue<string>(_key);
     }
 }
 
 public class LobbyLocalize : Localize
 {
-    static private JsonHash engDesc = initDesc("txt/TextDesc/GuiDesc/lobbyScreen");
+    static private JsonHash langDesc = initDesc("txt/TextDesc/GuiDesc/lobbyScreen");
     public static string GetText(string _key)
     {
-        return engDesc.getValue<string>(_key);
+        return langDesc.getValue<string>(_key);
     }
 }
 

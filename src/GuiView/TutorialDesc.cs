@@ -12,7 +12,7 @@ namespace GuiView
 		public TutorialDesc()
 		{}
 
-		private static JsonHash engDesc = initDesc();
+		private static JsonHash langDesc = initDesc();
 
 		private static JsonHash initDesc()
 		{
@@ -20,14 +20,14 @@ namespace GuiView
 			Hashtable json = (Hashtable)MiniJSON.JSON.JsonDecode(credits.text);
 			// The lookup key is the language code, so every supported language must appear in the
 			// file.
-			engDesc = (JsonHash)(json[Localize.getLang()]);
+			langDesc = (JsonHash)(json[Localize.getLang()]);
 
-			return engDesc;
+			return langDesc;
 		}
 
 		public static string GetText(string _key)
 		{
-			return engDesc.getValue<string>(_key);
+			return langDesc.getValue<string>(_key);
 		}
 	}
 
