@@ -9,7 +9,7 @@ using GuiView;
 using Xunit;
 
 /// <summary>
-/// Achievements of the current location (issue 5) in the booted game. Other tests may have moved
+/// Achievements of the current location in the booted game. Other tests may have moved
 /// the player on, so each test works on the location achievement the game holds now.
 /// </summary>
 public class AchiveTests : IDisposable

@@ -5,7 +5,7 @@ using Framework;
 using Xunit;
 
 /// <summary>
-/// The bank of issue 7 in the booted game, opened from the lobby's top bar, and purchases through
+/// The bank in the booted game, opened from the lobby's top bar, and purchases through
 /// the billing stand-in: a real-money purchase answers unpaid unless the test pays for it.
 /// </summary>
 public class BankTests : System.IDisposable

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The shop and the game-currency purchases of issue 4, in the booted game: each test sets the
+/// The shop and the game-currency purchases, in the booted game: each test sets the
 /// balances it needs and buys items no other test buys. The rank only ever rises in the game, so
 /// the tests raise it and never lower it; gold prices are those of items ranked above it.
 /// </summary>

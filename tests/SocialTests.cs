@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The Android stand-in's jobs of issue 10 in the booted game: sign-in, achievements, the weekly
+/// The Android stand-in's jobs in the booted game: sign-in, achievements, the weekly
 /// tournament and its leaderboard screen, the share rewards and rating. Each test starts on the
 /// start screen signed out and signs out again at its end.
 /// </summary>

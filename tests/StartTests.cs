@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Starting the game the way the host does (issue 8): the host runs as a child process on a
+/// Starting the game the way the host does: the host runs as a child process on a
 /// command script in a data folder of its own, and each test reads the screens it dumps.
 /// </summary>
 public class StartTests
