@@ -230,7 +230,7 @@ namespace Bill
 			Framework.FW.dispatchCmd(Test.CmdTestText.init("BillGame::onOppTimeOut", -1));
 			Framework.FW.dispatchCmd(Game.CmdNTurnEnds.init(true));
 			// In mode 9 an opponent timeout fails the match; elsewhere it is a win for the viewer.
-			if(currMode.getID() == 9) {
+			if(currMode.getID() == Game.GameMode.ID_1P1) {
 				Framework.FW.dispatchCmd(Game.CmdNTurnEnds.init(true));
 				destroy();
 				Framework.FW.dispatchCmd(Game.CmdGameModeEndNot.init(currMode, Game.CmdGameModeEndNot.STATUS.FAILED, "timeOut", 0));
@@ -249,7 +249,7 @@ namespace Bill
 			if(game != null) {
 				// In mode 9 an opponent leaving ends the match; elsewhere an AI takes the
 				// opponent's seat and play goes on.
-				if(currMode.getID() == 9) {
+				if(currMode.getID() == Game.GameMode.ID_1P1) {
 					Framework.FW.dispatchCmd(Game.CmdNTurnEnds.init(true));
 					destroy();
 					Framework.FW.dispatchCmd(Game.CmdGameModeEndNot.init(currMode, Game.CmdGameModeEndNot.STATUS.FAILED, "oppLeft", 0));

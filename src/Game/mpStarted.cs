@@ -138,7 +138,7 @@ namespace Game
 				if(this.locationId!=-2 && this.locationId!=-1)
 				{
 					FW.dispatchCmd(CmdGameModeStartReq.init(
-						Bill.Game.Game.@get().getLocationByIndex(this.locationId).getMode(6),
+						Bill.Game.Game.@get().getLocationByIndex(this.locationId).getMode(Bill.Game.GameMode.ID_PVP),
 						this.vwrMoveFirst, 
 						_rand0
 					));
@@ -147,7 +147,7 @@ namespace Game
 					FW.dispatchCmd(CmdTestText.init("MpStarted::startGame ID_FRIENDS", -1));
 					
 					FW.dispatchCmd(CmdGameModeStartReq.init(
-						Bill.Game.Game.@get().getLocationByIndex(1).getMode(7),
+						Bill.Game.Game.@get().getLocationByIndex(1).getMode(Bill.Game.GameMode.ID_FRIENDS),
 						this.vwrMoveFirst,
 						_rand0
 					));
@@ -156,7 +156,7 @@ namespace Game
 			else if(this.socket == 5)
 			{
 				FW.dispatchCmd(CmdGameModeStartReq.init(
-					Bill.Game.Game.@get().getLocationByIndex(this.locationId).getMode(9),
+					Bill.Game.Game.@get().getLocationByIndex(this.locationId).getMode(Bill.Game.GameMode.ID_1P1),
 					this.vwrMoveFirst,
 					_rand0
 				));

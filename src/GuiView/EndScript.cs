@@ -80,8 +80,8 @@ public class EndScript :
         lastMode = _cmd.getMode();
         // Mode ids 6, 7 and 9 are the PvP modes and show the player cards; 9 is the one-on-one
         // duel that has the paid extra try.
-        bool isPvp = _cmd.getMode().getID() == 6 || _cmd.getMode().getID() == 7 || _cmd.getMode().getID() == 9;
-        bool is1P1 = _cmd.getMode().getID() == 9;
+        bool isPvp = _cmd.getMode().getID() == Bill.Game.GameMode.ID_PVP || _cmd.getMode().getID() == Bill.Game.GameMode.ID_FRIENDS || _cmd.getMode().getID() == Bill.Game.GameMode.ID_1P1;
+        bool is1P1 = _cmd.getMode().getID() == Bill.Game.GameMode.ID_1P1;
         tPvpDownBar.hasParent = isPvp;
         tOppCont.hasParent = isPvp;
         tVwrCont.hasParent = isPvp;

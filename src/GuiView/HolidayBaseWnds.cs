@@ -732,8 +732,8 @@ namespace GuiView
             targetBalls = 0;
             // Mode id 9 switches the bonus to the round-based formulas and skips the quest-rule
             // lookup. targetBalls then stays 0 until a round change sets it.
-            is1P1Mode = mode.getID() == 9;
-            if (mode.getID() == 9) {
+            is1P1Mode = mode.getID() == GameMode.ID_1P1;
+            if (mode.getID() == GameMode.ID_1P1) {
                 //1+1
                 
                 return;

@@ -21,7 +21,7 @@ public class MoveMenuScript {
 		FW.addCmdListener<CmdNTurnBegins>(onCmdNTurnBegins);
 		FW.addCmdListener<CmdGameModeStartReq>((CmdGameModeStartReq _cmd) =>
 		   	{
-				is1P1 = _cmd.getMode().getID()==9;
+				is1P1 = _cmd.getMode().getID()==GameMode.ID_1P1;
 			});
 	}
 	private void onCmdNTurnBegins(CmdNTurnBegins _cmd)

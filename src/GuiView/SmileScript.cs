@@ -22,8 +22,8 @@ namespace GuiView {
 			FW.addCmdListener<CmdGameModeStartReq>((_c) => {
 				// The picker is shown only for mode ids 6, 7 and 9; mode 9 also selects the 1-on-1
 				// bubble positions.
-				bool gameOk = _c.getMode().getID() == 6 || _c.getMode().getID() == 7 || _c.getMode().getID() == 9;
-				is1P1 = _c.getMode().getID() == 9;
+				bool gameOk = _c.getMode().getID() == GameMode.ID_PVP || _c.getMode().getID() == GameMode.ID_FRIENDS || _c.getMode().getID() == GameMode.ID_1P1;
+				is1P1 = _c.getMode().getID() == GameMode.ID_1P1;
 				smileCont.hasParent = gameOk;
 				gameStarted = true;
 			});

@@ -46,8 +46,8 @@ public class TimerScript
 	private void onGameModeStartReq (CmdGameModeStartReq _cmd)
 	{
         // Timer runs only for modes 6 and 9; mode 9 also uses a different placement.
-        bool back2back = (_cmd.getMode().getID() == 9);
-		if (_cmd.getMode().getID() == 6 || back2back)
+        bool back2back = (_cmd.getMode().getID() == GameMode.ID_1P1);
+		if (_cmd.getMode().getID() == GameMode.ID_PVP || back2back)
 		{
 			create ();
 			timerWnd.trnsfrm.hasParent = true;

@@ -48,8 +48,8 @@ namespace GuiView
 					trnsfrm.hasParent = true; 
 					// Modes 6 and 7 use the PvP bar, mode 9 the 1P1 bar, and every other mode the
 					// quest bar; exactly one of the three is attached.
-					bool pvp = _c.getMode().getID()==6 || _c.getMode().getID()==7;
-					bool p1p1 = _c.getMode().getID()==9;
+					bool pvp = _c.getMode().getID()==GameMode.ID_PVP || _c.getMode().getID()==GameMode.ID_FRIENDS;
+					bool p1p1 = _c.getMode().getID()==GameMode.ID_1P1;
 					
 					WndTopBarGame.get().FindWnd("PvpBar", -1).hasParent = pvp;
 					WndTopBarGame.get().FindWnd("Bar1P1", -1).hasParent = p1p1;
