@@ -114,7 +114,7 @@ namespace Rules
             {
                 for (int i = 0; i < numBallsInside; i++)
                 {
-                    // Example: two balls, one wall, currentPoints 10 gives 30 + 45 = 75, and
+                    // Example: two balls, one wall, currentPoints 10 gives 30 + 60 = 90, and
                     // currentPoints ends at 30.
                     totalPoints += (int)((float)(currentPoints * numBallsInside) * (1f + (float)numWallCollide * 0.5f));
                     currentPoints += 10;
