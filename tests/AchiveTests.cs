@@ -81,7 +81,7 @@ public class AchiveTests : IDisposable
 		// The slots of the achievements still to come hold what an earlier location left there;
 		// the one assigned when this one completes starts from 0 after a restart too.
 		int count = Bill.Game.Game.get().getHighLocation().getAchiesCount();
-		for (int i = all.ConvertAll(_a => _a.getId()).Max() + 1; i < count; i++)
+		for (int i = all.Max(_a => _a.getId()) + 1; i < count; i++)
 			Store.get().setInt(key("ap", "PLAYER_PREFS_ACHIES") + i, 2);
 		List<int> assigned = new List<int>();
 		EvListener<CmdAchiAssigned> la = _c => assigned.Add(_c.getAchiID());

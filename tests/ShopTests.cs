@@ -112,27 +112,22 @@ public class ShopTests : IDisposable
 		}
 	}
 
-	static Bill.Ui.WndShopItemBase shopItem(IWndTransform _t, GameProperty _prop)
+	/// The first window on stage of type T that matches.
+	static T onStage<T>(IWndTransform _t, Func<T, bool> _match) where T : class
 	{
-		Bill.Ui.WndShopItemBase item = _t.window as Bill.Ui.WndShopItemBase;
-		if (item != null && _t.isOnStage && item.property == _prop) return item;
+		T w = _t.window as T;
+		if (w != null && _t.isOnStage && _match(w)) return w;
 		foreach (IWndTransform c in _t.getChilds())
 		{
-			item = shopItem(c, _prop);
-			if (item != null) return item;
+			w = onStage(c, _match);
+			if (w != null) return w;
 		}
 		return null;
 	}
 
-	static Bill.Ui.WndShopBase shopList(IWndTransform _t)
+	static Bill.Ui.WndShopItemBase shopItem(IWndTransform _t, GameProperty _prop)
 	{
-		if (_t.window is Bill.Ui.WndShopBase && _t.isOnStage) return _t.window as Bill.Ui.WndShopBase;
-		foreach (IWndTransform c in _t.getChilds())
-		{
-			Bill.Ui.WndShopBase l = shopList(c);
-			if (l != null) return l;
-		}
-		return null;
+		return onStage<Bill.Ui.WndShopItemBase>(_t, _i => _i.property == _prop);
 	}
 
 	[Fact]
@@ -140,7 +135,7 @@ public class ShopTests : IDisposable
 	{
 		FW.dispatchCmd(CmdShopOfPropsOpen.init(GamePropertyType.CUES, 0));
 		Harness.frames(2);
-		Bill.Ui.WndShopBase list = shopList(Window.stage);
+		Bill.Ui.WndShopBase list = onStage<Bill.Ui.WndShopBase>(Window.stage, _l => true);
 		float x = Screen.width * 0.6f, y = Screen.height * 0.5f;
 		Harness.drag(x, y, x, y + 200, 3);
 		Harness.frames(120);
