@@ -169,9 +169,10 @@ public class SocialTests : IDisposable
 		signInFromMenu(2, "SignIn4LeadDesc");
 		long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 		int tour = (int)Bill.Game.Tour.TourInstance.get().getTopIndexByStamp(now);
-		// Boards alternate by week; a score carries its week in bits 56..62. This week 3 players
-		// are far ahead of the viewer and 27 behind; last week the viewer was second.
-		Func<int, long, long> score = (week, cash) => ((long)(week & 0x7F) << 56) | cash;
+		// Boards alternate by week; a score carries its week in bits 48..62. This week 3 players
+		// are far ahead of the viewer and 27 behind; last week the viewer was second. A score
+		// from 128 weeks ago stays on this week's board below them all.
+		Func<int, long, long> score = (week, cash) => ((long)week << 48) | cash;
 		List<string> thisWeek = new List<string>(), lastWeek = new List<string>();
 		for (int i = 0; i < 30; i++)
 		{
@@ -179,6 +180,7 @@ public class SocialTests : IDisposable
 			lastWeek.Add("l" + i + "\tLast" + i + "\t" + score(tour - 1, 2000 - 30 * i) + "\t" + i + "\t");
 		}
 		lastWeek.Add("local1\tPlayer\t" + score(tour - 1, 1985) + "\t99\t");
+		thisWeek.Add("old\tOld\t" + score(tour - 128, 200000) + "\t0\t");
 		string board = Path.Combine(Harness.dataDir, "leaderboard" + (tour % 2) + ".txt");
 		File.WriteAllLines(board, thisWeek);
 		File.WriteAllLines(Path.Combine(Harness.dataDir, "leaderboard" + ((tour + 1) % 2) + ".txt"), lastWeek);
@@ -203,6 +205,7 @@ public class SocialTests : IDisposable
 		Assert.True(lead.hasParent);
 		string shown = shownTexts();
 		Assert.Contains("Week0|1|100000|Week1|2|99999", shown);
+		Assert.DoesNotContain("Old|", shown);
 		Assert.Contains("Week2|3|99998|Player|4|" + cash + "|Week3|5|1", shown);
 
 		tap(lead.FindGui("but2_passive"));

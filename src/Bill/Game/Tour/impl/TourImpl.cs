@@ -76,11 +76,10 @@ namespace Bill.Game.Tour.impl
 
         public void submit(int topIndex, long score)
         {
-            // Bits 56..62 hold the tournament index modulo 128 and the lower 56 bits hold the
-            // score. The sign bit stays clear, so ranking follows the index first and then the
-            // score.
-            long topVal = (long)(topIndex & 0x7F) << 56;
-            // A score of 2^56 or more would overwrite the index bits.
+            // Bits 48..62 hold the tournament index and the lower 48 bits hold the score. The
+            // sign bit stays clear, so ranking follows the index first and then the score.
+            long topVal = (long)(topIndex & 0x7FFF) << 48;
+            // A score of 2^48 or more would overwrite the index bits.
             long rankVal = topVal | (long)score;
 
             IGpLeaderboards lead = Gameplus.getLeaderboards();
@@ -117,8 +116,8 @@ namespace Bill.Game.Tour.impl
 
         long ITourScore.getScore()
         {
-            // Strips the index bits and keeps the 56-bit score.
-            return (long)(mScore.getScore() & 0xFFFFFFFFFFFFFF);
+            // Strips the index bits and keeps the 48-bit score.
+            return (long)(mScore.getScore() & 0xFFFFFFFFFFFF);
         }
 
         long ITourScore.getRank()
@@ -174,7 +173,7 @@ namespace Bill.Game.Tour.impl
                 IGpLeadUsrScore score = mPage.getPageScore(0);
                 // The tournament index is read from the first entry; all entries on one board are
                 // taken to share it.
-                topIndex = (int)(0x7F & (score.getScore() >> 56));
+                topIndex = (int)(0x7FFF & (score.getScore() >> 48));
             }
         }
 
