@@ -51,9 +51,7 @@ namespace Bill.Game
 
 		public long getLong(string key, long defValue = 0)
 		{
-			return usePlayerPrefs ? 
-				(int) PlayerPrefs.GetInt(key + POSTFIX, (int) defValue) : 
-					(int) dump.getInt(key, (int) defValue);
+			return long.Parse(this.getString(key, defValue.ToString()));
 		}
 
 		public void setString(string key, string value)
@@ -68,7 +66,7 @@ namespace Bill.Game
 
 		public void setLong(string key, long value)
 		{
-			this.setValue(key, (int) value);
+			this.setValue(key, value.ToString());
 		}
 
 		//---------------------- private ----------------------
