@@ -6,7 +6,7 @@ namespace GuiView
 {
     /// <summary>
     /// Shows the ball group each player has as ball objects under GameScreen. Each type change
-    /// replaces both balls.
+    /// replaces both balls, but a move onto the black replaces only that side's ball.
     /// </summary>
     public class SelectBallType
     {
@@ -24,13 +24,14 @@ namespace GuiView
         private void onCmdNVwrBallTypeChanged(CmdNVwrBallTypeChanged _cmd)
         {
             // The previous balls are destroyed first, so repeated commands do not stack up
-            // duplicate ball objects.
-            if (null != vwrBall)
+            // duplicate ball objects. A side's ball stays when the command is the other side's
+            // move onto the black.
+            if (null != vwrBall && _cmd.getBallType() != BallType.OPP_BLACK)
             {
                 GameObject.Destroy(vwrBall);
             }
 
-            if (null != oppBall)
+            if (null != oppBall && _cmd.getBallType() != BallType.BLACK)
             {
                 GameObject.Destroy(oppBall);
             }
@@ -52,10 +53,12 @@ namespace GuiView
                     createBall(BallType.MONOCHROMATIC, false);
                     break;
 
-                // On BLACK only the viewer ball is created. The opponent's old ball has already
-                // been destroyed, so that slot stays empty.
                 case BallType.BLACK:
                     createBall(BallType.BLACK, true);
+                    break;
+
+                case BallType.OPP_BLACK:
+                    createBall(BallType.BLACK, false);
                     break;
             }
         }
