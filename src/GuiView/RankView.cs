@@ -50,8 +50,9 @@ namespace GuiView
 			}
 			else
 			{
-				// rankLvl was changed - action menu showing
-				topBarRank.changeSubLvl2(rankSecMax);
+				// rankLvl was changed - action menu showing. A pending menu's callback redraws the
+				// stars, so the last cell is filled only while none waits.
+				if(!waitMenu) topBarRank.changeSubLvl2(rankSecMax);
 				rankLvl = _cmd.getLevel();
 				rankLvlSec = _cmd.getLevelSec();
 				rankSecMax = _cmd.getLevelSecMax();
