@@ -345,9 +345,9 @@ public class OnlineTests : IDisposable
 		Assert.True(BillSM.getIsTurnOnViewer());
 
 		// The game lets its time run out: it loses, the seat is told, and an extra try is bought for gold.
-		// The balance is set after the loss, whose achievements may step the rank up for gold.
 		pump(() => end != null, 5000);
 		Assert.Equal(CmdGameModeEndNot.STATUS.FAILED, end.getStatus());
+		// The balance is set after the loss, whose achievements may step the rank up for gold.
 		ShopTests.setBalance(GameCurrency.GOLD, 100);
 		pump(() => seat.last("loose") != null);
 		Assert.NotNull(seat.last("loose"));
